@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+using CoilSelectorAssembly.Programs;
+using CoilSelectorAssembly.Managers;
+using CoilSelectorAssembly.Configurations;
+using CoilSelectorAssembly.Rules;
+
+using SelneRo.Select.ProductItems;
+using SelneRo.Dispatcher;
+using SelneRo.Listeners;
+using SelneRo.Identifiers;
+using SelneRo.ArraysOpt.TModel;
+using SelneRo.ArraysOpt.Model;
+using SelneRo.ArraysOpt.SModel;
+using SelneRo.Select.Runtime;
+using SelneRo.Select;
+
+namespace CoilSelectorAssembly.Consumers
+{
+    [Guid("B33BE86A-DD34-4E22-AEB6-A528E34E252D")]
+    [InterceptorTest("Coil")]
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.None)]
+    [StrategyValueDispatcher(2)]
+    [ComDefaultInterface(typeof(IProductItem))]
+    [VisitorInvocation("PEFTN_COIL")]
+    public partial class InterpreterIssuerConsumer : PrinterID, IProductItem
+    {
+        private KnownColors m_InterpreterMapping;
+        /// <summary>
+        /// Each of the fixed tables below holds seven entries, so an index valid for one table is
+        /// valid for all of them. Adding or removing an entry in one table alone breaks that.
+        /// </summary>
+        static int[] initializerMapping = new int[] { 50, 120, 103, 70, 48, 23, 90 };
+        static int[] _ProxyMapping = new int[] { 21, 51, 27, 54, 20, 29, 122 };
+
+        /// <summary>
+        /// Same numbers as initializerMapping, held as double so they can be used in floating-point
+        /// work without a conversion at each use.
+        /// </summary>
+        static double[] _BridgeMapping = new double[] { 50.0F, 120.0F, 103.0F, 70.0F, 48.0F, 23.0F, 90.0F };
+
+        static double[] m_PoolMapping = new double[] {50.0F,120.0F,103.0F,70.0F,48.0F,23.0F,90.0F};
+        static double[] importerMapping = new double[] {50.0F,120.0F,103.0F,70.0F,48.0F,23.0F,90.0F};
+        static double[] _ClientMapping = new double[] {15.0F,66.0F,79.0F,54.0F,54.0F,18.0F,15.0F};
+        static double[] m_RuleMapping = new double[] {2.0F,80.0F,93.0F,54.0F,54.0F,8.0F,70.0F};
+        static double[] serviceMapping = new double[] {15.0F,66.0F,79.0F,54.0F,54.0F,180.0F,15.0F};
+        static double[] m_SetterMapping = new double[] {2.0F,80.0F,93.0F,54.0F,54.0F,180.0F,70.0F};
+        static double[] m_BroadcasterMapping = new double[] {15.0F,66.0F,79.0F,54.0F,54.0F,5.0F,15.0F};
+        static double[] m_FactoryMapping = new double[] {950.0F,500.0F,400.0F,1400.0F,1300.0F,230.0F,1900.0F};
+        static double[] configMapping = new double[] {950.0F,500.0F,400.0F,1400.0F,1300.0F,230.0F,1900.0F};
+        static double[] m_StateMapping = new double[] {950.0F,500.0F,400.0F,1550.0F,1400.0F,230.0F,2080.0F};
+        static double[] descriptorMapping = new double[] {950.0F,500.0F,400.0F,1550.0F,1400.0F,230.0F,2080.0F};
+        /// <summary>
+        /// The F suffix makes these float literals that are then widened to double. 16.66F becomes
+        /// about 16.6599998 rather than exactly 16.66, so compare with a tolerance.
+        /// </summary>
+        static double[] comparatorMapping = new double[] {10.0F,90.0F,90.0F,16.66F,16.66F,5.0F,45.0F};
+        static double[] methodMapping = new double[] {10.0F,90.0F,90.0F,16.66F,16.66F,5.0F,40.0F};
+
+        static SelneRo.Select.Values.VI[] _ErrorMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 2.0F, 1.0F, 0.0F, 30.0F };
+        static SelneRo.Select.Values.VI[] _EventMapping = new SelneRo.Select.Values.VI[] { 960.0F, 0.0F, 300.0F, 6.0F, 1.0F, 3.0F, 26.0F };
+        static SelneRo.Select.Values.VI[] _StructMapping = new SelneRo.Select.Values.VI[] { 960.0F, 0.0F, 300.0F, 4.0F, 1.0F, 3.0F, 26.0F };
+        static SelneRo.Select.Values.VI[] authenticationMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 2.0F, 1.0F, 0.0F, 30.0F };
+        static SelneRo.Select.Values.VI[] _TemplateMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 2.0F, 1.0F, 0.0F, 30.0F };
+        static SelneRo.Select.Values.VI[] exporterMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 2.0F, 1.0F, 0.0F, 30.0F };
+        static SelneRo.Select.Values.VI[] m_CustomerMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 4.0F, 3.0F, 5.0F, 30.0F };
+        
+        static string[] expressionMapping = new string[] { "1144", "123", "2534", "135", "2623", "2654", "2665", "3455", "5555", "6343", "6166", "63222", "667", "6888", "68677", "6924", "7766", "2643", "3344", "5544", "6544", "63333", "4243", "5952", "67676777", "6777", "7343", "7353", "7532", "75333", "7611", "7612", "7664", "7666", "76666", "7643", "76666", "7676777", "7888", "7899", "7933" };
+        private int[] _ServerMapping = new int[] {45,45,50,40,40,30,75};
+        private int _RecordMapping = 150;
+
+        static private bool m_CallbackMapping = true;
+        static private bool tokenizerMapping = true;
+        static private bool _HelperMapping = true;
+        private bool _InterceptorMapping = true;
+        private bool _SchemaMapping = true;
+        private bool _AlgoMapping = true;
+
+        public Random _SystemMapping;
+        static System.Collections.Generic.Dictionary<Int32, String> _CollectionMapping;
+
+        private int dicMapping;
+
+        private bool _ContextMapping;
+
+        private SelneRo.Select.Values.VI  listenerMapping;
+
+        private CoilSelectorAssembly.Mocks.WorkerTaskMock m_RulesMapping;
+        private SelneRo.Candidates.FacadeInvocationCandidate _RegistryMapping;
+        private GetterMapping connectionMapping;
+
+        #region "Inheritance"
+
+        void IProductItem.UseSelection(IProductItem i)
+        {
+            // The "as" cast gives null when i is not an Observer, so the selection then runs with
+            // a null argument instead of throwing an InvalidCastException.
+            UseSelection((IProductItem)((object)i as SelneRo.Roles.Observer));
+        }
+
+        IProductItems IProductItem.CreateSelectionList(out String ident)
+        {
+            // Both lists start empty and are filled only by the CreateSelectionList call below.
+            // The identifier therefore has to be built after that call returns.
+            List<String> groupsMapping = new List<String>();
+            ManagerIssuerRule itemsMapping = new ManagerIssuerRule();
+            List<InterpreterIssuerConsumer> resultsMapping = new List<InterpreterIssuerConsumer>();
+            CreateSelectionList(groupsMapping, resultsMapping);
+            // Every result is an InterpreterIssuerConsumer, which implements IProductItem, so this
+            // conversion cannot fail. An empty result list gives an empty collection rather than
+            // null.
+            foreach (IProductItem itemMapping in resultsMapping)
+                itemsMapping.Add(itemMapping);
+            // The identifier comes only from the collected group names, not from the items. With
+            // no groups it is built from an empty list.
+            ident = SelneRo.Serialization.StateMappingSerializer.RatePolicy(groupsMapping, null);
+            return itemsMapping;
+        }
+        #endregion
+
+        /// <summary>
+        /// SpecialName marks this method for tools and compilers that treat such members
+        /// differently from ordinary methods. It just reports the static tokenizerMapping flag.
+        /// </summary>
+        [System.Runtime.CompilerServices.SpecialName]
+        public static Boolean InterruptAttr()
+        {
+            return tokenizerMapping;
+        }
+
+        private SelneRo.Roles.StatusAttrRole parameterMapping;
+        private SelneRo.Roles.StatusAttrRole _RoleMapping;
+        private SelneRo.Roles.StatusAttrRole _ConfigurationMapping;
+        private SelneRo.Roles.StatusAttrRole m_WorkerMapping;
+        private SelneRo.Roles.StatusAttrRole _MessageMapping;
+        private SelneRo.Roles.StatusAttrRole m_ReponseMapping;
+        private SelneRo.Roles.StatusAttrRole _UtilsMapping;
+        private SelneRo.Roles.StatusAttrRole parserMapping;
+        private SelneRo.Roles.StatusAttrRole statusMapping;
+        private SelneRo.Roles.StatusAttrRole iteratorMapping;
+        private SelneRo.Roles.StatusAttrRole m_CodeMapping;
+  
+    }
+
+}

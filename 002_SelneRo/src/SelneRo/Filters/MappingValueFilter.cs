@@ -1,0 +1,9 @@
+using SelneRo.Wrappers;
+
+namespace SelneRo.Filters
+{
+    /// <summary>
+    /// Mapping value filter.
+    /// </summary>
+    public delegate void MappingValueFilter(object sender ,OrderExceptionWrapper e);
+}

@@ -1,0 +1,54 @@
+using CoilSelectorAssembly.Configurations;
+using SelneRo.Managers;
+using CoilSelectorAssembly.Messages;
+using SelneRo.States;
+using TZMP;
+using System.Xml.XPath;
+using System.Net.Mime;
+using System.Web;
+using SelneRo.Forms;
+using CoilSelectorGUI;
+using CoilSelectorAssembly.Exceptions;
+using SelneRo.Candidates;
+using SelneRo.Performance;
+using SelneRo.Registers;
+using SelneRo.Resources;
+using SelneRo.Serialization;
+using SelneRo.Workers;
+using CoilSelectorAssembly.Calculators;
+using CoilSelectorAssembly.Managers;
+using CoilSelectorAssembly.Operations;
+using RegValue = CoilSelectorAssembly.Mocks.RegValue;
+using DescriptorRegValue = CoilSelectorAssembly.Mocks.RegValue;
+using CoilSelectorAssembly.Types;
+using SelneRo.Select;
+using SelneRo.Select.Words;
+using SelneRo.Select.Conversions;
+using SelneRo.Wrappers;
+using CoilSelectorAssembly.Mocks;
+using SelneRo.Database;
+using VI = SelneRo.Select.Values.VI;
+using ValueId = SelneRo.Select.Values.ValueId;
+using SelneRo.Chunks;
+using SelneRo.Commands;
+using LanguageResources;
+using SelneRo.Events;
+using CoilSelectorAssembly;
+
+namespace SelneRo.Wrappers
+{
+	/// <summary>
+	/// Adds nothing beyond the base config except the status call in the constructor.
+	/// </summary>
+	public class PolicyExceptionWrapper : InterceptorTokenConfig
+	{
+		/// <summary>
+		/// The init string goes unchanged to the base constructor, which runs before the status
+		/// call.
+		/// </summary>
+		public PolicyExceptionWrapper(string init) : base(init)
+		{
+			SelneRo.States.MockSerializerStatus.LoginTests();
+		}
+	}
+}
