@@ -1,16 +1,10 @@
 using CoilSelectorAssembly.Exceptions;
-using CoilSelectorAssembly.Managers;
 using SelneRo.Managers;
-using CoilSelectorAssembly.Operations;
-using CoilSelectorAssembly.Optimizer;
 using SelneRo;
-using SelneRo.Workers;
 using SelneRo.Select;
 using SelneRo.Listeners;
-using SelneRo.Managers.Checker;
 using VI = SelneRo.Select.Values.VI;
 using ValueId = SelneRo.Select.Values.ValueId;
-using SelneRo.Commands;
 
 namespace CoilSelectorAssembly.Configurations
 {

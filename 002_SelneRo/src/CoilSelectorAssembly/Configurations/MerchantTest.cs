@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Text;
 using SelneRo;
-using SelneRo.Attributes;
 using SelneRo.Dispatcher;
 using SelneRo.Select.Values;
 using SelneRo.States;

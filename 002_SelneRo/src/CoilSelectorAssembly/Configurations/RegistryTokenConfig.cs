@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml;
 using SelneRo.Candidates;
 using SelneRo.Roles;
-using SelneRo.Mocks;
 using CoilSelectorAssembly.Mocks;
 using SelneRo.Managers;
 using SelneRo.Select.Values;
@@ -11,7 +10,6 @@ using SelneRo.Wrappers;
 using SelneRo.States;
 using SelneRo.Maps;
 using CoilSelectorAssembly.Exceptions;
-using SelneRo.Toms;
 using CoilSelectorAssembly.Configurations;
 
 

@@ -4,28 +4,15 @@ using System.Xml.Xsl;
 using System.Linq.Expressions;
 using System.Linq;
 
-using SelneRo.Data;
-using SelneRo.Types;
-using SelneRo.Property;
 using SelneRo.Dispatcher;
-using SelneRo.Resource;
 using SelneRo.Maps;
-using SelneRo.Facilities;
-using SelneRo.Filter;
 using SelneRo.Select.Values;
 using SelneRo.Select.General;
 using SelneRo.Select.ProductItems;
 using SelneRo.Identifiers;
-using SelneRo.Tables;
-using SelneRo.Dispatch;
 using SelneRo.Listeners;
 
-using CoilSelectorAssembly.GuardedContent;
-using CoilSelectorAssembly.IOTools;
-using CoilSelectorAssembly.Selectors;
-using CoilSelectorAssembly.Helpers;
 using CoilSelectorAssembly.Configurations;
-using SelneRo.Validation;
 
 namespace CoilSelectorAssembly.Consumers
 {

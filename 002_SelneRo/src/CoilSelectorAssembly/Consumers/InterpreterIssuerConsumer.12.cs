@@ -2,7 +2,6 @@ namespace CoilSelectorAssembly.Consumers {
 	using System;
 	using System.Collections.Generic;
 	using System.Text;
-	using SelneRo.Calculations;
 	using SelneRo.Select;
 	using SelneRo.Select.Values;
 	using SelneRo.Select.General;
@@ -13,7 +12,6 @@ namespace CoilSelectorAssembly.Consumers {
 	using SelneRo.Importers;
 	using SelneRo.Roles;
 	using SelneRo.Listeners;
-	using SelneRo.Dispatcher.Evaluators;
 	using SelneRo.States;
 	using CoilSelectorAssembly.Mocks;
 

@@ -3,22 +3,15 @@ namespace CoilSelectorAssembly.Consumers
     using System;
     using System.Runtime.InteropServices;
     using CoilSelectorAssembly.Configurations;
-    using CoilSelectorAssembly.Diagnostics;
-    using CoilSelectorAssembly.Helpers;
-    using CoilSelectorAssembly.Initializers;
     using SelneRo.Dispatcher;
-    using SelneRo.Extensions;
-    using SelneRo.Helpers;
     using SelneRo.Identifiers;
     using SelneRo.Listeners;
-    using SelneRo.Select.Materials.Fluids;
     using SelneRo.Select.ProductItems;
     using SelneRo.Select.Values;
     using SelneRo.States;
 
     [Guid("B33BE86A-DD34-4E22-AEB6-A528E34E252D"), ClassInterface(ClassInterfaceType.None),
      ComDefaultInterface(typeof(IProductItem)), InterceptorTest("Coil")]
-    [ComVisible(true), StrategyValueDispatcher(2), VisitorInvocation("PEFTN_COIL")]
     public partial class InterpreterIssuerConsumer : PrinterID, IProductItem
     {
         /// <summary>

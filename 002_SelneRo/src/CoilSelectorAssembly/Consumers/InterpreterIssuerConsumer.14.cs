@@ -4,12 +4,9 @@ namespace CoilSelectorAssembly.Consumers
     using System.Collections.Generic;
     using System.Runtime.InteropServices;
 
-    [Guid("B33BE86A-DD34-4E22-AEB6-A528E34E252D"), ClassInterface(ClassInterfaceType.None), ComDefaultInterface(typeof(SelneRo.Select.ProductItems.IProductItem)), SelneRo.Identifiers.InterceptorTest("Coil"), SelneRo.Dispatcher.StrategyValueDispatcher(2), ComVisible(true), SelneRo.Listeners.VisitorInvocation("PEFTN_COIL")]
-    public class InterpreterIssuerConsumer : SelneRo.Identifiers.PrinterID, SelneRo.Select.ProductItems.IProductItem
+    [Guid("B33BE86A-DD34-4E22-AEB6-A528E34E252D"), SelneRo.Identifiers.InterceptorTest("Coil")]
+    public partial class InterpreterIssuerConsumer : SelneRo.Identifiers.PrinterID, SelneRo.Select.ProductItems.IProductItem
     {
-        private CoilSelectorAssembly.Configurations.KnownColors m_InterpreterMapping;
-        private static SelneRo.Select.Values.VI[] _StructMapping;
-        private static SelneRo.Select.Values.VI[] authenticationMapping;
 
         private void MapValue(CoilSelectorAssembly.Configurations.HelperTokenConfig key)
         {

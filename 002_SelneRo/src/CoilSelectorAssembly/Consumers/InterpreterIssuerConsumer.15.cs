@@ -8,13 +8,8 @@ namespace CoilSelectorAssembly.Consumers
     using SelneRo.Identifiers;
     using SelneRo.Select.Values;
     using SelneRo.Select.ProductItems;
-    using CoilSelectorAssembly.ImporterS;
     using SelneRo.Select;
-    using SelneRo.Select.Hydraulics;
     using CoilSelectorAssembly.Configurations;
-    using SelneRo.Select.Helpers;
-    using SelneRo.Select.Core;
-    using SelneRo.Select.Visitors;
     
     
     public partial class InterpreterIssuerConsumer : SelneRo.Identifiers.PrinterID, SelneRo.Select.ProductItems.IProductItem

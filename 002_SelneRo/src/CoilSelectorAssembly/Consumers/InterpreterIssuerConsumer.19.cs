@@ -1,29 +1,13 @@
 using System;
 using System.Text;
-using CoilSelectorAssembly.Communicators;
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Mocks;
-using CoilSelectorAssembly.OptFactors;
-using CoilSelectorAssembly.Police;
-using CoilSelectorAssembly.Properties;
-using CoilSelectorAssembly.Checkers;
-using CoilSelectorAssembly.Observers;
-using SelneRo.Select.Exceptions;
-using SelneRo.Legacy.SelectionApp;
 using SelneRo.Select.General;
-using SelneRo.Select.Properties;
-using SelneRo.Powers;
 using SelneRo.Dispatcher;
 using SelneRo.Listeners;
 using SelneRo.Identifiers;
-using SelneRo.V2;
-using SelneRo.Select.Options;
 using SelneRo.Select.ProductItems;
-using SelneRo.Select.Reports;
-using SelneRo.Legacy;
-using SelneRo.Parsers.Checker;
 using SelneRo.States;
-using SelneRo.Select.Generators;
 
 
 

@@ -16,7 +16,7 @@ namespace CoilSelectorAssembly.Consumers
     {
         // Nested Types
         //
-        private enum TagMapping
+        public enum TagMapping
         {
             Allow = 0,
             Deny = 1,

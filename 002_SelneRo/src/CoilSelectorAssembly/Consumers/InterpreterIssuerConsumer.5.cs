@@ -1,15 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelneRo.Select.Cooling.Airflow;
-using SelneRo.Select.Cooling.Analysis;
 using SelneRo.Serialization;
 using SelneRo.Select.General;
-using SelneRo.Select.General.Errors;
-using SelneRo.Select.General.Licensing;
-using SelneRo.Select.General.Measure;
-using SelneRo.Select.School.Conventions;
-using SelneRo.Select.Session.Barometry;
 using SelneRo.Roles;
 using SelneRo.Listeners;
 using SelneRo.Identifiers;
@@ -17,15 +10,9 @@ using SelneRo.Dispatcher;
 using SelneRo.Maps;
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Exceptions;
-using CoilSelectorAssembly.Printers;
 using CoilSelectorAssembly.Mocks;
-using CoilSelectorAssembly.Providers;
-using SelneRo.Select.Cooling.Facility.Slabs;
 using SelneRo.Select.Values;
 using SelneRo.Select.ProductItems;
-using SelneRo.Select.Design;
-using SelneRo.Presenters.Reporting.Coils;
-using CoilSelectorAssembly.Comparators;
 
 namespace CoilSelectorAssembly.Consumers
 {

@@ -1,11 +1,9 @@
 using System;
 using CoilSelectorAssembly.Configurations;
 using System.Collections.Generic;
-using SelneRo.Calc.Chillers;
 using SelneRo.Identifiers;
 using SelneRo.States;
 using SelneRo.Select.General;
-using SelneRo.Select.General.Interface;
 using SelneRo.Select.Values;
 using SelneRo.Select.ProductItems;
 using SelneRo.Listeners;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-using CoilSelectorAssembly.Programs;
-using CoilSelectorAssembly.Managers;
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Rules;
 
@@ -11,10 +9,6 @@ using SelneRo.Select.ProductItems;
 using SelneRo.Dispatcher;
 using SelneRo.Listeners;
 using SelneRo.Identifiers;
-using SelneRo.ArraysOpt.TModel;
-using SelneRo.ArraysOpt.Model;
-using SelneRo.ArraysOpt.SModel;
-using SelneRo.Select.Runtime;
 using SelneRo.Select;
 
 namespace CoilSelectorAssembly.Consumers

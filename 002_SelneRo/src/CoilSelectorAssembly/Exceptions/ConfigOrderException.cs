@@ -5,7 +5,6 @@ using SelneRo.Select.Values;
 
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Mocks;
-using SelneRo.Attributes;
 using SelneRo.Dispatcher;
 using SelneRo.Managers;
 using SelneRo.States;

@@ -1,17 +1,13 @@
 using CoilSelectorAssembly.Exceptions;
-using CoilSelectorAssembly.Managers;
 using CoilSelectorAssembly.Mocks;
 using SelneRo;
 using SelneRo.Managers;
 using SelneRo.Listeners;
-using SelneRo.Registers;
-using SelneRo.Resources;
 using SelneRo.Serialization;
 using SelneRo.Select;
 using System.Xml;
 using VI = SelneRo.Select.Values.VI;
 using ValueId = SelneRo.Select.Values.ValueId;
-using SelneRo.Commands;
 
 namespace CoilSelectorAssembly.Mocks
 {

@@ -7,7 +7,6 @@ using System.Net;
 using System.Text;
 using System.Web;
 using SelneRo.States;
-using SelneRo.Exceptions;
 using System.IO;
 using SelneRo.Serialization;
 using SelneRo.Dispatcher;

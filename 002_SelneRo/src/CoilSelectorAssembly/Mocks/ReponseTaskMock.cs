@@ -9,8 +9,6 @@ using SelneRo.States;
 using SelneRo.Candidates;
 using SelneRo.Database;
 using SelneRo.Select.General;
-using SelneRo.Consumers;
-using SelneRo.EventHandlers;
 using SelneRo.Maps;
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Messages;

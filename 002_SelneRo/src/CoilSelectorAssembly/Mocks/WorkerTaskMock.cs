@@ -13,7 +13,6 @@ using SelneRo.Serialization;
 using SelneRo.Select.Values;
 using SelneRo.Select.General;
 
-using SelneRo.Select.General.Measure;
 using MeasureSystem = SelneRo.Select.General.Measure.System;
 
 namespace CoilSelectorAssembly.Mocks

@@ -6,7 +6,6 @@ using CoilSelectorAssembly.Messages;
 using System.Xml;
 using CoilSelectorAssembly.Configurations;
 using SelneRo.Wrappers;
-using CoilSelectorAssembly.Messages._Models;
 using CoilSelectorAssembly.Exceptions;
 using SelneRo.Select;
 using SelneRo.States;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using SelneRo.Messages;
-using SelneRo.Messages.Consumer;
 using SelneRo.Listeners;
 using SelneRo.Serialization;
 using SelneRo.Maps;

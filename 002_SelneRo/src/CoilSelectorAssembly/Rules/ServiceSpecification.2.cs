@@ -2,7 +2,7 @@ using CoilSelectorAssembly.Configurations;
 using SelneRo.Filters;
 using SelneRo.Identifiers;
 
-namespace CoilSelectorAssembly.Rules { internal class ServiceSpecification : WrapperValueFilter {
+namespace CoilSelectorAssembly.Rules { internal partial class ServiceSpecification : WrapperValueFilter {
     /// <summary>
     /// Fills one lookup table, addressed as this[table, column, row]. Only table 0 is used here.
     /// Each block below sits in its own band of rows, and the selection rules read a band by its

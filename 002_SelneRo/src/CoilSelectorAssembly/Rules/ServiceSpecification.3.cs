@@ -2,7 +2,7 @@ namespace CoilSelectorAssembly.Rules
 {
     using CoilSelectorAssembly.Configurations;
 
-    internal class ServiceSpecification : SelneRo.Filters.WrapperValueFilter
+    internal partial class ServiceSpecification : SelneRo.Filters.WrapperValueFilter
     {
         
         public override void RunFormulas()

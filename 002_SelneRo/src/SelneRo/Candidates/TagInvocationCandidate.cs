@@ -6,7 +6,6 @@ using System.Text;
 
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Exceptions;
-using SelneRo.Attributes;
 using SelneRo.States;
 using SelneRo.Structs;
 

@@ -1,36 +1,20 @@
 using CoilSelectorAssembly.Configurations;
-using CoilSelectorAssembly.Managers;
 using SelneRo.Managers;
-using SelneRo.Workers;
 using CoilSelectorAssembly.Messages;
-using CoilSelectorAssembly.Operations;
 using SelneRo.States;
-using CoilSelectorAssembly.Types;
 using RegValue = CoilSelectorAssembly.Mocks.RegValue;
-using SelneRo.Forms;
-using CoilSelectorGUI;
 using CoilSelectorAssembly;
 using System.Reflection.Emit;
-using TZMP;
-using LanguageResources;
 using System.Drawing.Text;
 using SelneRo.Candidates;
 using CoilSelectorAssembly.Exceptions;
-using SelneRo.Select.Words;
 using CoilSelectorAssembly.Mocks;
-using SelneRo.Registers;
 using SelneRo.Select;
 using DescriptorRegValue = CoilSelectorAssembly.Mocks.RegValue;
 using System.Xml.Serialization;
-using SelneRo.Domain;
-using SelneRo.Performance;
 using SelneRo.Listeners;
 using SelneRo.Wrappers;
-using SelneRo.Control;
 using ICSharpCode.SharpZipLib.Zip;
-using SelneRo.Commands;
-using SelneRo.Events;
-using CoilSelectorAssembly.Calculators;
 
 namespace SelneRo.Database
 {

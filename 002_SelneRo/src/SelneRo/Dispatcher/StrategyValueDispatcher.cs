@@ -1,12 +1,9 @@
 using System;
 using System.Resources;
 using System.ComponentModel.Design;
-using SelneRo.Callers;
 using SelneRo.Structs;
 using SelneRo.Wrappers;
-using SelneRo.Structs.MVP;
 using SelneRo.States;
-using SelneRo.Kinds;
 
 
 namespace SelneRo.Dispatcher

@@ -6,13 +6,10 @@ namespace SelneRo.Identifiers
     using CoilSelectorAssembly.Resolver;
     using CoilSelectorAssembly.Rules;
     using SelneRo.Candidates;
-    using SelneRo.Configurations;
-    using SelneRo.Datasources;
     using SelneRo.Dispatcher;
     using SelneRo.Listeners;
     using SelneRo.Maps;
     using SelneRo.Roles;
-    using SelneRo.Select.Headers;
     using SelneRo.Select.Values;
     using SelneRo.Serialization;
     using SelneRo.States;

@@ -21,7 +21,7 @@ namespace SelneRo.Identifiers
 	/// renaming the class does not change it.
 	/// </summary>
 	[VisitorInvocation("RSCoil")]
-	public class PrinterID : QueueInvocationCandidate
+	public partial class PrinterID : QueueInvocationCandidate
 	{
 		/// <summary>
 		/// Builds the full table of input and result values for one coil selection. Later entries

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CoilSelectorAssembly.Identifiers;
-using SelneRo.Classes;
-using SelneRo.Classes.SizingCalcs;
-using SelneRo.Classes.UnitConversion;
 using SelneRo.Select;
+using ProductItems = SelneRo.Select.ProductItems;
 using SelneRo.Select.Values;
 using SelneRo.Candidates;
-using CoilSelectorAssembly.Classes;
-using CoilSelectorAssembly.Classes.Hydraulics;
 using CoilSelectorAssembly.Configurations;
 using SelneRo.Listeners;
 using CoilSelectorAssembly.Messages;

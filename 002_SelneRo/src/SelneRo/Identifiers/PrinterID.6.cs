@@ -1,27 +1,13 @@
 using System;
 using System.Text;
 using SelneRo.Listeners;
-using SelneRo.Calculations;
 using SelneRo.Serialization;
 using SelneRo.States;
-using SelneRo.Jobs;
-using SelneRo.Hierarchies;
-using SelneRo.Factories;
-using SelneRo.QuickTests;
 using SelneRo.Candidates;
-using SelneRo.Combinations;
-using SelneRo.BusinessRules;
 using SelneRo.Roles;
-using SelneRo.Policies;
-using SelneRo.Schedulers;
 using SelneRo.Select.Values;
-using SelneRo.Select.Styles;
 using SelneRo.Select.General;
-using SelneRo.Select.Formulas;
-using SelneRo.CCFlow.Method;
-using SelneRo.CCFlow.Method.RefPropFluids;
 using CoilSelectorAssembly.Configurations;
-using CoilSelectorAssembly.Invocations.Methods;
 using System.Xml.Serialization;
 using CoilSelectorAssembly.Exceptions;
 

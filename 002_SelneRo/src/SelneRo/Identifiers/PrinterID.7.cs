@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using SelneRo.Select.General;
 using SelneRo.Roles;
 using SelneRo.Select;
+using Values = SelneRo.Select.Values;
 using SelneRo.States;
 using SelneRo.Wrappers;
 using CoilSelectorAssembly.Configurations;

@@ -6,7 +6,6 @@ using SelneRo.Select.Values;
 
 namespace SelneRo.Identifiers
 {
-    [VisitorInvocation("RSCoil")]
     public partial class PrinterID : SelneRo.Candidates.QueueInvocationCandidate
     {
         /// <summary>

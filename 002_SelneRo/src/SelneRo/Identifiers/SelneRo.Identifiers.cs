@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using SelneRo.Select.Values;
 using SelneRo.Roles;
 using CoilSelectorAssembly.Mocks;
-using CoilSelectorAssembly.Wrappers;
 using CoilSelectorAssembly.Configurations;
 using SelneRo.Maps;
 using SelneRo.Serialization;

@@ -1,10 +1,8 @@
 #pragma warning disable
 using System.Collections.Generic;
 using System.Web;
-using SelneRo.Exceptions.FileFormats;
 using ICSharpCode.SharpZipLib.Zip;
 using SelneRo.Wrappers;
-using SelneRo.Exceptions.BadCall;
 using SelneRo.States;
 using CoilSelectorAssembly.Messages;
 using CoilSelectorAssembly.Configurations;

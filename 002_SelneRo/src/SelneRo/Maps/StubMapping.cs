@@ -1,4 +1,3 @@
-using CoilSelectorAssembly.Checkers;
 using SelneRo.Select.Values;
 using SelneRo.States;
 using SelneRo.Maps;

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Xml;
 using SelneRo.Serialization;
-using SelneRo.Select.General.Measure;
 using SelneRo.Select.ProductItems;
 using SelneRo.Select.Values;
 using SelneRo.Dispatcher;

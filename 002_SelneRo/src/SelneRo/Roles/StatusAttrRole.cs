@@ -1,13 +1,6 @@
 using System.Collections.Generic;
-using SelneRo.Friends.Keep;
-using SelneRo.Suppliers;
-using SelneRo.Adaptor;
 using SelneRo.States;
 using SelneRo.Maps;
-using SelneRo.Enumerator;
-using SelneRo.Toms;
-using SelneRo.Structs.Proxy;
-using SelneRo.Query;
 using SelneRo.Select.General;
 
 

@@ -1,4 +1,3 @@
-using SelneRo.Addons;
 using SelneRo.Maps;
 using SelneRo.Serialization;
 

@@ -12,7 +12,6 @@ namespace SelneRo.Serialization
 
     using SelneRo.Managers;
     using SelneRo.Select.General;
-    using SelneRo.Select.General.Measure;
     using SelneRo.Select.Values;
     using SelneRo.States;
 
@@ -112,7 +111,7 @@ namespace SelneRo.Serialization
         /// <param name = "i">The choices.</param>
         /// <param name = "ivk">The as string.</param>
         /// <param name = "choices">The obj.</param>
-        public override void FormatChoices(ArrayList i, System ivk, params Object[] choices)
+        public override void FormatChoices(ArrayList i, Measure.System ivk, params Object[] choices)
         {
             foreach (object choice in choices)
             {

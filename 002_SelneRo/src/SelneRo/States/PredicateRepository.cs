@@ -3,16 +3,11 @@ using SelneRo.Select.General;
 using SelneRo.Select.Values;
 using System.Collections;
 using SelneRo;
-using SelneRo.Select.Positions;
 using SelneRo.Roles;
 using CoilSelectorAssembly.Consumers;
 using SelneRo.Serialization;
 using CoilSelectorAssembly.Configurations;
-using SelneRo.Select.Inputs;
-using SelneRo.Select.Constants;
 using CoilSelectorAssembly.Mocks;
-using SelneRo.Select.General.Measure;
-using SelneRo.Select.Values.Filters;
 using System.Collections.Generic;
 using SelneRo.Maps;
 

@@ -1,9 +1,7 @@
 using System;
 using SelneRo.Filters;
 using SelneRo.Identifiers;
-using SelneRo.Factories.ObjectsFactory;
 using SelneRo.Structs;
-using SelneRo.Reflect.AssemblyUtils;
 using SelneRo.States;
 using CoilSelectorAssembly.Configurations;
 

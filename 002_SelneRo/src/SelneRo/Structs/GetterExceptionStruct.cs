@@ -1,25 +1,13 @@
 using System;
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Messages;
-using SelneRo.Enumerator;
 using SelneRo.Managers;
-using SelneRo.Query;
 using SelneRo.Select.Values;
 using SelneRo.States;
 using SelneRo.Structs;
-using SelneRo.Toms;
 using SelneRo.Wrappers;
 using CoilSelectorAssembly.Mocks;
-using SelneRo.Friends.RStar;
 using ICSharpCode.SharpZipLib.Core;
-using CoilSelectorAssembly.Managers;
-using CoilSelectorAssembly.Template;
-using CoilSelectorAssembly.Structs;
-using CoilSelectorAssembly.States;
-using CoilSelectorAssembly.Types;
-using SelneRo.Modularity;
-using SelneRoCoreGeneration1.Provider;
-using SelneRoCoreGeneration1.Select.Attributes;
 
 
 namespace SelneRo.Structs

@@ -9,7 +9,7 @@ namespace SelneRo.Wrappers
 
         private static int getterRepository;
         private static double[] _VisitorRepository;
-        private static Dictionary<SelneRo.Select.Values.VI, TokenType> indexerRepository;
+        private static Dictionary<SelneRo.Select.Values.VI, SelneRo.Select.Values.VI> indexerRepository;
         private static Dictionary<SelneRo.Select.Values.VI, double[]> m_ResolverRepository;
         private static Dictionary<int, double[]> m_DecoratorRepository;
         private static Dictionary<SelneRo.Select.Values.VI, double[]> m_TestsRepository;
@@ -101,7 +101,7 @@ namespace SelneRo.Wrappers
             SelneRo.Select.Values.VI[] prototype = new SelneRo.Select.Values.VI[indexerRepository.Count];
             int index = 0;
 
-            foreach (KeyValuePair<SelneRo.Select.Values.VI, TokenType> pair in indexerRepository)
+            foreach (KeyValuePair<SelneRo.Select.Values.VI, SelneRo.Select.Values.VI> pair in indexerRepository)
             {
                 prototype[index++] = pair.Key;
             }
@@ -127,7 +127,7 @@ namespace SelneRo.Wrappers
                 TaskExceptionWrapper.ListAdvisor(setup, SelneRo.Roles.MockRepository.LiquidEnthalpy, connection, dic));
         }
 
-        public static TokenType CompareAdvisor(SelneRo.Select.Values.VI value)
+        public static SelneRo.Select.Values.VI CompareAdvisor(SelneRo.Select.Values.VI value)
         {
             InstantiateAdvisor();
 

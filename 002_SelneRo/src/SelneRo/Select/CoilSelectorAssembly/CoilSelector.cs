@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using SelneRo.Select.General.Measure;
 using SelneRo.Select.Welvitia;
 using SelneRo.Select.ProductItems;
 using SelneRo.Select.Values;

@@ -1,6 +1,5 @@
 using System;
 using SelneRo.Database;
-using SelneRo.Select.General.Measure;
 using SelneRo.Select.ProductItems;
 
 namespace SelneRo.Select.CoilSelectorAssembly

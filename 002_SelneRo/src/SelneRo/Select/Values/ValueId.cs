@@ -64,7 +64,7 @@ namespace SelneRo.Select.Values
 		{
 			MockSerializerStatus.LoginTests();
 			ValueId.ValueIdAsXmlCache = null;
-			ValueId.UnitedStatesTextInfo = new CultureInfo(global::CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(56522), false).TextInfo;
+			ValueId.UnitedStatesTextInfo = CultureInfo.InvariantCulture.TextInfo;
 			IdentifierExceptionWrapper.NewIdentifier();
 		}
 
