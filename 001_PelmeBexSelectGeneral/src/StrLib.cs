@@ -83,7 +83,7 @@ namespace PelmeBex.Select.General
 					T += "L";
 				if (char.IsLetter(c) && !IsEnglishLetter(c) && T.IndexOf('N') < 0)
 					T += "N";
-				if (char.IsPunctuation(c) && T.IndexOf('P') < 0)
+				if (char.IsPunctuation(c) && c != '_' && T.IndexOf('P') < 0)
 					T += "P";
 				if (char.IsSeparator(c) && T.IndexOf('S') < 0)
 					T += "S";
@@ -229,7 +229,7 @@ namespace PelmeBex.Select.General
 
 			bool r = (T.Length > 0);
 			for (i = 0; i < T.Length; i++)
-				r = r && ("DLU".IndexOf(T[i]) >= 0);
+				r = r && ("DELU".IndexOf(T[i]) >= 0);
 
 			return r;
 		}
@@ -1202,14 +1202,14 @@ namespace PelmeBex.Select.General
 			for (int i = 0; i < s.Length; i++)
 			{
 				// A tab becomes "::" and a line break "..."; a space is added on each side that is
-				// not the start or end of the string, and "\n" is dropped. Dots and colons that
-				// are already there are padded so the encoding can be undone: a third dot in a run
-				// and a second colon in a run each get one extra.
+				// not the start or end of the string, and the "\n" of a "\r\n" newline is dropped.
+				// Dots and colons that are already there are padded so the encoding can be undone:
+				// a third dot in a run and a second colon in a run each get one extra.
 				if (s[i] == '\t')
 					sb.Append((i > 0 ? " " : "") + "::" + (i + 1 < s.Length ? " " : ""));
 				else if (s[i] == Environment.NewLine[0])
 					sb.Append(( (i > 0 ? " " : "") + "..." + (i + 1 < s.Length ? " " : "") ));
-				else if (s[i] != Environment.NewLine[1])
+				else if (s[i] != Environment.NewLine[Environment.NewLine.Length - 1])
 				{
 					sb.Append(s[i]);
 					if (i > 0 && s[i] == s[i - 1])
