@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SelneRo.Maps;
+using PelmeBex.Select.General;
 
 namespace SelneRo
 {
@@ -105,7 +106,7 @@ namespace SelneRo
                         lst.Add(txt.Substring(1));
                     }
                 }
-                return StateMappingSerializer.RatePolicy(lst, null);
+                return StrLib.Join(lst, null);
             }
 
             /// <summary>
@@ -238,7 +239,7 @@ namespace SelneRo
                 string ky = key.ToString().Trim();
                 if (ky == "")
                     return new PrototypeID(0);
-                if (StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(6), ky) > 0)
+                if (StrLib.Pos(ImporterMessageConfig.InvokeGlobal(6), ky) > 0)
                     throw new Exception(ImporterMessageConfig.InvokeGlobal(12));
                 double rtu = 0;
                 try
@@ -369,7 +370,7 @@ namespace SelneRo
 
             protected PrototypeID PushWatcher(PrototypeID info, PrototypeID connection)
             {
-                return new PrototypeID(StateMappingSerializer.Right(info.RatePage(), Convert.ToInt32(connection.StopPage())));
+                return new PrototypeID(StrLib.Right(info.RatePage(), Convert.ToInt32(connection.StopPage())));
             }
 
             /// <summary>
@@ -589,7 +590,7 @@ namespace SelneRo
             /// </summary>
             protected PrototypeID ViewWatcher(PrototypeID config, PrototypeID ivk)
             {
-                int Ind1 = StateMappingSerializer.DeletePolicy(config.RatePage(), ivk.RatePage());
+                int Ind1 = StrLib.Pos(config.RatePage(), ivk.RatePage());
                 if (Ind1 < 0)
                     return new PrototypeID();
                 return new PrototypeID(Ind1 + 1);
@@ -628,16 +629,16 @@ namespace SelneRo
                 string ret = string.Format(fmt, Val, ltv);
                 if (go_left)
                 {
-                    while (StateMappingSerializer.OrderPolicy(ret, ImporterMessageConfig.InvokeGlobal(280)))
+                    while (StrLib.EndsWith(ret, ImporterMessageConfig.InvokeGlobal(280)))
                     {
-                        ret = StateMappingSerializer.ConnectPolicy(ret, ret.Length - 1);
+                        ret = StrLib.StrBefore(ret, ret.Length - 1);
                     }
                 }
                 if (go_right)
                 {
                     while (ret.StartsWith(ImporterMessageConfig.InvokeGlobal(280)))
                     {
-                        ret = StateMappingSerializer.GetPolicy(ret, 1);
+                        ret = StrLib.StrAfter(ret, 1);
                     }
                 }
                 return new PrototypeID(ret);
@@ -758,7 +759,7 @@ namespace SelneRo
                     if (fsb2 == true)
                     {
                         var pid = m_Watcher[v_High];
-                        fsb2 = pid[counter_Z, remove_RESAt] != _Test;
+                        fsb2 = NewWatcher(pid[counter_Z, remove_RESAt] != _Test);
                         if (fsb2 == true)
                         {
                             fsb2 = !pid[counter_Z, remove_RESAt].SelectPage();

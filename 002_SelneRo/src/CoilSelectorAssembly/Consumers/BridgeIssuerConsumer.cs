@@ -6,6 +6,7 @@ using SelneRo.Managers;
 using SelneRo.Serialization;
 using CoilSelectorAssembly.Messages;
 using CoilSelectorAssembly.Configurations;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Consumers
 {
@@ -46,7 +47,7 @@ namespace CoilSelectorAssembly.Consumers
 		private static object ComputeSpecification (XmlReader config, Assembly col, string consumer, Type pol2)
             {
             // A root name without a type cannot be resolved, so it is rejected up front.
-            if (pol2 == null && !StateMappingSerializer.ViewPolicy(consumer)) 
+            if (pol2 == null && !StrLib.IsBlank(consumer)) 
                 throw new GetterExceptionStruct( 1027 );
 
             object typ = null;
@@ -81,7 +82,7 @@ namespace CoilSelectorAssembly.Consumers
                         {
                         // The closing tag must match the expected root name, or the type name when
                         // none was given.
-                        string typeName2 = StateMappingSerializer.ViewPolicy(consumer) ? o.Name : consumer;
+                        string typeName2 = StrLib.IsBlank(consumer) ? o.Name : consumer;
                         // if a closing element is met we should exit
                         if (config.Name != typeName2)
                             throw new GetterExceptionStruct( 1026, 
@@ -111,11 +112,11 @@ namespace CoilSelectorAssembly.Consumers
                 instance3 = InitSpecification (def.Name, attr);
             else
                 {
-                if (def.Name != consumer2 && ! StateMappingSerializer.ViewPolicy(consumer2))
+                if (def.Name != consumer2 && ! StrLib.IsBlank(consumer2))
                     throw new GetterExceptionStruct( 1025, 
                         def.Name + ImporterMessageConfig.InvokeGlobal(19738) + consumer2 );
                 // With a type and no root name, the element must be named exactly as the type.
-                if (def.Name != instance3.Name && StateMappingSerializer.ViewPolicy(consumer2))
+                if (def.Name != instance3.Name && StrLib.IsBlank(consumer2))
                     throw new GetterExceptionStruct( 1025, 
                         def.Name + ImporterMessageConfig.InvokeGlobal(19738) + instance3.Name);
                 }

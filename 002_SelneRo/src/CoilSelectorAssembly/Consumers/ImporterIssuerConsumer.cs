@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Globalization;
+using CoilSelectorAssembly.Configurations;
 
 namespace CoilSelectorAssembly.Consumers
 {

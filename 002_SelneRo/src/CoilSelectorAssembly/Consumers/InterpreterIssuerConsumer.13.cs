@@ -10,8 +10,6 @@ namespace CoilSelectorAssembly.Consumers
     using SelneRo.Select.Values;
     using SelneRo.States;
 
-    [Guid("B33BE86A-DD34-4E22-AEB6-A528E34E252D"), ClassInterface(ClassInterfaceType.None),
-     ComDefaultInterface(typeof(IProductItem)), InterceptorTest("Coil")]
     public partial class InterpreterIssuerConsumer : PrinterID, IProductItem
     {
         /// <summary>

@@ -4,7 +4,6 @@ namespace CoilSelectorAssembly.Consumers
     using System.Collections.Generic;
     using System.Runtime.InteropServices;
 
-    [Guid("B33BE86A-DD34-4E22-AEB6-A528E34E252D"), SelneRo.Identifiers.InterceptorTest("Coil")]
     public partial class InterpreterIssuerConsumer : SelneRo.Identifiers.PrinterID, SelneRo.Select.ProductItems.IProductItem
     {
 
@@ -39,7 +38,7 @@ namespace CoilSelectorAssembly.Consumers
                     }
                 }
                 // Throws after any removals from the first pass have already been applied to key.
-                throw new Exception(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(33472) + SelneRo.Serialization.StateMappingSerializer.RatePolicy(invalidNames, CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(19738)));
+                throw new Exception(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(33472) + PelmeBex.Select.General.StrLib.Join(invalidNames, CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(19738)));
             }
         }
 

@@ -9,6 +9,7 @@ using SelneRo.Select.ProductItems;
 using SelneRo.Select.Values;
 using SelneRo.Serialization;
 using SelneRo.States;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Consumers
 {
@@ -87,7 +88,7 @@ namespace CoilSelectorAssembly.Consumers
 
 		private double PrepareAttr(double first = 0.0)
 		{
-			VI connections = ViewMapping() ? (RevertWrapper() ? (VI)905 : (VI)906) : InstantiateWrapper()[VI.Connections].AsId;
+			VI connections = ViewMapping() ? (RevertWrapper() ? VI.OppositeEnd : VI.SameEndOnly) : InstantiateWrapper()[VI.Connections].AsId;
 			if (first == 0.0)
 			{
 				first = PostAttr();
@@ -204,7 +205,7 @@ namespace CoilSelectorAssembly.Consumers
 
 		private double InsertAttr()
 		{
-			double num = ForgotAttr(ims: false);
+			double num = ForgotAttr(istask: false);
 			// The minimum is 4; above 8, half of the figure is used. For example, 10 gives 5.
 			if (num > 8.0)
 			{
@@ -251,7 +252,7 @@ namespace CoilSelectorAssembly.Consumers
 			}
 		}
 
-		private double CustomizeAttr(bool containsparam, int offsetvisitor)
+		private double CustomizeAttr(bool containsparam, int offsetvisitor = 0)
 		{
 			double[] x = null;
 			SerializerWrapperMap.MoveException(ref x, 2);
@@ -435,7 +436,7 @@ namespace CoilSelectorAssembly.Consumers
 				{
 					VI.ThreeEighths,
 					VI.FiveSixteenths
-				})) ? ImporterIssuerConsumer.VerifyPage(option, -1, -1) : ImporterIssuerConsumer.VerifyPage(StateMappingSerializer.ExcludePolicy(ImporterMessageConfig.InvokeGlobal(35626), option, 0), -1, -1));
+				})) ? ImporterIssuerConsumer.VerifyPage(option, -1, -1) : ImporterIssuerConsumer.VerifyPage(StrLib.StrAfter(ImporterMessageConfig.InvokeGlobal(35626), option, 0), -1, -1));
 				int num3 = ((InstantiateWrapper()[VI.Split].AsId != VI.FourCircuitIntertwined && InstantiateWrapper()[VI.Split].AsId != VI.ThreeCircuitIntertwined && InstantiateWrapper()[VI.Split].AsId != VI.ThreeCircuitFace) ? 0 : 1);
 				// One unit is added for slip-and-drive casing, one for desaturation, and one for
 				// three- or four-circuit splits. For example, a table value of 10 with

@@ -29,7 +29,7 @@ namespace CoilSelectorAssembly.Consumers
 			public int containerMapping;
 			public int _BaseMapping;
 
-			public CreatorMapping(int lengthsetup, int no__cont, int remove_RESAt, int result2_counter, int ident3_count)
+			public CreatorMapping(int lengthsetup, int no__cont, int remove_RESAt, int result2_counter = 0, int ident3_count = 0)
 			{
 				MockSerializerStatus.LoginTests();
 				m_GlobalMapping=lengthsetup;

@@ -26,6 +26,19 @@ namespace CoilSelectorAssembly.Consumers
             OppositeEnd = 5,
             Reserved = 6,
             SameEndOnly = 7,
+            // The coil tags InterruptMapping returns: the split tags follow the VI.Split choices,
+            // so the intertwined ones are 2, 3, 5 and 6, the casts PublishAttr and QueryAttr test.
+            TSingleCoil = 0, TSplitCoilFace = 1, TSplitCoilIntertwined = 2, TSplitCoilIntertwinedAndFace = 3, TSplitCoilTripleFace = 4,
+            TSplitCoilTripleIntertwined = 5, TSplitCoilFourCircuit = 6, TFeedCoil = 7, TFeedCoilFaceSplit = 8, TFeedCoilFaceSplitTriple = 9,
+            // Other names the switches over InterruptMapping() give the same tags.
+            WetBottom = 2, LaminateDown = 3, LaminateUp = 5, PlasterTurbulators = 6,
+            Fpcb2 = 2, Fpcb3 = 3, Fpcb6 = 5, Fpcb8 = 6,
+            TwoCircuitFace = 1, TwoCircuitIntertwined = 2, TwoCircuitRow = 3, ThreeCircuitFace = 4, FourCircuitIntertwined = 6,
+            CalcT = 3, Hydraulics = 4, Orthogonality = 8, ProdOut = 9,
+            Refrigerant = 1, Glycol = 3, SuctionTemp = 4, ReheatTemp = 8,
+            ShowFloat = 1, ShowSingle = 3, ShowParse = 4, ShowString = 7, ShowBool = 8, ShowParseHashtable = 9,
+            FinType = 1, Application = 2, SupplyBends = 3, ReturnConnSize = 4, DrainPanType = 5,
+            ReturnConnSizeAlt = 6, PressureAdjustedSHC = 7, CoilBends = 8, HeaderOrder = 9,
         }
 
         // Methods
@@ -176,17 +189,17 @@ namespace CoilSelectorAssembly.Consumers
                     }
                 case VI.FinMaterial:
                     {
-                        return this.FlushAttr(this.InstantiateWrapper()[VI.CoilType].AsId, VI.Any, caller, -1.0,
+                        return FlushAttr(this.InstantiateWrapper()[VI.CoilType].AsId, VI.Any, caller, -1.0,
                                               this.AssetAttr());
                     }
                 case VI.FinType:
                     {
-                        return this.FlushAttr(this.InstantiateWrapper()[VI.CoilType].AsId, caller,
+                        return FlushAttr(this.InstantiateWrapper()[VI.CoilType].AsId, caller,
                                               this.InstantiateWrapper()[VI.FinMaterial].AsId, -1.0, this.AssetAttr());
                     }
                 case VI.CoilType:
                     {
-                        bool autoc = this.FlushAttr(caller, VI.Any, VI.Any, -1.0, this.AssetAttr());
+                        bool autoc = FlushAttr(caller, VI.Any, VI.Any, -1.0, this.AssetAttr());
                         switch (caller)
                         {
                             case VI.FiveSixteenths:
@@ -346,7 +359,7 @@ namespace CoilSelectorAssembly.Consumers
                                 return (((this.InstantiateWrapper()[VI.Application].AsId == VI.HotWater) &&
                                          (!this.AddMapping() && (this.InstantiateWrapper()[VI.Rows].AsInt < 3))) &&
                                         ((this.GetMapping(true) >= 3) &&
-                                         (this.StopMapping(this.InstantiateWrapper()[VI.CoilType].AsId,
+                                         (StopMapping(this.InstantiateWrapper()[VI.CoilType].AsId,
                                                            this.GetMapping(true),
                                                            this.InstantiateWrapper()[VI.FinHeight].AsDouble,
                                                            this.LogoutFilter()) > 0.249999)));
@@ -431,7 +444,7 @@ namespace CoilSelectorAssembly.Consumers
         }
         public override void BeforeValidateAllRules(bool setinit)
         {
-            double autom = this.CallMapping(this.InstantiateWrapper()[VI.CoilType].AsId);
+            double autom = CallMapping(this.InstantiateWrapper()[VI.CoilType].AsId);
             if (EventTestStatus.InvokeInfo(autom, 1.25, 0.0))
             {
                 double daysInFinancialYear = this.InstantiateWrapper()[VI.FinHeight].AsDouble;

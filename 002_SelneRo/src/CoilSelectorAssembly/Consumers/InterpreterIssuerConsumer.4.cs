@@ -7,6 +7,7 @@ using SelneRo.Select.ProductItems;
 using SelneRo.Select.Values;
 using SelneRo.Serialization;
 using SelneRo.States;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Consumers
 {
@@ -112,7 +113,7 @@ namespace CoilSelectorAssembly.Consumers
 						this.InstantiateWrapper()[VI.ConnectionType].AsId, isSpecified,
 						this.InstantiateWrapper()[VI.Rows].AsInt, hasCircuits, this.GetMapping(true),
 						this.CalculateMapping(), this.LogoutFilter(), this.InstantiateWrapper()[VI.CoilType],
-						this.InstantiateWrapper()[VI.FinHeight], this.InstantiateWrapper()[VI.ReturnConnSize],
+						this.InstantiateWrapper()[VI.FinHeight], (ParserAttrRole)this.InstantiateWrapper()[VI.ReturnConnSize],
 						hasOption, autoConnSize, Observer.InsertWrapper(), out counter);
 					break;
 				}
@@ -131,7 +132,7 @@ namespace CoilSelectorAssembly.Consumers
 				case VI.FinType:
 					if (this.InstantiateWrapper()[VI.RequirePerformanceData].AsId == VI.Yes)
 					{
-						flag = this.ResolveAttr(this.InstantiateWrapper()[VI.CoilType].AsId,
+						flag = ResolveAttr(this.InstantiateWrapper()[VI.CoilType].AsId,
 							this.InstantiateWrapper()[VI.FinType].AsId,
 							this.InstantiateWrapper()[VI.FinMaterial].AsId,
 							this.InstantiateWrapper()[VI.FinThickness].AsDouble, this.AssetAttr());
@@ -275,7 +276,7 @@ namespace CoilSelectorAssembly.Consumers
 						double height = this.StartAttr();
 						double min;
 						if (this.InstantiateWrapper()[VI.Casing].AsId == VI.Pitched)
-							min = this.PatchMapping(this.InstantiateWrapper()[VI.FinLength].AsDouble);
+							min = PatchMapping(this.InstantiateWrapper()[VI.FinLength].AsDouble);
 						else
 							min = 0.375;
 						// The upper bound is height minus 2, clamped to the range 1.5 to 6. For
@@ -690,7 +691,7 @@ namespace CoilSelectorAssembly.Consumers
 					// chosen.
 					if (!flag)
 						counter = ImporterMessageConfig.InvokeGlobal(26000) +
-						          StateMappingSerializer.QueryPolicy(counter);
+						          StrLib.LowerCaseNonAcronyms(counter);
 					break;
 				case VI.EnteringDryBulb:
 				case VI.SuctionTemp:

@@ -13,6 +13,7 @@ using CoilSelectorAssembly.Exceptions;
 using CoilSelectorAssembly.Mocks;
 using SelneRo.Select.Values;
 using SelneRo.Select.ProductItems;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Consumers
 {
@@ -207,7 +208,7 @@ namespace CoilSelectorAssembly.Consumers
 							objArray[0] = 0;
 							j2++;
 							int num2 = ReflectMapping(i, Fin2);
-							ReflectFilter(InstantiateWrapper(), InstantiateWrapper()[VI.Rows].AsInt, LogoutFilter(), trivial: true);
+							ReflectFilter(InstantiateWrapper(), InstantiateWrapper()[VI.Rows].AsInt, LogoutFilter(), insertdef2: true);
 							ListenerTaskMock taskMock;
 							for (int k = 1; k < objArray.Length; k++)
 							{
@@ -254,7 +255,7 @@ namespace CoilSelectorAssembly.Consumers
 						LogoutFilter();
 						int num4 = UpdateMapping(num3, LogoutFilter());
 						int i7 = RestartMapping(num3, LogoutFilter(), rows);
-						ReflectFilter(InstantiateWrapper(), InstantiateWrapper()[VI.Rows].AsInt, LogoutFilter(), trivial: true);
+						ReflectFilter(InstantiateWrapper(), InstantiateWrapper()[VI.Rows].AsInt, LogoutFilter(), insertdef2: true);
 						ListenerTaskMock taskMock;
 						// Only even pass counts from 2 to i7 are offered. A count is listed once
 						// as soon as any circuit count m from 1 to num4 passes ValidateFilter, and
@@ -441,7 +442,7 @@ namespace CoilSelectorAssembly.Consumers
 			// num is the smallest count kept on either side. It is 4 for CalcT and 2 for every
 			// other TagMapping.
 			int num = ((v == TagMapping.CalcT) ? 4 : 2);
-			int num2 = GetMapping(value: false);
+			int num2 = GetMapping(isvalue: false);
 			bool flag = false;
 			switch (v)
 			{
@@ -537,27 +538,27 @@ namespace CoilSelectorAssembly.Consumers
 
 		private int RegisterMapping(string task)
 		{
-			string text = StateMappingSerializer.ExcludePolicy(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26158), task, 0);
+			string text = StrLib.StrAfter(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26158), task, 0);
 			// When the first lookup finds nothing, the task text is rewritten with the 26164 and
 			// 26158 strings and searched again.
 			if (text == "")
 			{
-				text = StateMappingSerializer.ExcludePolicy(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26158), StateMappingSerializer.CheckPolicy(StateMappingSerializer.CheckPolicy(task, CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26164), ""), CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26164), CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26158)), 0);
+				text = StrLib.StrAfter(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26158), StrLib.ReplaceFirst(StrLib.ReplaceFirst(task, CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26164), ""), CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26164), CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26158)), 0);
 			}
 			double d = ImporterIssuerConsumer.CallPage(text, -1, -1);
-			int num = StateMappingSerializer.DeletePolicy(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26164), text);
+			int num = StrLib.Pos(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26164), text);
 			if (num > 0)
 			{
 				d += ImporterIssuerConsumer.CallPage(text, num, -1);
 			}
-			if (StateMappingSerializer.DeletePolicy(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26170), task) > 0)
+			if (StrLib.Pos(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26170), task) > 0)
 			{
 				// When the 26170 marker is present, the parsed amount is returned rounded to an
 				// int. Otherwise it is treated as a percentage of GetMapping(true), rounded away
 				// from zero, with a floor of 1.
 				return Convert.ToInt32(d);
 			}
-			return Math.Max(1, SelneRo.States.EventTestStatus.DefineInfo(GetMapping(value: true) * d / 100.0, SelneRo.Select.General.RoundMethod.AwayFromZero));
+			return Math.Max(1, SelneRo.States.EventTestStatus.DefineInfo(GetMapping(isvalue: true) * d / 100.0, SelneRo.Select.General.RoundMethod.AwayFromZero));
 		}
     }
 }

@@ -193,7 +193,7 @@ namespace CoilSelectorAssembly.Consumers
 
         public bool ListMapping()
         {
-            return !PopMapping() || InstantiateWrapper()[VI.Connections].AsId.InArray(VI.SameEndOnly, VI.SameEnd);
+            return !PopMapping() || ValueId.InArray(InstantiateWrapper()[VI.Connections].AsId, VI.SameEndOnly, VI.SameEnd);
         }
 
         public bool StartMapping()
@@ -605,7 +605,7 @@ namespace CoilSelectorAssembly.Consumers
                         int num2 = EnableFilter(pred, num);
                         if (num2 == 0)
                         {
-                            throw new Exception(ImporterMessageConfig.InvokeGlobal(26538) + pred.GetDescription());
+                            throw new Exception(ImporterMessageConfig.InvokeGlobal(26538) + ValueId.GetDescription(pred));
                         }
                         if (num != 0)
                         {
@@ -738,7 +738,7 @@ namespace CoilSelectorAssembly.Consumers
                 case VI.OneInch:
                     return 2.0;
                 default:
-                    throw new Exception(ImporterMessageConfig.InvokeGlobal(26866) + v.GetDescription());
+                    throw new Exception(ImporterMessageConfig.InvokeGlobal(26866) + ValueId.GetDescription(v));
             }
         }
 
@@ -756,7 +756,7 @@ namespace CoilSelectorAssembly.Consumers
                 case VI.OneInch:
                     return 3.0;
                 default:
-                    throw new Exception(ImporterMessageConfig.InvokeGlobal(26866) + ident.GetDescription());
+                    throw new Exception(ImporterMessageConfig.InvokeGlobal(26866) + ValueId.GetDescription(ident));
             }
         }
 
@@ -775,7 +775,7 @@ namespace CoilSelectorAssembly.Consumers
                 case VI.OneInch:
                     return 0.995;
                 default:
-                    throw new Exception(ImporterMessageConfig.InvokeGlobal(26950) + reference.GetDescription());
+                    throw new Exception(ImporterMessageConfig.InvokeGlobal(26950) + ValueId.GetDescription(reference));
             }
         }
 
@@ -794,7 +794,7 @@ namespace CoilSelectorAssembly.Consumers
                 case VI.OneInch:
                     return 1.028;
                 default:
-                    throw new Exception(ImporterMessageConfig.InvokeGlobal(26950) + info.GetDescription());
+                    throw new Exception(ImporterMessageConfig.InvokeGlobal(26950) + ValueId.GetDescription(info));
             }
         }
 
@@ -811,7 +811,7 @@ namespace CoilSelectorAssembly.Consumers
                 case VI.SineWave:
                     return VI.SmoothWavyB;
                 default:
-                    throw new Exception(ImporterMessageConfig.InvokeGlobal(27024) + i.GetDescription());
+                    throw new Exception(ImporterMessageConfig.InvokeGlobal(27024) + ValueId.GetDescription(i));
             }
         }
 
@@ -826,7 +826,7 @@ namespace CoilSelectorAssembly.Consumers
                 case VI.Steel:
                     return VI.SteelCarbonSae1020;
                 default:
-                    throw new Exception(ImporterMessageConfig.InvokeGlobal(27096) + item.GetDescription());
+                    throw new Exception(ImporterMessageConfig.InvokeGlobal(27096) + ValueId.GetDescription(item));
             }
         }
     }

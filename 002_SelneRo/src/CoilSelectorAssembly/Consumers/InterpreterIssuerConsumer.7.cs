@@ -19,6 +19,7 @@ using SelneRo.Candidates;
 using System.Reflection.Emit;
 using SelneRo.Select.ProductItems;
 using SelneRo.Serialization;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Consumers
 {
@@ -40,13 +41,13 @@ namespace CoilSelectorAssembly.Consumers
                 case VI.FluidPressureDrop:
                 case VI.RefPressureDrop:
                 case VI.LeavingAirTemp:
-                    return ValueId.GetDescription(setup).MovePolicy();
+                    return StrLib.PhraseToAcronym(ValueId.GetDescription(setup));
                 case VI.UnitPrice:
                     return ImporterMessageConfig.InvokeGlobal(27168);
                 case VI.Capacity:
                     return ImporterMessageConfig.InvokeGlobal(27182);
                 case VI.FinSpacing:
-                    if (Observer.InsertWrapper() == WI.MM)
+                    if (Observer.InsertWrapper() == Measure.System.MetricSi)
                         return ImporterMessageConfig.InvokeGlobal(27194);
                     else
                         return ImporterMessageConfig.InvokeGlobal(27204);
@@ -207,7 +208,7 @@ namespace CoilSelectorAssembly.Consumers
 
                         double finHeight = this.InstantiateWrapper()[VI.FinHeight].AsDouble;
 
-                        int num2 = this.ReflectMapping(this.InstantiateWrapper()[VI.CoilType].AsId, finHeight);
+                        int num2 = ReflectMapping(this.InstantiateWrapper()[VI.CoilType].AsId, finHeight);
                         this.ReflectFilter(this.InstantiateWrapper(), this.InstantiateWrapper()[VI.Rows].AsInt, this.LogoutFilter(), false);
 
                         // The circuiting and layout check runs only in the AddMapping branch. If
@@ -239,7 +240,7 @@ namespace CoilSelectorAssembly.Consumers
                     IndexerValue.CreateInvocation(this, AddMapping());
                     if (caller != null)
                     {
-                        caller.Add(this.InstantiateWrapper()[VI.Model].AsString + ImporterMessageConfig.InvokeGlobal(2804) + ex.Message.DefinePolicy());
+                        caller.Add(this.InstantiateWrapper()[VI.Model].AsString + ImporterMessageConfig.InvokeGlobal(2804) + StrLib.TerminateSentence(ex.Message));
                     }
                     // If the first candidate fails, the whole search stops. Later steps build on
                     // it, so no rows are produced. Failures after the first only drop that one

@@ -121,7 +121,7 @@ namespace CoilSelectorAssembly.Consumers
 			{
 			case VI.Rating:
 			{
-				double[] finSpacings = this.ReflectValue(this.InstantiateWrapper()[VI.CoilType].AsId);
+				double[] finSpacings = ReflectValue(this.InstantiateWrapper()[VI.CoilType].AsId);
 				if (!SerializerWrapperMap.PostException(this.InstantiateWrapper()[VI.FinSpacing].AsDouble, 0.01, finSpacings))
 				{
 					throw new Exception(ImporterMessageConfig.InvokeGlobal(28288) + this.InstantiateWrapper()[VI.FinSpacing].AsReportString + ImporterMessageConfig.InvokeGlobal(28322) + this.InstantiateWrapper()[VI.CoilType].AsString + ImporterMessageConfig.InvokeGlobal(28362));
@@ -261,7 +261,7 @@ namespace CoilSelectorAssembly.Consumers
 			}
 			if (this.CancelFilter() || this.InstantiateWrapper()[VI.Application].AsId == VI.Desaturation)
 			{
-				if (!this.NewAttr(this.InstantiateWrapper()[VI.FluidType].AsId, this.InstantiateWrapper()[VI.FluidVelocity].AsDouble, info))
+				if (!NewAttr(this.InstantiateWrapper()[VI.FluidType].AsId, this.InstantiateWrapper()[VI.FluidVelocity].AsDouble, info))
 				{
 					this.InstantiateWrapper().CompareObserver(VI.RatingNotes, info.ReflectAttr());
 				}
@@ -271,7 +271,7 @@ namespace CoilSelectorAssembly.Consumers
 			{
 				this.InstantiateWrapper().CompareObserver(VI.RatingNotes, ImporterMessageConfig.InvokeGlobal(30128));
 			}
-			if (!this.InterruptAttr())
+			if (!InterruptAttr())
 			{
 				string message;
 				note = ProducerIssuerRule.VerifyReg(EditValidationValues.LocalizedMessage, this.ResetAttr(out message));

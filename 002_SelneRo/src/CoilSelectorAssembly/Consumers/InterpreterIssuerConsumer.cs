@@ -10,6 +10,8 @@ using SelneRo.Dispatcher;
 using SelneRo.Listeners;
 using SelneRo.Identifiers;
 using SelneRo.Select;
+using SelneRo.Select.Values;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Consumers
 {
@@ -54,13 +56,13 @@ namespace CoilSelectorAssembly.Consumers
         static double[] comparatorMapping = new double[] {10.0F,90.0F,90.0F,16.66F,16.66F,5.0F,45.0F};
         static double[] methodMapping = new double[] {10.0F,90.0F,90.0F,16.66F,16.66F,5.0F,40.0F};
 
-        static SelneRo.Select.Values.VI[] _ErrorMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 2.0F, 1.0F, 0.0F, 30.0F };
-        static SelneRo.Select.Values.VI[] _EventMapping = new SelneRo.Select.Values.VI[] { 960.0F, 0.0F, 300.0F, 6.0F, 1.0F, 3.0F, 26.0F };
-        static SelneRo.Select.Values.VI[] _StructMapping = new SelneRo.Select.Values.VI[] { 960.0F, 0.0F, 300.0F, 4.0F, 1.0F, 3.0F, 26.0F };
-        static SelneRo.Select.Values.VI[] authenticationMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 2.0F, 1.0F, 0.0F, 30.0F };
-        static SelneRo.Select.Values.VI[] _TemplateMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 2.0F, 1.0F, 0.0F, 30.0F };
-        static SelneRo.Select.Values.VI[] exporterMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 2.0F, 1.0F, 0.0F, 30.0F };
-        static SelneRo.Select.Values.VI[] m_CustomerMapping = new SelneRo.Select.Values.VI[] { 16.0F, 20.0F, 3.0F, 4.0F, 3.0F, 5.0F, 30.0F };
+        static SelneRo.Select.Values.VI[] _ErrorMapping = new SelneRo.Select.Values.VI[] { VI.Coil, VI.Size, VI.FluidDeltaTemp, VI.Quantity, VI.Application, VI.InputStage, VI.RequirePerformanceData, VI.MeasuredAt, VI.Altitude, VI.FluidType, VI.FluidConc, VI.FluidFlowRate, VI.FluidFoulingFactor, VI.CustomizeDimensions };
+        static SelneRo.Select.Values.VI[] _EventMapping = new SelneRo.Select.Values.VI[] { VI.FaceVelocityOut, VI.LeavingDryBulb, VI.LeavingWetBulb, VI.SteamTempOut };
+        static SelneRo.Select.Values.VI[] _StructMapping = new SelneRo.Select.Values.VI[] { VI.Items, VI.Model, VI.Quantity, VI.Tag, VI.Comment, VI.Multiplier, VI.Notes, VI.RatingNotes, VI.Style, VI.Application, VI.FinHeight, VI.FinLength, VI.FinThickness, VI.TubeWallThickness, VI.TubeInterior, VI.RequirePerformanceData, VI.SpecialInstructions, VI.CabinetMaterial, VI.DuctFlangeLength, VI.DrainPanExtension, VI.CabinetConstructionStyle, VI.PaintedAndCaulked, VI.Casing, VI.Turbulators, VI.Split, VI.SplitRatio, VI.IntertwineStyle, VI.VentDrainType, VI.VentDrainDiameter, VI.VentDrainLocation, VI.VentDrainTypeSpecial, VI.VentDrainLocationSpecial, VI.ReturnConnSize, VI.Size, VI.ConnectionHand, VI.CoilsPerBank, VI.Connections, VI.RightAngleConnections, VI.CustomizeDimensions, VI.Cd, VI.Ep1, VI.Ep2, VI.S1, VI.S2, VI.S3, VI.S4, VI.S, VI.R1, VI.R2, VI.R3, VI.R4, VI.R, VI.L, VI.Max, VI.Sp1, VI.Sp2, VI.AdapterLength, VI.C1, VI.C2, VI.C, VI.OverrideAdapterOffsets, VI.ReturnAdapterOffset1, VI.SupplyAdapterOffset1, VI.ReturnAdapterOffset2, VI.E, VI.F1, VI.F2, VI.F, VI.SupplyConnSize, VI.DistributorOrientation, VI.DistributorExtension, VI.NitrogenCharge, VI.ConnectionBase, VI.NumberOfCircuits, VI.AllowTripodCircuiting, VI.SubcoolerNumberOfPasses, VI.SubcoolerTubesInFace, VI.IntermediateDrainPan, VI.ShipLooseDrainPan, VI.ShipLooseDrainPanDrainLocation, VI.DPL, VI.DPD, VI.DPH, VI.DPF, VI.DE, VI.DS, VI.IntermediateDrainPanOverhang, VI.CoilType, VI.FinType, VI.FinMaterial, VI.CasingMaterial, VI.ConnectionMaterial, VI.ConnectionType, VI.Coating, VI.Header, VI.Rows, VI.FinSpacing, VI.Coil, VI.FaceArea, VI.SupplyConnSizeOut, VI.ReturnConnSizeOut, VI.ConnectionsOut, VI.FinThicknessOut, VI.Weight, VI.NumberOfCircuitsOut, VI.NumberOfPasses, VI.CoilInternalVolume, VI.Ep1Out, VI.Ep2Out, VI.AdapterLengthOut, VI.Ch, VI.Cl, VI.Fh, VI.Fl, VI.Oal, VI.SubcoolerNumberOfPassesOut, VI.PassesAfterTripod, VI.OAD, VI.DuctFlangeLengthOut, VI.DrainPanExtensionOut, VI.SplitSpecification, VI.C1Out, VI.C2Out, VI.COut, VI.SubcoolerCircuits, VI.SubcoolerCircFaceTubes, VI.DPLOut, VI.DPDOut, VI.DPHOut, VI.DPFOut, VI.DEOut, VI.DSOut, VI.DD, VI.DDOut, VI.IntermediateDrainPanOverhangOut, VI.EAlt, VI.S1Out, VI.S2Out, VI.S3Out, VI.S4Out, VI.SOut, VI.R1Out, VI.R2Out, VI.R3Out, VI.R4Out, VI.ROut, VI.F1Out, VI.F2Out, VI.FAlt, VI.HeaderDiameter, VI.LOut, VI.MaxOut, VI.Sp1Out, VI.Sp2Out, VI.InputStage };
+        static SelneRo.Select.Values.VI[] authenticationMapping = new SelneRo.Select.Values.VI[] { VI.AirFlow, VI.MeasuredAt, VI.EnteringDryBulb, VI.AirFoulingFactor, VI.Altitude, VI.LeavingDryBulb, VI.TotalLoad, VI.LeavingWetBulb, VI.SensibleLoad, VI.VaporTemp, VI.CondensingTemp, VI.SubcoolingOut, VI.RefMassFlow, VI.Subcooling, VI.AutoSelectSubcooler, VI.FluidType, VI.FluidConc, VI.EnteringFluidTemp, VI.FluidDeltaTemp, VI.FluidFlowRate, VI.FluidPressureDropLimit, VI.FluidFoulingFactor, VI.FluidFreezingTemp, VI.SteamPressure, VI.LiquidTemp, VI.Superheat, VI.EnteringWetBulb, VI.Refrigerant, VI.SuctionTemp, VI.FluidViscosity, VI.FluidThermalConductivity, VI.FluidSpecificHeat, VI.FluidDensity, VI.FluidTubeWallViscosity, VI.Capacity, VI.EnteringAirTemp, VI.LeavingAirTemp, VI.TotalCapacity, VI.AirPressureDrop, VI.FaceVelocity, VI.LeavingDryBulbOut, VI.EnteringSaturatedRefrigerantTemp, VI.ApproxOperatingWeight, VI.Distributor, VI.DistLeadDiameter, VI.DistTubeLength, VI.Load, VI.FluidVelocity, VI.FluidPressureDrop, VI.FluidDeltaTempOut, VI.FluidFlowRateOut, VI.LeavingFluidTemp, VI.Fluid, VI.ReheatCapacity, VI.HeaderVelocity, VI.FluidReynoldsNumber, VI.FluidPrandtlNumber, VI.MeanTubeWallTemp, VI.SteamLoading, VI.SteamTemp, VI.SteamPressureDrop, VI.CircuitLoad, VI.RefPressureDropPerDeltaTemp, VI.SubcoolerCapacity, VI.SubcoolerLeavingTemp, VI.SubcoolerPressureDrop, VI.LeavingRefTemp, VI.DesuperheatCapacity, VI.SensibleCapacity, VI.LeavingWetBulbOut, VI.RefPressureDrop, VI.RefVelocity, VI.BestModel };
+        static SelneRo.Select.Values.VI[] _TemplateMapping = new SelneRo.Select.Values.VI[] { VI.FinType, VI.AutoSelectSubcooler, VI.AllowTripodCircuiting, VI.Application, VI.TubeMaterial, VI.FinThickness, VI.FinMaterial, VI.Size, VI.TubeInterior };
+        static SelneRo.Select.Values.VI[] exporterMapping = new SelneRo.Select.Values.VI[] { VI.EnteringAirConditions, VI.LeavingAirConditions };
+        static SelneRo.Select.Values.VI[] m_CustomerMapping = new SelneRo.Select.Values.VI[] { VI.Capacities, VI.Loads };
         
         static string[] expressionMapping = new string[] { "1144", "123", "2534", "135", "2623", "2654", "2665", "3455", "5555", "6343", "6166", "63222", "667", "6888", "68677", "6924", "7766", "2643", "3344", "5544", "6544", "63333", "4243", "5952", "67676777", "6777", "7343", "7353", "7532", "75333", "7611", "7612", "7664", "7666", "76666", "7643", "76666", "7676777", "7888", "7899", "7933" };
         private int[] _ServerMapping = new int[] {45,45,50,40,40,30,75};
@@ -110,7 +112,7 @@ namespace CoilSelectorAssembly.Consumers
                 itemsMapping.Add(itemMapping);
             // The identifier comes only from the collected group names, not from the items. With
             // no groups it is built from an empty list.
-            ident = SelneRo.Serialization.StateMappingSerializer.RatePolicy(groupsMapping, null);
+            ident = StrLib.Join(groupsMapping, null);
             return itemsMapping;
         }
         #endregion

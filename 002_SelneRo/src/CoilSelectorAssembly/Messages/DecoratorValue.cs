@@ -12,6 +12,7 @@ using CoilSelectorAssembly.Exceptions;
 using CoilSelectorAssembly.Mocks;
 using SelneRo.Select.ProductItems;
 using SelneRo.Maps;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Messages 
 {
@@ -180,18 +181,18 @@ namespace CoilSelectorAssembly.Messages
         {
             bool value = false;
             userValues.Clear();
-            foreach (String theitem in StateMappingSerializer.ValidatePolicy(str))
+            foreach (String theitem in StrLib.SplitLines(str))
             {
                 String mystr = theitem.Trim();
                 if (mystr.StartsWith(ImporterMessageConfig.InvokeGlobal(42054)))
                 {
                     mystr = mystr.Replace(ImporterMessageConfig.InvokeGlobal(42054), ImporterMessageConfig.InvokeGlobal(42072));
                 }
-                int i = StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(42094), mystr);
+                int i = StrLib.Pos(ImporterMessageConfig.InvokeGlobal(42094), mystr);
                 if (i >= 0)
                 {
-                    string sub = StateMappingSerializer.ConnectPolicy(mystr, i).Trim();
-                    string number = StateMappingSerializer.GetPolicy(mystr, i + 1).Trim();
+                    string sub = StrLib.StrBefore(mystr, i).Trim();
+                    string number = StrLib.StrAfter(mystr, i + 1).Trim();
                     if (sub.Equals(ImporterMessageConfig.InvokeGlobal(42100), StringComparison.OrdinalIgnoreCase))
                     {
                         if (number.Equals(ImporterMessageConfig.InvokeGlobal(36322), StringComparison.OrdinalIgnoreCase))
@@ -201,7 +202,7 @@ namespace CoilSelectorAssembly.Messages
                     }
                     else if (sub.StartsWith(ImporterMessageConfig.InvokeGlobal(42116)))
                     {
-                        sub = StateMappingSerializer.ExcludePolicy(ImporterMessageConfig.InvokeGlobal(1820), sub, 0);
+                        sub = StrLib.StrAfter(ImporterMessageConfig.InvokeGlobal(1820), sub, 0);
                         VI vi = ValueId.ParseXml(sub);
                         if (vi == VI.None || !InstantiateWrapper().Contains(vi))
                             throw new Exception(ImporterMessageConfig.InvokeGlobal(42134) + sub);
@@ -1381,10 +1382,10 @@ namespace CoilSelectorAssembly.Messages
             }
             if (help.Count > 0)
             {
-                StateMappingSerializer.StopPolicy(help);
+                StrLib.Numerate(help);
                 help.Insert(0, ImporterMessageConfig.InvokeGlobal(51662));
             }
-            return StateMappingSerializer.RatePolicy(help, null).Trim();
+            return StrLib.Join(help, null).Trim();
         }
         /// <summary>
         /// For waffle-type profiles, returns the ratio of developed to projected pattern length,

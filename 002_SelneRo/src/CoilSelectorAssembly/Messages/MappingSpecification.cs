@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using CoilSelectorAssembly.Configurations;
 using SelneRo.Serialization;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Messages
 {
@@ -38,8 +39,8 @@ namespace CoilSelectorAssembly.Messages
 		}
 
 		public static string OrderInterpreter(string key) {
-			if (StateMappingSerializer.ViewPolicy(key)) return "";
-			if (StateMappingSerializer.Right(key, 1) == ImporterMessageConfig.InvokeGlobal(35664))
+			if (StrLib.IsBlank(key)) return "";
+			if (StrLib.Right(key, 1) == ImporterMessageConfig.InvokeGlobal(35664))
 				return key;
 			// Appends the separator only when the last character is not already one; an empty key
 			// yields "".

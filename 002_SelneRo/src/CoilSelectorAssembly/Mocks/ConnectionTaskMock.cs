@@ -13,6 +13,7 @@ using System;
     using System.Web;
     using SelneRo.States;
     using SelneRo.Listeners;
+    using PelmeBex.Select.General;
 
     public class ConnectionTaskMock
     {
@@ -112,7 +113,7 @@ using System;
                         err.Position = 0;
                         err.Read(lookup, 0, (int)sizeAttr);
                         string result2 = Encoding.UTF8.GetString(lookup);
-                        List<string> r = StateMappingSerializer.CustomizePolicy(result2, new char[] { });
+                        List<string> r = StrLib.SplitToStringList(result2, new char[] { });
                         bool dicAttr = false;
                         string server = "";
                         for (int item = 0; item < r.Count; item++)
@@ -132,14 +133,14 @@ using System;
                             int component = r[item].IndexOf(ImporterMessageConfig.InvokeGlobal(53726));
                             if (component >= 0)
                             {
-                                server = StateMappingSerializer.StartPolicy(r[item], component + 6, ImporterMessageConfig.InvokeGlobal(1728));
+                                server = StrLib.GetStringBetween(r[item], component + 6, ImporterMessageConfig.InvokeGlobal(1728));
                             }
                         }
 
                         // A name is kept only when its part carried the marker and the name check
                         // passes. The method returns null, not an empty list, when nothing
                         // qualifies.
-                        if (dicAttr && !StateMappingSerializer.ViewPolicy(server))
+                        if (dicAttr && !StrLib.IsBlank(server))
                         {
                             if (addr == null)
                             {

@@ -23,7 +23,7 @@ namespace CoilSelectorAssembly.Mocks
     public class ExpressionTest : DecoratorValue
     {   
         /// <summary>
-        /// Used in place of the computed _AttrAttr and m_PrototypeValue whenever _CallbackTest is
+        /// Used in place of the computed heatTransferWetFactor and pressureDropWetFactor whenever _CallbackTest is
         /// set.
         /// </summary>
         public double m_ServerTest;
@@ -51,8 +51,8 @@ namespace CoilSelectorAssembly.Mocks
         public override void CreateSharedValues(IValueList last)
         {
             base.CreateSharedValues(last);
-            last[VI.TubeInterior].ReflectToken().Add( VI.Rifled);
-            last[VI.TubeInterior].ReflectToken().Add( VI.Turbulators);
+            ((ConfigOrderException)last[VI.TubeInterior]).ReflectToken().Add( VI.Rifled);
+            ((ConfigOrderException)last[VI.TubeInterior]).ReflectToken().Add( VI.Turbulators);
         }
 
         protected override void RequestHashBCoef()
@@ -61,8 +61,8 @@ namespace CoilSelectorAssembly.Mocks
         }
         
         /// <summary>
-        /// Fills exceptionAttr and m_ProcValue from the tube and fin tables, then _AttrAttr and
-        /// m_PrototypeValue from a second table or the overrides.
+        /// Fills colburnJ and frictionFactor from the tube and fin tables, then heatTransferWetFactor and
+        /// pressureDropWetFactor from a second table or the overrides.
         /// </summary>
         protected override void CalcCustom()
         {
@@ -75,9 +75,9 @@ namespace CoilSelectorAssembly.Mocks
             }
             int index_Mod, rule_Mod;
             double publisher_Mod, _ReaderMod, m_QueueMod, facadeMod, _ProcessMod, visitorMod, previousProcMod, helperMod;
-            // Fin pitch turned into fins per inch; with m_WatcherAttr at 2.0 this is 10 / 2 = 5
+            // Fin pitch turned into fins per inch; with finPitch at 2.0 this is 10 / 2 = 5
             // per centimetre, about 12.7 per inch.
-            double previous_Mod = Measure.Convert(UM.FinsPerCentimeter, UM.FinsPerInch, 10.0 / m_WatcherAttr);
+            double previous_Mod = Measure.Convert(UM.FinsPerCentimeter, UM.FinsPerInch, 10.0 / finPitch);
 
             // One-inch tube data sits in its own table, keyed only by fin type, so row count plays
             // no part in the lookup.
@@ -92,24 +92,24 @@ namespace CoilSelectorAssembly.Mocks
             }
             else
             {                   
-                ResolveToken(broadcasterAttr, RunToken(), ForgotToken(),
+                ResolveToken(rows, RunToken(), ForgotToken(),
                         out index_Mod, out rule_Mod, out publisher_Mod, out _ReaderMod, out m_QueueMod, out facadeMod,
                            out _ProcessMod, out visitorMod, out previousProcMod,
                            out helperMod);
             }
             
-            // Each coefficient is scaled as a power of _PageAttr, a * _PageAttr^b, before being
+            // Each coefficient is scaled as a power of collarReynolds, a * collarReynolds^b, before being
             // interpolated against fin density.
-            double accumY_Mod = publisher_Mod * Math.Pow(_PageAttr, _ReaderMod);
-            double succCoef_Mod = m_QueueMod * Math.Pow(_PageAttr, facadeMod);
-            exceptionAttr =EventTestStatus.MoveInfo( index_Mod, accumY_Mod, rule_Mod, succCoef_Mod, SetToken());
-            exceptionAttr *= AssetToken(RunToken(), ForgotToken(),   previous_Mod);
-            exceptionAttr *= SearchToken(RunToken(), ForgotToken(),broadcasterAttr);
+            double accumY_Mod = publisher_Mod * Math.Pow(collarReynolds, _ReaderMod);
+            double succCoef_Mod = m_QueueMod * Math.Pow(collarReynolds, facadeMod);
+            colburnJ =EventTestStatus.MoveInfo( index_Mod, accumY_Mod, rule_Mod, succCoef_Mod, SetToken());
+            colburnJ *= AssetToken(RunToken(), ForgotToken(),   previous_Mod);
+            colburnJ *= SearchToken(RunToken(), ForgotToken(),rows);
 
-            double reqY = _ProcessMod * Math.Pow(_PageAttr, visitorMod);
-            double reqCoef = previousProcMod * Math.Pow(_PageAttr, helperMod);
-            m_ProcValue = EventTestStatus.MoveInfo( index_Mod, reqY, rule_Mod, reqCoef, SetToken());
-            m_ProcValue *= DisableToken(RunToken(), ForgotToken(), previous_Mod);
+            double reqY = _ProcessMod * Math.Pow(collarReynolds, visitorMod);
+            double reqCoef = previousProcMod * Math.Pow(collarReynolds, helperMod);
+            frictionFactor = EventTestStatus.MoveInfo( index_Mod, reqY, rule_Mod, reqCoef, SetToken());
+            frictionFactor *= DisableToken(RunToken(), ForgotToken(), previous_Mod);
 
             double l=0.0, j=0.0;
                     
@@ -119,34 +119,34 @@ namespace CoilSelectorAssembly.Mocks
 
             // For 3 rows, and for 2 rows on tube sizes other than 5/16 and 1 inch, the result is
             // averaged with the entry for 5 - rows (3 pairs with 2, 2 pairs with 3).
-            if (broadcasterAttr == 3 || 
-                (broadcasterAttr == 2 && RunToken() != VI.FiveSixteenths && RunToken() != VI.OneInch))
+            if (rows == 3 || 
+                (rows == 2 && RunToken() != VI.FiveSixteenths && RunToken() != VI.OneInch))
             {
-                dest_Mod = (5 - broadcasterAttr);
+                dest_Mod = (5 - rows);
                 ResolveToken(dest_Mod, RunToken(), ForgotToken(),
                     out index_Mod, out rule_Mod, out publisher_Mod, out _ReaderMod, out m_QueueMod, out facadeMod,
                     out _ProcessMod, out visitorMod, out previousProcMod,
                     out helperMod);
-                accumY_Mod = publisher_Mod * Math.Pow(_PageAttr, _ReaderMod);
-                succCoef_Mod = m_QueueMod * Math.Pow(_PageAttr, facadeMod);
+                accumY_Mod = publisher_Mod * Math.Pow(collarReynolds, _ReaderMod);
+                succCoef_Mod = m_QueueMod * Math.Pow(collarReynolds, facadeMod);
                 l = EventTestStatus.MoveInfo(index_Mod, accumY_Mod, rule_Mod, succCoef_Mod, SetToken());
                 l *= AssetToken(RunToken(), ForgotToken(), previous_Mod);
-                l *= SearchToken(RunToken(), ForgotToken(), broadcasterAttr);
+                l *= SearchToken(RunToken(), ForgotToken(), rows);
                                 
                 // Plain mean of the two row-count results; the fin and row multipliers are applied
                 // to both sides before averaging.
-                exceptionAttr = (exceptionAttr + l) / 2.0;
+                colburnJ = (colburnJ + l) / 2.0;
 
                 // The 5/16 tube keeps its unaveraged pressure-drop factor even when the
                 // heat-transfer factor is averaged.
                 if (RunToken() != VI.FiveSixteenths)
                 {
-                    reqY = _ProcessMod * Math.Pow(_PageAttr, visitorMod);
-                    reqCoef = previousProcMod * Math.Pow(_PageAttr, helperMod);
+                    reqY = _ProcessMod * Math.Pow(collarReynolds, visitorMod);
+                    reqCoef = previousProcMod * Math.Pow(collarReynolds, helperMod);
                     j = EventTestStatus.MoveInfo(index_Mod, reqY, rule_Mod, reqCoef, SetToken());
                     j *= DisableToken(RunToken(), ForgotToken(), previous_Mod);
 
-                    m_ProcValue = (m_ProcValue + j) / 2.0;
+                    frictionFactor = (frictionFactor + j) / 2.0;
                 }
             }
             
@@ -155,14 +155,14 @@ namespace CoilSelectorAssembly.Mocks
             // only when they are off.
             if (_CallbackTest)
             {
-                _AttrAttr = m_ServerTest;
-                m_PrototypeValue = recordTest;
+                heatTransferWetFactor = m_ServerTest;
+                pressureDropWetFactor = recordTest;
             }
             else if (SelneRo.Select.Values.ValueId.InArray(Application , 
                      VI.StandardSteam,VI.SteamDistributing))
             {
-                _AttrAttr = EventTestStatus.WriteReg();
-                m_PrototypeValue = EventTestStatus.WriteReg();
+                heatTransferWetFactor = EventTestStatus.WriteReg();
+                pressureDropWetFactor = EventTestStatus.WriteReg();
             }
             else 
             {
@@ -170,48 +170,48 @@ namespace CoilSelectorAssembly.Mocks
                 // below is skipped because of the early return.
                 if (m_DescriptorAttr)
                 {
-                    _AttrAttr = 1.0;
-                    m_PrototypeValue = 1.0;
+                    heatTransferWetFactor = 1.0;
+                    pressureDropWetFactor = 1.0;
                     // we are done
                     return;
                 }
 
-                FlushToken(broadcasterAttr, RunToken(), ForgotToken(), out index_Mod,
+                FlushToken(rows, RunToken(), ForgotToken(), out index_Mod,
                     out rule_Mod, out publisher_Mod, out _ReaderMod, out m_QueueMod, out facadeMod,
                            out _ProcessMod, out visitorMod, out previousProcMod,
                            out helperMod);
-                accumY_Mod = publisher_Mod * Math.Pow(_PageAttr, _ReaderMod);
-                succCoef_Mod = m_QueueMod * Math.Pow(_PageAttr, facadeMod);
-                _AttrAttr = EventTestStatus.MoveInfo(index_Mod, accumY_Mod, rule_Mod, succCoef_Mod, SetToken());
+                accumY_Mod = publisher_Mod * Math.Pow(collarReynolds, _ReaderMod);
+                succCoef_Mod = m_QueueMod * Math.Pow(collarReynolds, facadeMod);
+                heatTransferWetFactor = EventTestStatus.MoveInfo(index_Mod, accumY_Mod, rule_Mod, succCoef_Mod, SetToken());
 
-                reqY = _ProcessMod * Math.Pow(_PageAttr, visitorMod);
-                reqCoef = previousProcMod * Math.Pow(_PageAttr, helperMod);
-                m_PrototypeValue = EventTestStatus.MoveInfo(index_Mod, reqY, rule_Mod, reqCoef, SetToken());
-                m_PrototypeValue *= CollectToken(RunToken());
+                reqY = _ProcessMod * Math.Pow(collarReynolds, visitorMod);
+                reqCoef = previousProcMod * Math.Pow(collarReynolds, helperMod);
+                pressureDropWetFactor = EventTestStatus.MoveInfo(index_Mod, reqY, rule_Mod, reqCoef, SetToken());
+                pressureDropWetFactor *= CollectToken(RunToken());
 
                 // Here 2 rows are averaged for every tube size except 5/16, including 1 inch,
                 // unlike the check above.
-                if (broadcasterAttr == 3 || broadcasterAttr == 2)
+                if (rows == 3 || rows == 2)
                 {
                     if (RunToken() != VI.FiveSixteenths)
                     {
-                        dest_Mod = (5 - broadcasterAttr);
+                        dest_Mod = (5 - rows);
                         FlushToken(dest_Mod, RunToken(), ForgotToken(), out index_Mod,
                             out rule_Mod, out publisher_Mod, out _ReaderMod, out m_QueueMod, out facadeMod,
                             out _ProcessMod, out visitorMod, out previousProcMod,
                             out helperMod);
-                        accumY_Mod = publisher_Mod * Math.Pow(_PageAttr, _ReaderMod);
-                        succCoef_Mod = m_QueueMod * Math.Pow(_PageAttr, facadeMod);
+                        accumY_Mod = publisher_Mod * Math.Pow(collarReynolds, _ReaderMod);
+                        succCoef_Mod = m_QueueMod * Math.Pow(collarReynolds, facadeMod);
 
                         double dResult2 = EventTestStatus.MoveInfo(index_Mod, accumY_Mod, rule_Mod, succCoef_Mod, SetToken());
-                        _AttrAttr = (_AttrAttr + dResult2) / 2.0;
+                        heatTransferWetFactor = (heatTransferWetFactor + dResult2) / 2.0;
 
-                        reqY = _ProcessMod * Math.Pow(_PageAttr, visitorMod);
-                        reqCoef = previousProcMod * Math.Pow(_PageAttr, helperMod);
+                        reqY = _ProcessMod * Math.Pow(collarReynolds, visitorMod);
+                        reqCoef = previousProcMod * Math.Pow(collarReynolds, helperMod);
 
                         dResult2 = EventTestStatus.MoveInfo(index_Mod, reqY, rule_Mod, reqCoef, SetToken());
                         dResult2 *= CollectToken(RunToken());
-                        m_PrototypeValue = (m_PrototypeValue + dResult2) / 2.0;
+                        pressureDropWetFactor = (pressureDropWetFactor + dResult2) / 2.0;
                     }
                 }
 
@@ -219,7 +219,7 @@ namespace CoilSelectorAssembly.Mocks
                 // averaging.
                 if (Application == VI.DirectExpansion)
                 {
-                    m_PrototypeValue *= 1.22;
+                    pressureDropWetFactor *= 1.22;
                 }
             }
         }
@@ -316,7 +316,7 @@ namespace CoilSelectorAssembly.Mocks
         /// </summary>
         protected VI RunToken()
         {
-            double cval = Measure.Convert(UM.MilliMeters, UM.Inches, _ManagerValue);
+            double cval = Measure.Convert(UM.MilliMeters, UM.Inches, tubeOutsideDiameter);
 
             if (cval < (0.25 + 0.066))
             {
@@ -363,12 +363,12 @@ namespace CoilSelectorAssembly.Mocks
         }
 
         /// <summary>
-        /// Same conversion as previous_Mod in CalcCustom: 10 / m_WatcherAttr fins per centimetre,
+        /// Same conversion as previous_Mod in CalcCustom: 10 / finPitch fins per centimetre,
         /// expressed per inch.
         /// </summary>
         protected double SetToken()
         {
-            double fpi = 10.0 / m_WatcherAttr;
+            double fpi = 10.0 / finPitch;
             return Measure.Convert(UM.FinsPerCentimeter,UM.FinsPerInch, fpi);
         }
 
@@ -412,8 +412,8 @@ namespace CoilSelectorAssembly.Mocks
 
             if (ident == VI.ThreeEighths && cfg == VI.SineWave)
             {
-                // 3/8 sine-wave fins with m_WatcherAttr below 1.8 get 10 percent more.
-                if (m_WatcherAttr < 1.8)
+                // 3/8 sine-wave fins with finPitch below 1.8 get 10 percent more.
+                if (finPitch < 1.8)
                 {
                     fin_mult *= 1.10;
                 }
@@ -461,8 +461,8 @@ namespace CoilSelectorAssembly.Mocks
 
             if (asset == VI.ThreeEighths && ForgotToken() == VI.SineWave)
             {
-                // 3/8 sine-wave fins with m_WatcherAttr below 1.5 get a 1.45 multiplier.
-                if (m_WatcherAttr < 1.5)
+                // 3/8 sine-wave fins with finPitch below 1.5 get a 1.45 multiplier.
+                if (finPitch < 1.5)
                 {
                     sine_mult *= 1.45;
                 }
@@ -506,10 +506,10 @@ namespace CoilSelectorAssembly.Mocks
         private double SearchToken(VI def, VI visitor, int previousproc)
         {
             double proc = 1;
-            // broadcasterAttr is read directly here; the previousproc argument is not used.
-            if (def == VI.OneHalf && visitor == VI.Corrugated && broadcasterAttr > 4)
+            // rows is read directly here; the previousproc argument is not used.
+            if (def == VI.OneHalf && visitor == VI.Corrugated && rows > 4)
             {
-                proc = EventTestStatus.MoveInfo(4, 1.0, 16, 0.769, broadcasterAttr);
+                proc = EventTestStatus.MoveInfo(4, 1.0, 16, 0.769, rows);
             }
             return proc;
         }

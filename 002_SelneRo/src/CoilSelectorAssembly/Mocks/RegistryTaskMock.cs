@@ -11,6 +11,7 @@ using System.IO;
 using SelneRo.Serialization;
 using SelneRo.Dispatcher;
 using SelneRo.Maps;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Mocks
 {
@@ -91,11 +92,11 @@ namespace CoilSelectorAssembly.Mocks
         }
         protected static string SetRepository(string def, string connection, string filter)
         {
-            return StateMappingSerializer.ListPolicy(def, connection, filter);
+            return StrLib.GetStringBetween(def, connection, filter);
         }
         protected static int ForgotRepository(string first, string[] ivk)
         {
-            return StateMappingSerializer.UpdatePolicy(first, ivk);
+            return StrLib.LookupOrdStrSafe(first, ivk);
         }
         /// <summary>
         /// Returns the lower-cased text before the first separator, checking two configured

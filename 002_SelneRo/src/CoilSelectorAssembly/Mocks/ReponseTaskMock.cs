@@ -15,6 +15,7 @@ using CoilSelectorAssembly.Messages;
 using CoilSelectorAssembly.Consumers;
 using System.Security.Policy;
 using CoilSelectorAssembly.Exceptions;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Mocks
 {
@@ -92,7 +93,7 @@ namespace CoilSelectorAssembly.Mocks
         {
             List<string> a = new List<string>();
             SearchAdvisor(a);
-            return StateMappingSerializer.RatePolicy(a, null);
+            return StrLib.Join(a, null);
         }
 
 

@@ -14,6 +14,7 @@ using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Exceptions;
 using SelneRo.Serialization;
 using SelneRo.Wrappers;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Mocks
 {
@@ -149,7 +150,7 @@ namespace CoilSelectorAssembly.Mocks
 			bool valid = ineeded ^ canattr;          
             if (valid == false)
 			{
-                last2 = String.Format(IdentifierExceptionWrapper.ResetIdentifier(XlFilterAction.NullMismatch), StateMappingSerializer.QueryPolicy(Name), StateMappingSerializer.QueryPolicy(Owner[third].Name));
+                last2 = String.Format(IdentifierExceptionWrapper.ResetIdentifier(XlFilterAction.NullMismatch), StrLib.LowerCaseNonAcronyms(Name), StrLib.LowerCaseNonAcronyms(Owner[third].Name));
 			}
 			else
 			{
@@ -162,7 +163,7 @@ namespace CoilSelectorAssembly.Mocks
 		{
 			if (Null)
 			{
-                message = String.Format(IdentifierExceptionWrapper.ResetIdentifier(XlFilterAction.ValueRequired), StateMappingSerializer.QueryPolicy(Name));
+                message = String.Format(IdentifierExceptionWrapper.ResetIdentifier(XlFilterAction.ValueRequired), StrLib.LowerCaseNonAcronyms(Name));
 				return false;
 			}
 			else
@@ -212,12 +213,12 @@ namespace CoilSelectorAssembly.Mocks
 			bool valid = setCount == filter;
 			if (valid == false)
 			{
-                String names = StateMappingSerializer.QueryPolicy(Name.Trim());
+                String names = StrLib.LowerCaseNonAcronyms(Name.Trim());
 				for (int nameIndex = 0; nameIndex < item.Length; ++nameIndex)
 				{
-                    names = names + ImporterMessageConfig.InvokeGlobal(19738) + StateMappingSerializer.QueryPolicy(Owner[item[nameIndex]].Name.Trim());
+                    names = names + ImporterMessageConfig.InvokeGlobal(19738) + StrLib.LowerCaseNonAcronyms(Owner[item[nameIndex]].Name.Trim());
 				}
-                param2 = String.Format(ImporterMessageConfig.InvokeGlobal(37104), StateMappingSerializer.InterruptPolicy(filter), names);
+                param2 = String.Format(ImporterMessageConfig.InvokeGlobal(37104), StrLib.IntToWord(filter), names);
 			}
 			return valid;
 		}
@@ -236,7 +237,7 @@ namespace CoilSelectorAssembly.Mocks
 			bool valid = ChangeTest(FillTest()) || ChangeTest(other.FillTest()) || EventTestStatus.ConnectInfo(FillTest(), other.FillTest(), i, 0);
 			if (!valid)
 			{
-                c = String.Format(EventTestStatus.ExcludeInfo(i), Name, StateMappingSerializer.QueryPolicy(other.Name));
+                c = String.Format(EventTestStatus.ExcludeInfo(i), Name, StrLib.LowerCaseNonAcronyms(other.Name));
 			}
 			else
 			{
@@ -358,7 +359,7 @@ namespace CoilSelectorAssembly.Mocks
 			valid = ChangeTest(FillTest()) || ChangeTest(other.FillTest()) || EventTestStatus.ConnectInfo(FillTest(), other.FillTest() + util, task, 0);
 			if (!valid)
 			{
-                res2 = String.Format(format, Name.Trim(), StateMappingSerializer.QueryPolicy(other.Name.Trim()), FormatForMessage(util, RoundMethod.AwayFromZero));
+                res2 = String.Format(format, Name.Trim(), StrLib.LowerCaseNonAcronyms(other.Name.Trim()), FormatForMessage(util, RoundMethod.AwayFromZero));
 			}
 			return valid;
 		}
@@ -736,7 +737,7 @@ namespace CoilSelectorAssembly.Mocks
 
         public string RevertTest()
         {
-            return AsReportString + ImporterMessageConfig.InvokeGlobal(3792) + StateMappingSerializer.QueryPolicy(Description);
+            return AsReportString + ImporterMessageConfig.InvokeGlobal(3792) + StrLib.LowerCaseNonAcronyms(Description);
         }
 
 
@@ -767,8 +768,8 @@ namespace CoilSelectorAssembly.Mocks
 				writer.Close();
 			}
 			string xml = encoding.GetString(stream.GetBuffer(), 0, (int)stream.Length);
-            String header = StateMappingSerializer.SetupPolicy(ImporterMessageConfig.InvokeGlobal(37676), xml, 0) + ImporterMessageConfig.InvokeGlobal(37676);
-            return StateMappingSerializer.ListPolicy(xml, header, ImporterMessageConfig.InvokeGlobal(37682));
+            String header = StrLib.StrBefore(ImporterMessageConfig.InvokeGlobal(37676), xml, 0) + ImporterMessageConfig.InvokeGlobal(37676);
+            return StrLib.GetStringBetween(xml, header, ImporterMessageConfig.InvokeGlobal(37682));
 		}
 
         /// <summary>

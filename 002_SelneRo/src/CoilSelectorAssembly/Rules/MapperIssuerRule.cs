@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Rules
 {
@@ -74,7 +75,7 @@ namespace CoilSelectorAssembly.Rules
         /// </summary>
         private void InsertOrder(string first, string map, out string[] role)
         {
-            role = SelneRo.Serialization.StateMappingSerializer.ValidatePolicy(first.Trim());
+            role = StrLib.SplitLines(first.Trim());
             string recordString = role[0].Trim();
             if (recordString != map)
             {

@@ -8,6 +8,7 @@ using SelneRo.Serialization;
 using SelneRo.Candidates;
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Messages;
+using PelmeBex.Select.General;
 
 namespace CoilSelectorAssembly.Rules
 {
@@ -341,11 +342,11 @@ namespace CoilSelectorAssembly.Rules
 			{
 				// StopPolicy runs before the header is inserted, so it acts on the check messages
 				// alone.
-				StateMappingSerializer.StopPolicy(messages);
+				StrLib.Numerate(messages);
 				string header = VerifyReg(EditValidationValues.In, ShiftConstants.OutsideScope) + ImporterMessageConfig.InvokeGlobal(120160);
 				// The header goes first, ahead of the messages in the order the checks ran.
 				messages.Insert(0, header);
-				col = StateMappingSerializer.RatePolicy(messages, null).Trim();
+				col = StrLib.Join(messages, null).Trim();
 			} // if
 			
 			return result;

@@ -11,6 +11,7 @@ using SelneRo.Serialization;
 using SelneRo.States;
 using SelneRo.Roles;
 using SelneRo.Select.General;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Candidates
 {
@@ -375,7 +376,7 @@ namespace SelneRo.Candidates
                 do
                 {
                     this.splitCircuits.Add(ImporterIssuerConsumer.SortPage(text, pos + 1, -1));
-                    pos = StateMappingSerializer.PostPolicy(splitSeparators, text, pos + 1); // split
+                    pos = StrLib.PosAfter(splitSeparators, text, pos + 1); // split
                 } while (pos > -1);
             }
             this.useSplitCircuits = false;
@@ -440,7 +441,7 @@ namespace SelneRo.Candidates
                         SerializerWrapperMap.MoveException<CapacityRange>(ref this.capacityRanges, pos + 1);
                     }
 
-                    this.capacityRanges[pos].Name = StateMappingSerializer.ConnectPolicy(columns[i], ofs);
+                    this.capacityRanges[pos].Name = StrLib.StrBefore(columns[i], ofs);
                     // The range starts inverted, so the first qualifying row sets both ends. A
                     // body that has no qualifying rows keeps Low above High and matches no nozzle.
                     this.capacityRanges[pos].Low = 99999;
@@ -543,7 +544,7 @@ namespace SelneRo.Candidates
             circuitsOutOfRange = (bestMismatch > 0);
             // If no row qualifies, the distributor name stays empty, and an exception naming the
             // nozzle is thrown.
-            if (StateMappingSerializer.ViewPolicy(distributor))
+            if (StrLib.IsBlank(distributor))
             {
                 throw new Exception(ImporterMessageConfig.InvokeGlobal(40820)
                     + nozzle);

@@ -147,7 +147,7 @@ namespace SelneRo.Candidates {
 			              || asset8 == CoilSelectorAssembly.Mocks.ConfigurationTaskMock.StratifiedWavy
 			              || asset8 == CoilSelectorAssembly.Mocks.ConfigurationTaskMock.Intermittent
 			              || asset8 == CoilSelectorAssembly.Mocks.ConfigurationTaskMock.Annular)) {
-                    throw new Exception(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(111830) + SelneRo.Serialization.StateMappingSerializer.MovePolicy(SelneRo.Serialization.StateMappingSerializer.InvokePolicy(asset8.ToString())) + Convert.ToInt32(100 * x4).ToString() + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(8056));
+                    throw new Exception(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(111830) + PelmeBex.Select.General.StrLib.PhraseToAcronym(PelmeBex.Select.General.StrLib.InsertNeededSpacesIntoTitleCaseName(asset8.ToString())) + Convert.ToInt32(100 * x4).ToString() + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(8056));
                 }
                 double xIv, totIv;
                 if (volatile4 > age3) { InterruptToken(var1, def2, var13, last5, caller6, out xIv, out totIv); }

@@ -14,6 +14,7 @@ using CoilSelectorAssembly.Mocks;
 using CoilSelectorAssembly.Consumers;
 using CoilSelectorAssembly.Exceptions;
 using Xml = System.Xml;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Candidates
 {
@@ -336,7 +337,7 @@ namespace SelneRo.Candidates
             //
             string parent = InitWatcher(GetType());
             const char c = ' ';
-            string result = StateMappingSerializer.Left(parent, 1);
+            string result = StrLib.Left(parent, 1);
             for(int index = 1; index < parent.Length; index++)
                 if(parent[index - 1] == c)
                     result += parent[index];
@@ -355,7 +356,7 @@ namespace SelneRo.Candidates
                 // so the position number 1 is appended. Where needed a -
                 // is placed in front of it to keep the sort order stable.
                 //
-                if((len >= 0) && (StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(2878), assyName) < 0)) 
+                if((len >= 0) && (StrLib.Pos(ImporterMessageConfig.InvokeGlobal(2878), assyName) < 0)) 
                     assyName += '-';
                 assyName += '1';
             }

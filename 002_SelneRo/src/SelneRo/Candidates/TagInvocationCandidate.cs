@@ -8,6 +8,7 @@ using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Exceptions;
 using SelneRo.States;
 using SelneRo.Structs;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Candidates {
 	/// <summary>
@@ -171,7 +172,7 @@ namespace SelneRo.Candidates {
 		private void PrepareIssuer (string value, string ivk, Type dir, Type setup2, string[] inputNames) {
 			m_IssuerException = value;
 			// Trailing blank rows are dropped; row 0 (the header) is never removed.
-			string[][] array = Serialization.StateMappingSerializer.WritePolicy(ivk);
+			string[][] array = StrLib.SplitTwice(ivk);
 			for (int num = array.Length - 1; num > 0; num--) {
 				if ("" == string.Join("", array[num]).Trim()) {
 					Array.Resize(ref array, num);
@@ -478,14 +479,14 @@ namespace SelneRo.Candidates {
 			// Header lines from the second on are read; an input is a tab-split line whose first
 			// part ends with the marker text, and the name is that part without its last
 			// character.
-			string[] array = Serialization.StateMappingSerializer.ValidatePolicy(info);
+			string[] array = StrLib.SplitLines(info);
 			List<string> list = new List<string>();
 			for (int i = 1; i < array.Length; i++) {
 				string text = array[i];
 				char[] separator = { '\t' };
 				string[] array2 = text.Split(separator);
-				if (array2.Length >= 2 && Serialization.StateMappingSerializer.PushPolicy(array2[0], ImporterMessageConfig.InvokeGlobal(1366))) {
-					string text2 = Serialization.StateMappingSerializer.Left(array2[0], array2[0].Length - 1);
+				if (array2.Length >= 2 && StrLib.TextEndsWith(array2[0], ImporterMessageConfig.InvokeGlobal(1366))) {
+					string text2 = StrLib.Left(array2[0], array2[0].Length - 1);
 					list.Add(text2);
 				}
 			}
@@ -621,7 +622,7 @@ namespace SelneRo.Candidates {
 		/// </summary>
 		/// <param name="spec">Имя выхода</param>
 		public bool DeleteIssuer (string spec) {
-			return Serialization.StateMappingSerializer.ViewPolicy(AddIssuer(spec));
+			return StrLib.IsBlank(AddIssuer(spec));
 		}
 
 		/// <summary>

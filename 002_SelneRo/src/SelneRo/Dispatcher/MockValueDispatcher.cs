@@ -8,6 +8,7 @@ using CoilSelectorAssembly.Consumers;
 using SelneRo.States;
 using SelneRo.Managers;
 using SelneRo.Serialization;
+using PelmeBex.Select.General;
 
 
 namespace SelneRo.Dispatcher
@@ -149,7 +150,7 @@ namespace SelneRo.Dispatcher
             {
             // An empty input sets the value to zero rather than leaving the previous value in
             // place.
-            if (StateMappingSerializer.ViewPolicy(param))
+            if (StrLib.IsBlank(param))
                 {
                 this.SetupSpecification(0);
                 return;

@@ -19,6 +19,7 @@ namespace SelneRo.Filters
 	using CoilSelectorAssembly.Configurations;
 	using CoilSelectorAssembly.Exceptions;
 	using CoilSelectorAssembly.Rules;
+	using PelmeBex.Select.General;
 
 	[InterceptorTest("Run around coils")]
 	[VisitorInvocation("PEFTN_RUNAROUNDCOILPAIR")]
@@ -305,7 +306,7 @@ namespace SelneRo.Filters
 			{
 				for (int j = 0; j < asList.Count; j++)
 				{
-					((InterpreterIssuerConsumer)(object)asList.ItemAt(j)).SearchMapping(writeconfig: true);
+					((InterpreterIssuerConsumer)(object)asList.ItemAt(j)).SearchMapping(vreguired: true);
 					// An auto coil starts at the first valid circuit count above 0. The empty
 					// do/while steps through counts until ForgotSpecification finds none larger.
 					if (circuitCounts[j] == 0)
@@ -362,18 +363,18 @@ namespace SelneRo.Filters
 								values[l][VI.ReturnConnSize].AsDouble = returnSizes[l];
 								values[l][VI.RightAngleConnections].AsId = rightAngles[l];
 							}
-							((InterpreterIssuerConsumer)(object)asList.ItemAt(l)).SearchMapping(writeconfig: false);
+							((InterpreterIssuerConsumer)(object)asList.ItemAt(l)).SearchMapping(vreguired: false);
 						}
 						CollectSpecification();
 						break;
 					}
 					catch (Exception ex2)
 					{
-						((InterpreterIssuerConsumer)(object)asList.ItemAt(0)).SearchMapping(writeconfig: false);
-						((InterpreterIssuerConsumer)(object)asList.ItemAt(1)).SearchMapping(writeconfig: false);
+						((InterpreterIssuerConsumer)(object)asList.ItemAt(0)).SearchMapping(vreguired: false);
+						((InterpreterIssuerConsumer)(object)asList.ItemAt(1)).SearchMapping(vreguired: false);
 						// The error text decides which coil gets more circuits. If the message
 						// format changes, this falls through to the generic failure.
-						string failedCoil = StateMappingSerializer.SetupPolicy(ImporterMessageConfig.InvokeGlobal(2950), ex2.Message);
+						string failedCoil = StrLib.StrBefore(ImporterMessageConfig.InvokeGlobal(2950), ex2.Message, 0);
 						if (failedCoil.IndexOf(ImporterMessageConfig.InvokeGlobal(55330), StringComparison.OrdinalIgnoreCase) >= 0)
 						{
 							if (!ForgotSpecification(writeconfig: false, (InterpreterIssuerConsumer)(object)asList.ItemAt(0), values[0]))
@@ -428,7 +429,7 @@ namespace SelneRo.Filters
 			foreach (Observer observer in InstantiateWrapper()[VI.Coils].AsList)
 			{
 				mappingFlags[index++] = ((InterpreterIssuerConsumer)(object)observer).WriteMapping();
-				((InterpreterIssuerConsumer)(object)observer).SearchMapping(writeconfig: true);
+				((InterpreterIssuerConsumer)(object)observer).SearchMapping(vreguired: true);
 			}
 			try
 			{

@@ -8,6 +8,7 @@ using SelneRo.Select.General;
 using SelneRo.Serialization;
 using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Messages;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Filters
 {
@@ -159,11 +160,11 @@ namespace SelneRo.Filters
             if (info.EndsWith(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(35664)))
             {
                 // Strips a trailing suffix first, so that the suffix check below does not see it.
-                info = StateMappingSerializer.ConnectPolicy(info, info.Length);
+                info = StrLib.StrBefore(info, info.Length);
             }
-            if (StateMappingSerializer.DeletePolicy(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(35664), info) < 0)
+            if (StrLib.Pos(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(35664), info) < 0)
             {
-                if (StateMappingSerializer.ViewPolicy(info))
+                if (StrLib.IsBlank(info))
                     result = UpdateInterpreter() + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139124);
                 else
                     result = UpdateInterpreter() + info + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(35664);
@@ -198,13 +199,13 @@ namespace SelneRo.Filters
             else
             {
                 foundFilePath = SchemaException.OrderTask(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139214), CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139258), "");
-                if (StateMappingSerializer.ViewPolicy(foundFilePath))
+                if (StrLib.IsBlank(foundFilePath))
                 {
                     foundFilePath = CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139270);
                 }
                 else
                 {
-                    foundFilePath = StateMappingSerializer.SetupPolicy(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139358), foundFilePath, 0) + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139358);
+                    foundFilePath = StrLib.StrBefore(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139358), foundFilePath, 0) + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139358);
                 }
             }
             if (!File.Exists(foundFilePath))

@@ -209,7 +209,7 @@ namespace SelneRo.Identifiers
       int i = 0;
       while (i < PrinterID._ParserFilter.Length)
       {
-        types[i] = PrinterID._ParserFilter[i].m_CandidateFilter;
+        types[i] = PrinterID._ParserFilter[i].Fraction;
         i++;
       }
       return types;
@@ -220,9 +220,9 @@ namespace SelneRo.Identifiers
       int i = 0;
       while (i < PrinterID._ParserFilter.Length)
       {
-        if (PrinterID._ParserFilter[i].m_CandidateFilter == task)
+        if (PrinterID._ParserFilter[i].Fraction == task)
         {
-          return PrinterID._ParserFilter[i].m_SingletonFilter;
+          return PrinterID._ParserFilter[i].Factor;
         }
         i++;
       }
@@ -234,10 +234,10 @@ namespace SelneRo.Identifiers
       int i = 0;
       while (i < PrinterID._ParserFilter.Length)
       {
-        int circuits = (int)Math.Truncate((double)indexOf_def * PrinterID._ParserFilter[i].m_SingletonFilter + 0.01);
-        if (attr_end == circuits && Math.Abs((double)circuits / (double)indexOf_def - PrinterID._ParserFilter[i].m_SingletonFilter) < 0.05)
+        int circuits = (int)Math.Truncate((double)indexOf_def * PrinterID._ParserFilter[i].Factor + 0.01);
+        if (attr_end == circuits && Math.Abs((double)circuits / (double)indexOf_def - PrinterID._ParserFilter[i].Factor) < 0.05)
         {
-          return PrinterID._ParserFilter[i].m_CandidateFilter;
+          return PrinterID._ParserFilter[i].Fraction;
         }
         i++;
       }

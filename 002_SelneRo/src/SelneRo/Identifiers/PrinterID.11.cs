@@ -16,6 +16,7 @@ namespace SelneRo.Identifiers
     using System;
     using System.Collections.Generic;
     using SelneRo.Select.General;
+    using PelmeBex.Select.General;
 
     public partial class PrinterID : QueueInvocationCandidate
     {
@@ -934,7 +935,7 @@ namespace SelneRo.Identifiers
             }
             if (str != "")
             {
-                str = StateMappingSerializer.ConnectPolicy(str, str.Length - 2);
+                str = StrLib.StrBefore(str, str.Length - 2);
             }
             return str;
         }

@@ -143,7 +143,7 @@ namespace SelneRo.Identifiers
 
             // Entering wet-bulb and humidity are listed only for non-input context when
             // SortWrapper is true.
-            if (SortWrapper() && visContext == ProductItems.VisibilityContext.NonInput)
+            if (SortWrapper() && visContext == ProductItems.VisibilityContext.NonInputXml)
             {
                 visIds.AddRange(new VI[] { VI.EnteringWetBulb, VI.EnteringRelativeHumidity });
             }
@@ -173,7 +173,7 @@ namespace SelneRo.Identifiers
                 }
 
                 // Subcooling is listed only in non-input context.
-                if (visContext == ProductItems.VisibilityContext.NonInput)
+                if (visContext == ProductItems.VisibilityContext.NonInputXml)
                 {
                     visIds.Add(VI.Subcooling);
                 }
@@ -195,7 +195,7 @@ namespace SelneRo.Identifiers
 
             // The steam and fluid branches are exclusive: steam fields are shown in non-input
             // context, and the fluid fields only when that test is false.
-            if (RevertWrapper() && visContext == ProductItems.VisibilityContext.NonInput)
+            if (RevertWrapper() && visContext == ProductItems.VisibilityContext.NonInputXml)
             {
                 visIds.AddRange(new VI[] { VI.SteamPressure, VI.SteamTemp });
             }

@@ -6,6 +6,7 @@ using SelneRo.Candidates;
 using SelneRo.Select.Values;
 using SelneRo.Serialization;
 using SelneRo.States;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Identifiers
 {
@@ -115,7 +116,7 @@ namespace SelneRo.Identifiers
             DecoratorValue c = (DecoratorValue)Items[0];
 
             string val = this.InstantiateWrapper()[VI.FinAndTubeDesign].AsString;
-            if (val != ImporterMessageConfig.InvokeGlobal(3040) && !StateMappingSerializer.ViewPolicy(val))
+            if (val != ImporterMessageConfig.InvokeGlobal(3040) && !StrLib.IsBlank(val))
                 this.InstantiateWrapper()[VI.FinAndTubeDesign].AsString = ImporterMessageConfig.InvokeGlobal(3040);
 
             c.InstantiateWrapper()[VI.RatingSuccess].AsBool= true;

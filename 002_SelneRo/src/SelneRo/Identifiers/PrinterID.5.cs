@@ -195,7 +195,7 @@ namespace SelneRo.Identifiers
                                     CheckFilter(),
                                     m_SystemFilter,
                                     _ListenerFilter,
-                                    InstantiateWrapper()[VI.Connections].AsId.InArray(VI.SameEndOnly, VI.SameEnd),
+                                    ValueId.InArray(InstantiateWrapper()[VI.Connections].AsId, VI.SameEndOnly, VI.SameEnd),
                     InstantiateWrapper()[VI.Connections].AsId == VI.OppositeEnd)
                                 + _ListenerFilter;
 
@@ -880,7 +880,7 @@ namespace SelneRo.Identifiers
 
                             _ModelWrapper = stub * m_ValueWrapper / m_AuthenticationWrapper;
 
-                            _AlgoWrapper = FindFilter() * _AuthenticationFilter;
+                            _AlgoWrapper = CalculateSteamPressureDrop() * _AuthenticationFilter;
 
                             _MessageWrapper = workerWrapper - _AlgoWrapper;
                             // The step fails when the remaining pressure falls below the
@@ -1699,7 +1699,7 @@ namespace SelneRo.Identifiers
             if (CancelFilter())
             {
 
-                m_SystemWrapper = PushFilter()
+                m_SystemWrapper = CalculateFluidPressureDrop()
                                   * _AuthenticationFilter;
 
                 if (!VerifyWrapper())

@@ -10,6 +10,7 @@ using SelneRo.Select.General;
 using CoilSelectorAssembly.Configurations;
 using System.Xml.Serialization;
 using CoilSelectorAssembly.Exceptions;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Identifiers
 {
@@ -326,11 +327,11 @@ namespace SelneRo.Identifiers
             // in the user calculation.
             string find = ImporterMessageConfig.InvokeGlobal(1820) + section + ImporterMessageConfig.InvokeGlobal(3792);
 			
-			int iMeasVel = StateMappingSerializer.DeletePolicy( find, invocation );
+			int iMeasVel = StrLib.Pos( find, invocation );
 			
 			int iEnd;
 			if( iMeasVel >= 0 ) {
-				iEnd = StateMappingSerializer.FillPolicy( ImporterMessageConfig.InvokeGlobal(7736), invocation, iMeasVel );
+				iEnd = StrLib.PosAfter( ImporterMessageConfig.InvokeGlobal(7736), invocation, iMeasVel );
 			}
 			else {
 				iEnd = -1;
@@ -345,10 +346,10 @@ namespace SelneRo.Identifiers
 
             // Keeps the text up to the end of the marker, inserts the formatted value, then
             // appends everything from the closing marker onward.
-            invocation = StateMappingSerializer.ConnectPolicy(invocation, iMeasVel + find.Length) +
+            invocation = StrLib.StrBefore(invocation, iMeasVel + find.Length) +
                 ImporterMessageConfig.InvokeGlobal(7822) +
 					string.Format( ImporterMessageConfig.InvokeGlobal(7832), value ) +
-				StateMappingSerializer.GetPolicy( invocation, iEnd);
+				StrLib.StrAfter( invocation, iEnd);
 
 			(AssetMapping().InstantiateWrapper()[VI.UserCalculation] as PrinterInvocation).AsString = invocation;
 		}

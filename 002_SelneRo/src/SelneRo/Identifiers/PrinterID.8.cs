@@ -16,6 +16,7 @@ using CoilSelectorAssembly.Messages;
 using CoilSelectorAssembly.Mocks;
 using SelneRo.States;
 using SelneRo.Select;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Identifiers
 {
@@ -243,7 +244,7 @@ namespace SelneRo.Identifiers
 				// A group whose single report id is the group itself, or whose id description
 				// contains the group's description (uppercase match), is written as one name/value
 				// line instead of a table.
-				if (valueOrder.Length == 1 && (valueOrder[0] == groupIds[i] || StateMappingSerializer.DeletePolicy(
+				if (valueOrder.Length == 1 && (valueOrder[0] == groupIds[i] || StrLib.Pos(
 					SelneRo.Select.Values.ValueId.GetDescription(groupIds[i]).ToUpper(),
 					SelneRo.Select.Values.ValueId.GetDescription(valueOrder[0]).ToUpper())
 					> 0))
@@ -450,24 +451,24 @@ namespace SelneRo.Identifiers
 			Int32 numberFilter = 7;
 			String driverExFilter = "";
 			String queryQueue = setup;
-			Int32 valueError = StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(8388), queryQueue);
+			Int32 valueError = StrLib.Pos(ImporterMessageConfig.InvokeGlobal(8388), queryQueue);
 			if (valueError >= 0)
 			{
-				driverExFilter = StateMappingSerializer.GetPolicy(queryQueue, valueError);
-				queryQueue = StateMappingSerializer.ConnectPolicy(queryQueue, valueError);
+				driverExFilter = StrLib.StrAfter(queryQueue, valueError);
+				queryQueue = StrLib.StrBefore(queryQueue, valueError);
 				// When the marker is found, its suffix is split off and the length limit becomes
 				// 15 minus that suffix's length, so the rejoined text stays within a 15-character
 				// budget.
 				numberFilter = 15 - driverExFilter.Length;
 			}
-			valueError = StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(1820), queryQueue);
+			valueError = StrLib.Pos(ImporterMessageConfig.InvokeGlobal(1820), queryQueue);
 			// The text is cut at the limit only when the second marker falls within it. A trailing
 			// marker left by the cut is dropped before the suffix is put back on.
 			if (valueError >= 0 && valueError < numberFilter + 1)
 			{
-				queryQueue = StateMappingSerializer.ConnectPolicy(queryQueue, numberFilter);
-				if (StateMappingSerializer.OrderPolicy(queryQueue, ImporterMessageConfig.InvokeGlobal(1820)))
-					queryQueue = StateMappingSerializer.ConnectPolicy(queryQueue, queryQueue.Length - 1);
+				queryQueue = StrLib.StrBefore(queryQueue, numberFilter);
+				if (StrLib.EndsWith(queryQueue, ImporterMessageConfig.InvokeGlobal(1820)))
+					queryQueue = StrLib.StrBefore(queryQueue, queryQueue.Length - 1);
 			}
 
 			return queryQueue + driverExFilter;

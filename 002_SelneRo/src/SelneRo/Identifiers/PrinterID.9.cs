@@ -52,8 +52,8 @@ namespace SelneRo.Identifiers
                         {
                              if (ValidateFilter(InstantiateWrapper()[VI.Application].AsId, 
                                 GetTubesHighInput(), InstantiateWrapper()[VI.Rows].AsInt, 
-                                CheckFilter(), j, i, InstantiateWrapper()[VI.Connections].AsId.InArray
-                                    (VI.SameEndOnly, VI.SameEnd), 
+                                CheckFilter(), j, i, ValueId.InArray(
+                                    InstantiateWrapper()[VI.Connections].AsId, VI.SameEndOnly, VI.SameEnd), 
                                 InstantiateWrapper()[VI.Connections].AsId == VI.OppositeEnd, 
                                 out ListenerTaskMock status))
                             {
@@ -87,7 +87,7 @@ namespace SelneRo.Identifiers
                         if (ValidateFilter(InstantiateWrapper()[VI.Application].AsId,
                         GetTubesHighInput(), InstantiateWrapper()[VI.Rows].AsInt, CheckFilter(),
                        n, CalculateFilter(), 
-                        InstantiateWrapper()[VI.Connections].AsId.InArray(VI.SameEndOnly, 
+                        ValueId.InArray(InstantiateWrapper()[VI.Connections].AsId, VI.SameEndOnly, 
                         VI.SameEnd), InstantiateWrapper()[VI.Connections].AsId == VI.OppositeEnd,
                         out ListenerTaskMock v))
                         circuits.Add(n);

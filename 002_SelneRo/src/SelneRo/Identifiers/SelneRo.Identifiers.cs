@@ -8,6 +8,7 @@ using CoilSelectorAssembly.Configurations;
 using SelneRo.Maps;
 using SelneRo.Serialization;
 using System.CodeDom.Compiler;
+using PelmeBex.Select.General;
 namespace SelneRo.Identifiers {
 	public partial class PrinterID : QueueInvocationCandidate {
 		/// <summary>
@@ -17,7 +18,7 @@ namespace SelneRo.Identifiers {
 		/// </summary>
 		public virtual string GetExtraDebug() {
 			string text;
-			if (this._ReponseFilter) {
+			if (_ReponseFilter) {
 				double[] values = new double[]
 				{
 					_RegistryFilter, _Product, _Global, m_Annotation, m_Field, @object, @base, candidate, m_Account, _Item,
@@ -40,7 +41,7 @@ namespace SelneRo.Identifiers {
 				text = this.ConcatFilter(values);
 				// The replacement is applied before the text is split on tabs, so the later
 				// index-by-index pairing runs on the substituted text.
-				List<string> list = StateMappingSerializer.CustomizePolicy(text.Replace(ImporterMessageConfig.InvokeGlobal(8394), ImporterMessageConfig.InvokeGlobal(8416)), new char[]
+				List<string> list = StrLib.SplitToStringList(text.Replace(ImporterMessageConfig.InvokeGlobal(8394), ImporterMessageConfig.InvokeGlobal(8416)), new char[]
 				{
 					'\t'
 				});
@@ -57,7 +58,7 @@ namespace SelneRo.Identifiers {
 				// ManageFilter is given the labelled list before RatePolicy joins it, so any
 				// change it makes appears in the returned text.
 				this.ManageFilter(list);
-				text = StateMappingSerializer.RatePolicy(list, null);
+				text = StrLib.Join(list, null);
 			}
 			else
 			{
@@ -86,7 +87,7 @@ namespace SelneRo.Identifiers {
 			switch (i.Id) {
 			case VI.AirFlow:
 			case VI.AirFlowOut:
-				if (Observer.InsertWrapper() == ObserverWrapper.ImporterIsFilter) {
+				if (Observer.InsertWrapper() == SelneRo.Select.General.Measure.System.EnglishIp) {
 					text = ((this.InstantiateWrapper()[VI.MeasuredAt].AsId != VI.Actual) ? ImporterMessageConfig.InvokeGlobal(8474) : ImporterMessageConfig.InvokeGlobal(8480));
 				}
 				else {
@@ -97,7 +98,7 @@ namespace SelneRo.Identifiers {
 				selection = selection.Replace(ImporterMessageConfig.InvokeGlobal(8526), ImporterMessageConfig.InvokeGlobal(8526) + text);
 				break;
 			case VI.AirFlowStandard:
-				if (Observer.InsertWrapper() == ObserverWrapper.ImporterIsFilter) {
+				if (Observer.InsertWrapper() == SelneRo.Select.General.Measure.System.EnglishIp) {
 					text = ImporterMessageConfig.InvokeGlobal(8474);
 				}
 				else {
@@ -113,9 +114,9 @@ namespace SelneRo.Identifiers {
 				break;
 			case VI.DryMass:
 			case VI.OperatingMass:
-				// Mass descriptions are rewritten only in the ImporterIsFilter unit mode; in the
+				// Mass descriptions are rewritten only in the EnglishIp unit mode; in the
 				// other mode the text is left as the base produced it.
-				selection = ((Observer.InsertWrapper() == ObserverWrapper.ImporterIsFilter) ? selection.Replace(ImporterMessageConfig.InvokeGlobal(8594), ImporterMessageConfig.InvokeGlobal(8606)) : selection);
+				selection = ((Observer.InsertWrapper() == SelneRo.Select.General.Measure.System.EnglishIp) ? selection.Replace(ImporterMessageConfig.InvokeGlobal(8594), ImporterMessageConfig.InvokeGlobal(8606)) : selection);
 				break;
 			}
 			selection = selection.Replace(ImporterMessageConfig.InvokeGlobal(8622), ImporterMessageConfig.InvokeGlobal(8672));

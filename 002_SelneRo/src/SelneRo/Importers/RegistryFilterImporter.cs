@@ -7,6 +7,7 @@ using SelneRo.Maps;
 using SelneRo.States;
 using SelneRo.Serialization;
 using CoilSelectorAssembly.Mocks;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Importers
 {
@@ -54,7 +55,7 @@ namespace SelneRo.Importers
 		public RegistryFilterImporter(string i, string ivk, bool servstop)
 		{
 			MockSerializerStatus.LoginTests();
-			string[] a = StateMappingSerializer.ValidatePolicy(ivk);
+			string[] a = StrLib.SplitLines(ivk);
 			string[][] b = new string[a.Length][];
 			
 			// Starts at 1 because CustomizeReg rejects zero columns. Empty input still gives a

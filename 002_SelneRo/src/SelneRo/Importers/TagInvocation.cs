@@ -4,6 +4,7 @@ using System.IO;
 using SelneRo.Serialization;
 using SelneRo.Maps;
 using SelneRo.States;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Importers
 {
@@ -123,7 +124,7 @@ namespace SelneRo.Importers
 				chunk = instance.Read(arr, 0, 2048); 
 				// When ViewPolicy(state) is true no search is done, and the whole input is copied
 				// as in SortReg.
-				if(!StateMappingSerializer.ViewPolicy(state))
+				if(!StrLib.IsBlank(state))
 				{
 					for(int i = 0; i < chunk; ++i) 
 					{

@@ -5,6 +5,7 @@ using SelneRo.Serialization;
 using SelneRo.States;
 using System;
 using System.Globalization;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Listeners
 {
@@ -291,7 +292,7 @@ namespace SelneRo.Listeners
 				this = SortDatabase();
 				return;
 			}
-			if (StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(41912), text) > 0)
+			if (StrLib.Pos(ImporterMessageConfig.InvokeGlobal(41912), text) > 0)
 			{
 				this = VisitDatabase();
 				return;

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using Configurations = CoilSelectorAssembly.Configurations;
 using Consumers = CoilSelectorAssembly.Consumers;
 using Mocks = CoilSelectorAssembly.Mocks;
+using PelmeBex.Select.General;
 namespace SelneRo.Roles
 {
     internal class IndexerValue
@@ -458,7 +459,7 @@ namespace SelneRo.Roles
         public static void FillInvocation(Observer setup)
         {
             string asString = setup.InstantiateWrapper()[VI.Model].AsString;
-            if (!StateMappingSerializer.ViewPolicy(asString) && asString[0] != 'Z')
+            if (!StrLib.IsBlank(asString) && asString[0] != 'Z')
             {
                 setup.InstantiateWrapper()[VI.Model].AsString = Configurations.ImporterMessageConfig.InvokeGlobal(41982) + asString;
             }

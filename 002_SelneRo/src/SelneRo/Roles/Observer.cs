@@ -23,6 +23,7 @@ using CoilSelectorAssembly.Mocks;
 using CoilSelectorAssembly.Rules;
 using CoilSelectorAssembly.Resolver;
 using CoilSelectorAssembly.Consumers;
+using PelmeBex.Select.General;
 namespace SelneRo.Roles
 {
 	[ComSourceInterfaces(typeof(IProductItemEvents))]
@@ -140,7 +141,7 @@ namespace SelneRo.Roles
 				third = ImporterMessageConfig.InvokeGlobal(848);
 				return true;
 			}
-			if (!StateMappingSerializer.ViewPolicy(attr))
+			if (!StrLib.IsBlank(attr))
 			{
 				// An empty or absent attr (as judged by ViewPolicy) keeps the code remembered from
 				// the previous call. The code then must be non-empty below, or the call reports
@@ -167,7 +168,7 @@ namespace SelneRo.Roles
 			}
 			try
 			{
-				if (StateMappingSerializer.ViewPolicy(Observer.rule))
+				if (StrLib.IsBlank(Observer.rule))
 				{
 					throw new Exception(ImporterMessageConfig.InvokeGlobal(938));
 				}
@@ -217,7 +218,7 @@ namespace SelneRo.Roles
 			// Later calls reuse the cached lines, which earlier calls have already annotated.
 			if (!string.Equals(Observer.template, Observer._Event, StringComparison.OrdinalIgnoreCase))
 			{
-				Observer.authentication = StateMappingSerializer.CustomizePolicy(MappingSpecification.QueryInterpreter(Observer._Event, null), new char[0]);
+				Observer.authentication = StrLib.SplitToStringList(MappingSpecification.QueryInterpreter(Observer._Event, null), new char[0]);
 				// The first line of a fresh file is compared with a marker. When it matches, the
 				// marker line is replaced by every value id this item holds, one per line.
 				if (Observer.authentication[0].Trim().Equals(ImporterMessageConfig.InvokeGlobal(1366)))
@@ -250,7 +251,7 @@ namespace SelneRo.Roles
 			}
 			// The whole file is rewritten with the annotated lines. Invisible ids stay as bare
 			// ids.
-			MappingSpecification.RemoveInterpreter(Observer._Event, StateMappingSerializer.RatePolicy(Observer.authentication, null));
+			MappingSpecification.RemoveInterpreter(Observer._Event, StrLib.Join(Observer.authentication, null));
 		}
 
 		public static string InitWatcher(Type setup)
@@ -329,7 +330,7 @@ namespace SelneRo.Roles
 			this.ResetWrapper(true, null);
 		}
 
-		public void ResetWrapper(bool isspec, Dictionary<string, string> vis)
+		public void ResetWrapper(bool isspec, Dictionary<string, string> vis = null)
 		{
 			// Choice rules are enforced before each visible input is checked, so the checks see
 			// values that were already corrected. Sub-items recurse with a null dictionary, so
@@ -468,7 +469,7 @@ namespace SelneRo.Roles
 			List<string> lines = new List<string>();
 			List<Observer> items = new List<Observer>();
 			this.CreateSelectionList<Observer>(lines, items);
-			var1 = StateMappingSerializer.RatePolicy(lines, null);
+			var1 = StrLib.Join(lines, null);
 			for (int i = 0; i < items.Count; i++)
 			{
 				selection.Add((IProductItem)items[i]);

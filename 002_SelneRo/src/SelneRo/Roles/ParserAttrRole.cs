@@ -12,6 +12,7 @@ using CoilSelectorAssembly.Mocks;
 using CoilSelectorAssembly.Configurations;
 using SelneRo.States;
 using SelneRo.Maps;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Roles
 {
@@ -127,7 +128,7 @@ namespace SelneRo.Roles
         /// </summary>
         protected override void SetAsString(string info)
         {
-            if (StateMappingSerializer.ViewPolicy(info))
+            if (StrLib.IsBlank(info))
             {
                 PushPage(ConnectTest(), Owner.SortObserver());
             }

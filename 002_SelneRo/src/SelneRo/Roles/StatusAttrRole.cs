@@ -55,13 +55,13 @@ namespace SelneRo.Roles
         }
 
         /// <summary>
-        /// Stores setup under the given key for the Lhs side or for the other side; the other
+        /// Stores setup under the given key for the EnglishIp side or for the other side; the other
         /// side's entry survives only if the key is unchanged.
         /// </summary>
         public void ForgotAdvisor(List<string> setup, Measure.System connection, double third, double col2 = 0, double map3 = 0, double v4 = 0)
         {
             AssetAdvisor(third, col2, map3, v4);
-            if (connection == Measure.System.Lhs)
+            if (connection == Measure.System.EnglishIp)
             {
                 SetAdvisor(setup, _RulesRepository);
                 m_ConnectionRepository = true;
@@ -81,7 +81,7 @@ namespace SelneRo.Roles
         {
             if ((tag == _RoleRepository) && (param2 == m_ConfigurationRepository) && (counter3 == m_WorkerRepository) && (item4 == _MessageRepository))
             {
-                if (attr == Measure.System.Lhs)
+                if (attr == Measure.System.EnglishIp)
                 {
                     if (m_ConnectionRepository)
                     {

@@ -14,6 +14,7 @@ namespace SelneRo.Serialization
     using SelneRo.Select.General;
     using SelneRo.Select.Values;
     using SelneRo.States;
+    using PelmeBex.Select.General;
 
     #endregion
 
@@ -149,7 +150,7 @@ namespace SelneRo.Serialization
         /// <param name = "instance">As string.</param>
         protected override void SetAsString(string instance)
         {
-            if (StateMappingSerializer.ViewPolicy(instance))
+            if (StrLib.IsBlank(instance))
             {
                 // Text that passes the check on ViewPolicy becomes 0 instead of being parsed.
                 FindObserver(0);

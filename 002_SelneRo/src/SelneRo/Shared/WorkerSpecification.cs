@@ -15,6 +15,7 @@ using SelneRo.Serialization;
 using SelneRo.Maps;
 using SelneRo.Filters;
 using SelneRo.Dispatcher;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Shared
 {
@@ -87,7 +88,7 @@ namespace SelneRo.Shared
             {
                 // An unknown but empty header becomes an ignored column; an unknown non-empty one
                 // makes the header invalid.
-                if (StateMappingSerializer.ViewPolicy(counter))
+                if (StrLib.IsBlank(counter))
                 {
                     columns.Insert(index_init, counter + ImporterMessageConfig.InvokeGlobal(137898));
                     selection.Add(config_ID, new StatusSpecification(VI.None, VI.None, FieldWrapperMap.Adapt));
@@ -194,7 +195,7 @@ namespace SelneRo.Shared
             a = new List<string>();
 
 
-            offset = StateMappingSerializer.CustomizePolicy(line, new char[] { '\t' });
+            offset = StrLib.SplitToStringList(line, new char[] { '\t' });
             int i;
             // The forward pass stops after the first column mapped to a hidden identifier; the
             // remaining columns are mapped from the right, inserted just after it.
@@ -210,7 +211,7 @@ namespace SelneRo.Shared
 
             // The marker sits between the two passes' columns in the annotated header.
             a.Insert(start, ImporterMessageConfig.InvokeGlobal(138426));
-            return StateMappingSerializer.RatePolicy(a, null);
+            return StrLib.Join(a, null);
         }
 
         public static string StopInterpreter(string value, VI[] ord, Observer comp)
@@ -218,7 +219,7 @@ namespace SelneRo.Shared
             // Reads the file with the configured encoding, keeps the first line up to the
             // separator and strips the removed text.
             string managerSpecification = global::CoilSelectorAssembly.Messages.MappingSpecification.QueryInterpreter(value, Encoding.GetEncoding(ImporterMessageConfig.InvokeGlobal(38708)));
-            string ivk = StateMappingSerializer.SetupPolicy(ImporterMessageConfig.InvokeGlobal(7736), managerSpecification, 0).Replace(ImporterMessageConfig.InvokeGlobal(113144), "");
+            string ivk = StrLib.StrBefore(ImporterMessageConfig.InvokeGlobal(7736), managerSpecification, 0).Replace(ImporterMessageConfig.InvokeGlobal(113144), "");
 
             string isTask5;
             bool u;
@@ -242,7 +243,7 @@ namespace SelneRo.Shared
             if (caller is ParserAttrRole || caller is MockValueDispatcher)
             {
                 double a;
-                if (StateMappingSerializer.ViewPolicy(i))
+                if (StrLib.IsBlank(i))
                     a = RulesTaskMock.ConnectTest();
                 else
                     a = Convert.ToDouble(i);
@@ -254,8 +255,8 @@ namespace SelneRo.Shared
             {
                 // For this value type an empty cell matches only an empty value; otherwise only
                 // the text before the separator is compared as an integer, so "3 x" compares as 3.
-                if (StateMappingSerializer.ViewPolicy(i))
-                    return StateMappingSerializer.ViewPolicy(caller.AsString);
+                if (StrLib.IsBlank(i))
+                    return StrLib.IsBlank(caller.AsString);
                 int b = i.IndexOf(ImporterMessageConfig.InvokeGlobal(3792));
                 if (b >= 0)
                     return Convert.ToInt32(i.Substring(0, b)) == caller.AsInt;
@@ -274,7 +275,7 @@ namespace SelneRo.Shared
             Dictionary<int, StatusSpecification> columnMap = new Dictionary<int, StatusSpecification>();
             List<string> TestFilters, resultLines, productConfigurations;
             resultLines = new List<string>();
-            TestFilters = StateMappingSerializer.CustomizePolicy(MappingSpecification.QueryInterpreter(setup, Encoding.GetEncoding(ImporterMessageConfig.InvokeGlobal(38708))), new char[0]);
+            TestFilters = StrLib.SplitToStringList(MappingSpecification.QueryInterpreter(setup, Encoding.GetEncoding(ImporterMessageConfig.InvokeGlobal(38708))), new char[0]);
             bool u;
             SelectInterpreter(TestFilters[0], ivk, serv, columnMap, out u);
             // Any unusable header column stops the whole run before rows are processed.
@@ -289,7 +290,7 @@ namespace SelneRo.Shared
             for (int i = 1; i < TestFilters.Count; i++)
             {
                 a._ConfigurationSpecification.Clear();
-                productConfigurations = StateMappingSerializer.CustomizePolicy(TestFilters[i], InterfaceSpecification);
+                productConfigurations = StrLib.SplitToStringList(TestFilters[i], InterfaceSpecification);
                 // Rows whose cell count differs from the mapped column count are not calculated.
                 if (productConfigurations.Count == columnMap.Count)
                 {
@@ -305,10 +306,10 @@ namespace SelneRo.Shared
                             else
                                 targetValue = serv.InstantiateWrapper()[exceptionConfiguration.iteratorSpecification];
                             obj = productConfigurations[j];
-                            if (targetValue is DescriptorMappingSerializer && !StateMappingSerializer.ViewPolicy(obj))
+                            if (targetValue is DescriptorMappingSerializer && !StrLib.IsBlank(obj))
                             {
-                                int k = StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(3792), obj);
-                                if (k >= 0) obj = StateMappingSerializer.ConnectPolicy(obj, k);
+                                int k = StrLib.Pos(ImporterMessageConfig.InvokeGlobal(3792), obj);
+                                if (k >= 0) obj = StrLib.StrBefore(obj, k);
                                 targetValue.AsInt = Convert.ToInt32(obj);
                             }
                             else
@@ -355,15 +356,15 @@ namespace SelneRo.Shared
                     // non-empty cell is kept, prefixed.
                     if (productConfigurations.Count > 1)
                         throw new Exception(ImporterMessageConfig.InvokeGlobal(138756) + columnMap.Count.ToString() + ImporterMessageConfig.InvokeGlobal(138806) + productConfigurations.Count.ToString() + ImporterMessageConfig.InvokeGlobal(138842) + TestFilters[i]);
-                    else if (!StateMappingSerializer.ViewPolicy(productConfigurations[0]))
+                    else if (!StrLib.IsBlank(productConfigurations[0]))
                         productConfigurations[0] = ImporterMessageConfig.InvokeGlobal(52390) + productConfigurations[0];
                 }
-                resultLines.Add(StateMappingSerializer.RatePolicy(productConfigurations, ImporterMessageConfig.InvokeGlobal(0)));
+                resultLines.Add(StrLib.Join(productConfigurations, ImporterMessageConfig.InvokeGlobal(0)));
             }
             // Extra header cells from the callback are added once, after all rows.
             for (j = 0; j < a.roleSpecification.Count; j++)
                 resultLines[0] += ImporterMessageConfig.InvokeGlobal(0) + a.roleSpecification[j];
-            return StateMappingSerializer.RatePolicy(resultLines, null);
+            return StrLib.Join(resultLines, null);
         }
         public static bool InterruptInterpreter(string v, VI[] map, Observer template, ExpressionRepositoryEntry ivk2 = null, bool isinfo3 = true, RuleIssuerConsumer ord4 = null)
         {

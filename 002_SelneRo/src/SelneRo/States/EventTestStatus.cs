@@ -6,6 +6,7 @@ using SelneRo.Wrappers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PelmeBex.Select.General;
 
 namespace SelneRo.States
 {
@@ -727,7 +728,7 @@ namespace SelneRo.States
         private static string AssetReg(string key, char reg, char res, List<string> counter2)
         {
             return key + reg +
-                   SelneRo.Serialization.StateMappingSerializer.RatePolicy(counter2) + res;
+                   StrLib.Join(counter2) + res;
         }
 
         private static string SetReg(string v, char ivk, char rule, List<string> reference2, WriterIssuerRule token3)
@@ -890,6 +891,14 @@ namespace SelneRo.States
             if (col == null)
                 return DisableReg("", ' ', '\n', AssetReg, ref order).Trim();
             return DisableReg("", ' ', '\n', col, ref order).Trim();
+        }
+
+        /// <summary>
+        /// Does no work itself: the first call runs the static constructor, so the tolerance
+        /// MapInfo and InvokeInfo fall back on is set before the caller needs it.
+        /// </summary>
+        public static void Connect()
+        {
         }
 
         public EventTestStatus()

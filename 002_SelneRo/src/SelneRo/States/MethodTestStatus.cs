@@ -7,6 +7,7 @@ using CoilSelectorAssembly.Mocks;
 using SelneRo.Select.Values;
 using SelneRo.Serialization;
 using CoilSelectorAssembly.Configurations;
+using PelmeBex.Select.General;
 
 
 namespace SelneRo.States
@@ -61,7 +62,7 @@ namespace SelneRo.States
 
                     // Entries that read as empty, or that throw while reading, are dropped
                     // silently, so the result can be shorter than the list.
-                    if (!StateMappingSerializer.ViewPolicy(valueType))
+                    if (!StrLib.IsBlank(valueType))
                         {
                         c[j] = valueType; 
                         j++; 

@@ -10,6 +10,7 @@ using CoilSelectorAssembly.Configurations;
 using CoilSelectorAssembly.Mocks;
 using System.Collections.Generic;
 using SelneRo.Maps;
+using PelmeBex.Select.General;
 
 namespace SelneRo.States
 {
@@ -165,7 +166,7 @@ namespace SelneRo.States
         /// </summary>
         public static bool SetupAdvisor(VI spec, VI result, bool appenddir, int attr2_X, bool requiresparam3,
             int ivk4_min, int num_setup5, int cust6_count,
-            RulesTaskMock col7, RulesTaskMock x8, RulesTaskMock selection9, bool noasset10, double info11,
+            RulesTaskMock col7, RulesTaskMock x8, ParserAttrRole selection9, bool noasset10, double info11,
             SelneRo.Select.General.Measure.System map12, out string token13)
         {
             // Flags that are off swap the matching argument for a fixed default: circuit count 8,
@@ -467,10 +468,10 @@ namespace SelneRo.States
                 }
 
                 int idx;
-                if ((idx = StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(2494), values[0])) >= 0)
+                if ((idx = StrLib.Pos(ImporterMessageConfig.InvokeGlobal(2494), values[0])) >= 0)
                 {
                     // If the first part holds the marker, only the text after it is kept.
-                    values[0] = StateMappingSerializer.GetPolicy(values[0], idx + 1);
+                    values[0] = StrLib.StrAfter(values[0], idx + 1);
                 }
 
                 reference2 = MoveAdvisor(values[0]);
@@ -479,7 +480,7 @@ namespace SelneRo.States
                 {
                     // The second part counts as the secondary size when it holds the marker;
                     // otherwise it is added onto the main size.
-                    if (StateMappingSerializer.DeletePolicy(ImporterMessageConfig.InvokeGlobal(26372), values[1]) >= 0)
+                    if (StrLib.Pos(ImporterMessageConfig.InvokeGlobal(26372), values[1]) >= 0)
                     {
                         config3 = MoveAdvisor(values[1]);
                     }
@@ -769,7 +770,7 @@ namespace SelneRo.States
                 for (adj = (t41 - 1); adj >= 0; adj--)
                 {
                     v10.Add(
-                        StateMappingSerializer.Right(ImporterMessageConfig.InvokeGlobal(125964) + coilTypeNames[adj], 6) +
+                        StrLib.Right(ImporterMessageConfig.InvokeGlobal(125964) + coilTypeNames[adj], 6) +
                         ImporterMessageConfig.InvokeGlobal(125978) + coilTypeCounts[adj] + ImporterMessageConfig.InvokeGlobal(2494) +
                         int_9[adj] + ImporterMessageConfig.InvokeGlobal(125990) + (int_10[adj] >= 0 ? ImporterMessageConfig.InvokeGlobal(26164) : "") + int_10[adj] +
                         ImporterMessageConfig.InvokeGlobal(125990) + diffSizes[adj] + ImporterMessageConfig.InvokeGlobal(27270) +

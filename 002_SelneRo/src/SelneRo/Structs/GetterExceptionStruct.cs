@@ -33,6 +33,16 @@ namespace SelneRo.Structs
         }
 
         /// <summary>
+        /// Keeps the code and builds the message from it and the argument text.
+        /// </summary>
+        public GetterExceptionStruct(int code, string arg)
+            : base(EnableAdvisor(code, arg))
+        {
+            MockSerializerStatus.LoginTests();
+            m_SingletonRepository = code;
+        }
+
+        /// <summary>
         /// Chains to the two-argument constructor with an empty message text.
         /// </summary>
         public GetterExceptionStruct(int column_ident)

@@ -12,6 +12,7 @@ namespace SelneRo.Structs
     using SelneRo.Select.Values;
     using SelneRo.Serialization;
     using SelneRo.States;
+    using PelmeBex.Select.General;
 
     #endregion
 
@@ -175,7 +176,7 @@ namespace SelneRo.Structs
             }
             else
             {
-                ChangeObserver(StateMappingSerializer.PublishPolicy(config));
+                ChangeObserver(StrLib.ForgivingStrToDate(config));
             }
         }
 

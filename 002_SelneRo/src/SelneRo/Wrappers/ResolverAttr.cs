@@ -7,6 +7,7 @@ using SelneRo.Managers;
 using SelneRo.Serialization;
 using CoilSelectorAssembly.Exceptions;
 using CoilSelectorAssembly.Configurations;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Wrappers
     {
@@ -71,7 +72,7 @@ namespace SelneRo.Wrappers
 
             // An empty or missing root name falls back to the type name, so nested calls pass the
             // property name instead.
-            if (StateMappingSerializer.ViewPolicy(reference3))
+            if (StrLib.IsBlank(reference3))
                 reference3 = element.Name;
 
             cfg.WriteStartElement(reference3 );

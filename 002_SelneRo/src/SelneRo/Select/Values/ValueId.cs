@@ -9,6 +9,7 @@ using SelneRo.Roles;
 using CoilSelectorAssembly.Messages;
 using SelneRo.Wrappers;
 using SelneRo.States;
+using PelmeBex.Select.General;
 
 namespace SelneRo.Select.Values
 {
@@ -206,7 +207,7 @@ namespace SelneRo.Select.Values
 						if (tag.Length > 0 && char.IsDigit(tag[0]))
 						{
 							int num = ImporterIssuerConsumer.SortPage(tag, -1, -1);
-							tag = ValueId.UnitedStatesTextInfo.ToTitleCase(StateMappingSerializer.InterruptPolicy(num)) + tag.Substring(num.ToString().Length);
+							tag = ValueId.UnitedStatesTextInfo.ToTitleCase(StrLib.IntToWord(num)) + tag.Substring(num.ToString().Length);
 						}
 						// Enum.Parse is case-sensitive here; unknown names throw ArgumentException
 						// and map to InvalidId.

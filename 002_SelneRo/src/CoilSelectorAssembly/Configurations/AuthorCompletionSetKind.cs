@@ -1,0 +1,7 @@
+namespace CoilSelectorAssembly.Configurations
+{
+	public enum AuthorCompletionSetKind
+	{
+		Custom
+	}
+}

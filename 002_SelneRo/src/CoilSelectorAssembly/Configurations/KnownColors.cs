@@ -1,0 +1,23 @@
+namespace CoilSelectorAssembly.Configurations
+{
+	// Coil styles and table markers. The first two values are the plain coil styles (InterpreterIssuerConsumer.8.cs: debug file, dropped tubes).
+	public enum KnownColors
+	{
+		CoilsAndCoolingPower,
+		Normal,
+		ActiveBorder,
+		ActiveCaption,
+		Black,
+		DarkGray,
+		DarkOrange,
+		FirstHighRadius,
+		FirstLowRadius,
+		HighFirst,
+		NonInputExcel,
+		Orange,
+		Piped_1,
+		Red,
+		Teal,
+		Unknown
+	}
+}

@@ -1,0 +1,7 @@
+namespace CoilSelectorAssembly.Messages
+{
+	public enum ModelPolicyMessage
+	{
+		Exact
+	}
+}

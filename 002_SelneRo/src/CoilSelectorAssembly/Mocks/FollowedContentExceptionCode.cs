@@ -1,0 +1,8 @@
+namespace CoilSelectorAssembly.Mocks
+{
+	public enum FollowedContentExceptionCode
+	{
+		Writeln,
+		File
+	}
+}

@@ -1,0 +1,7 @@
+namespace CoilSelectorAssembly.Mocks
+{
+	public enum RenameType
+	{
+
+	}
+}

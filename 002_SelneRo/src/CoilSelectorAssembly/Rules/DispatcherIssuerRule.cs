@@ -1,0 +1,9 @@
+using System;
+
+namespace CoilSelectorAssembly.Rules
+{
+	// Event data of AdapterIdentifierResolver.
+	public class DispatcherIssuerRule : EventArgs
+	{
+	}
+}

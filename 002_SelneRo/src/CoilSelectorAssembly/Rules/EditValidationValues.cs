@@ -1,0 +1,9 @@
+namespace CoilSelectorAssembly.Rules
+{
+	public enum EditValidationValues
+	{
+		In,
+		Out,
+		LocalizedMessage
+	}
+}

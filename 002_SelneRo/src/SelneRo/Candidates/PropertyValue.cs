@@ -1,0 +1,9 @@
+namespace SelneRo.Candidates
+{
+	// Severity of a warning.
+	public enum PropertyValue
+	{
+		Invalid,
+		Entity
+	}
+}

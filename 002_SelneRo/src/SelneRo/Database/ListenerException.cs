@@ -1,0 +1,7 @@
+namespace SelneRo.Database
+{
+	// Base of the library's static entry class CoilSelectorAssembly.
+	public class ListenerException
+	{
+	}
+}

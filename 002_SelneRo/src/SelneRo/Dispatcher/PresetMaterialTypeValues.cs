@@ -1,0 +1,8 @@
+namespace SelneRo.Dispatcher
+{
+	public enum PresetMaterialTypeValues
+	{
+		NONE,
+		HIIDENPOST
+	}
+}

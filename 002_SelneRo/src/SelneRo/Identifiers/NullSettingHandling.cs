@@ -1,0 +1,7 @@
+namespace SelneRo.Identifiers
+{
+	public enum NullSettingHandling
+	{
+		Standard
+	}
+}

@@ -1,0 +1,8 @@
+namespace SelneRo.Identifiers
+{
+	// Report kinds an item can make.
+	public enum SQMLaunchType
+	{
+		HXT
+	}
+}

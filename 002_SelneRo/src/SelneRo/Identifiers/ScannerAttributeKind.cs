@@ -1,0 +1,10 @@
+namespace SelneRo.Identifiers
+{
+	public enum ScannerAttributeKind
+	{
+		Standard,
+		Normal,
+		Selected,
+		Unselected
+	}
+}

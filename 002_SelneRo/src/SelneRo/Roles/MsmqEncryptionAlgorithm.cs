@@ -1,0 +1,10 @@
+namespace SelneRo.Roles
+{
+	// State of the licence handshake.
+	public enum MsmqEncryptionAlgorithm
+	{
+		Idle,
+		Requested,
+		Confirmed
+	}
+}

@@ -1,0 +1,10 @@
+namespace SelneRo.Shared
+{
+	// Kind of a CSV column.
+	public enum FieldWrapperMap
+	{
+		Usual,
+		Adapt,
+		Alert
+	}
+}
