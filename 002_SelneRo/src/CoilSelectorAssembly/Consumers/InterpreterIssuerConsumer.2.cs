@@ -85,7 +85,7 @@ namespace CoilSelectorAssembly.Consumers
             InstantiateWrapper()[VI.HeaderType] = new ConfigOrderException(new VI[] { VI.Standard, VI.None, VI.Collection });
             InstantiateWrapper()[VI.ConnectionType] = new ConfigOrderException(new VI[] { VI.Mpt, VI.Fpt, VI.Sweat, VI.Victaulic });
             InstantiateWrapper()[VI.ConnectionHand] = new ConfigOrderException(new VI[] { VI.ToBeDetermined, VI.Left, VI.Right, VI.Universal });
-            InstantiateWrapper()[VI.CoilSeries] = new ConfigOrderException(new VI[] { VI.Custom, VI.Thermicoil, VI.Booster });
+            InstantiateWrapper()[VI.Style] = new ConfigOrderException(new VI[] { VI.Custom, VI.Thermicoil, VI.Booster });
             InstantiateWrapper()[VI.FinThicknessOut] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
             InstantiateWrapper()[VI.DistLeadDiameter] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
             InstantiateWrapper()[VI.DistTubeLength] = new ParserAttrRole(UM.Inches, UM.MilliMeters);

@@ -55,15 +55,15 @@ namespace SelneRo.Identifiers
             ((ConfigOrderException)InstantiateWrapper()[VI.Correlation]).ReflectToken().Add(VI.Unknown);
             // Each ConfigOrderException lists its allowed choices in order, and later code may
             // depend on that order. Adding or moving an item changes the list the user sees.
-            InstantiateWrapper()[VI.ReturnBendCorrelation] = new ConfigOrderException(VI.Specify, VI.Auto);
-            InstantiateWrapper()[VI.TubeCircuitArrangements] = new ConfigOrderException(VI.CounterFlowLmtd, VI.SpecifyConstructionOnly);
-            InstantiateWrapper()[VI.CoilType] = new ConfigOrderException(VI.Compute, VI.Annular);
+            InstantiateWrapper()[VI.Size] = new ConfigOrderException(VI.Specify, VI.Auto);
+            InstantiateWrapper()[VI.AnalysisMethod] = new ConfigOrderException(VI.CounterFlowLmtd, VI.SpecifyConstructionOnly);
+            InstantiateWrapper()[VI.RefFlowPattern] = new ConfigOrderException(VI.Compute, VI.Annular);
             // Coils per bank defaults to one; the whole-number entries below with no argument keep
             // their own default.
             InstantiateWrapper()[VI.CoilsPerBank] = new DescriptorMappingSerializer(1);
 			// Plain ParserAttrRole entries below pair an English unit with a metric unit in that
 			// order; a third argument gives the starting value.
-			InstantiateWrapper()[VI.CoilApplication] = new ConfigOrderException(VI.HotWater, VI.ColdWater, VI.DirectExpansion, VI.Condenser, VI.HotGasReheat, VI.StandardSteam, VI.SteamDistributing);
+			InstantiateWrapper()[VI.Application] = new ConfigOrderException(VI.HotWater, VI.ColdWater, VI.DirectExpansion, VI.Condenser, VI.HotGasReheat, VI.StandardSteam, VI.SteamDistributing);
 			InstantiateWrapper()[VI.FinAndTubeDesign] = new PrinterInvocation();
             InstantiateWrapper()[VI.TubesHigh] = new DescriptorMappingSerializer();
             // Entries given RulesTaskMock.ConnectTest() as their third argument are all air-side,
@@ -72,7 +72,7 @@ namespace SelneRo.Identifiers
             InstantiateWrapper()[VI.FinLength] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
             InstantiateWrapper()[VI.TubeWallThickness] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
             InstantiateWrapper()[VI.AirFlow] = new ParserAttrRole(UM.CubicFeetPerMinute, UM.LitersPerSecond, RulesTaskMock.ConnectTest());
-            InstantiateWrapper()[VI.StandardOrActual] = new ConfigOrderException(VI.Standard, VI.Actual);
+            InstantiateWrapper()[VI.MeasuredAt] = new ConfigOrderException(VI.Standard, VI.Actual);
             // Altitude starts at zero feet, which means sea level until the user enters a value.
             InstantiateWrapper()[VI.Altitude] = new ParserAttrRole(UM.Feet, UM.Meters, 0.0);
             InstantiateWrapper()[VI.BarometricPressure] = new ParserAttrRole(UM.InchesMercury, UM.KiloPascals, RulesTaskMock.ConnectTest());
@@ -88,7 +88,7 @@ namespace SelneRo.Identifiers
             InstantiateWrapper()[VI.NumberOfCircuits] = new DescriptorMappingSerializer();
             InstantiateWrapper()[VI.PassesAfterTripod] = new DescriptorMappingSerializer();
             InstantiateWrapper()[VI.FinThickness] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
-            InstantiateWrapper()[VI.SameEndReturns] = new ConfigOrderException(VI.SameEndOnly, VI.Any, VI.SameEnd, VI.OppositeEnd, VI.DualSupply);
+            InstantiateWrapper()[VI.Connections] = new ConfigOrderException(VI.SameEndOnly, VI.Any, VI.SameEnd, VI.OppositeEnd, VI.DualSupply);
             InstantiateWrapper()[VI.FinSpacingLimit] = new ParserAttrRole(UM.FinsPerInch, UM.FinsPerCentimeter, RulesTaskMock.ConnectTest());
             InstantiateWrapper()[VI.AirPressureDropLimit] = new ParserAttrRole(UM.InchesWater, UM.Pascals, RulesTaskMock.ConnectTest());
             InstantiateWrapper()[VI.AirFoulingFactor] = new ParserAttrRole(UM.EnglishFoulingFactor, UM.SquareMetersKelvinPerWatt);
@@ -123,7 +123,7 @@ namespace SelneRo.Identifiers
             InstantiateWrapper()[VI.Override] = new MockValueDispatcher();
             // The refrigerant list only applies when the application is direct expansion,
             // condenser or hot gas reheat; the other applications ignore it.
-            InstantiateWrapper()[VI.RefType] = new ConfigOrderException(VI.R22, VI.R134a, VI.R245fa, VI.R404A, VI.R407C, VI.R410A, VI.R502, VI.R507, VI.R717Ammonia, VI.R744);
+            InstantiateWrapper()[VI.Refrigerant] = new ConfigOrderException(VI.R22, VI.R134a, VI.R245fa, VI.R404A, VI.R407C, VI.R410A, VI.R502, VI.R507, VI.R717Ammonia, VI.R744);
             InstantiateWrapper()[VI.SuctionTemp] = new ParserAttrRole(UM.Fahrenheit, UM.Celsius, RulesTaskMock.ConnectTest());
             InstantiateWrapper()[VI.CondensingTemp] = new ParserAttrRole(UM.Fahrenheit, UM.Celsius, RulesTaskMock.ConnectTest());
             InstantiateWrapper()[VI.VaporTemp] = new ParserAttrRole(UM.Fahrenheit, UM.Celsius, RulesTaskMock.ConnectTest());
