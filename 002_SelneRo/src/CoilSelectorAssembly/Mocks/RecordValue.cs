@@ -218,7 +218,7 @@ namespace CoilSelectorAssembly.Mocks
         private string IncludeException(IProductItem v, string result)
         {
             string path = InsertException(result);
-            MerchantSpecificationManager.CancelInterpreter(path, (Observer)v, System.Text.Encoding.GetEncoding(ImporterMessageConfig.InvokeGlobal(38708)));
+            MerchantSpecificationManager.CancelInterpreter(path, (Observer)v, new System.Text.UTF8Encoding(false));
             return (path);
         }
         /// <summary>

@@ -218,7 +218,7 @@ namespace SelneRo.Shared
         {
             // Reads the file with the configured encoding, keeps the first line up to the
             // separator and strips the removed text.
-            string managerSpecification = global::CoilSelectorAssembly.Messages.MappingSpecification.QueryInterpreter(value, Encoding.GetEncoding(ImporterMessageConfig.InvokeGlobal(38708)));
+            string managerSpecification = global::CoilSelectorAssembly.Messages.MappingSpecification.QueryInterpreter(value, Encoding.UTF8);
             string ivk = StrLib.StrBefore(ImporterMessageConfig.InvokeGlobal(7736), managerSpecification, 0).Replace(ImporterMessageConfig.InvokeGlobal(113144), "");
 
             string isTask5;
@@ -275,7 +275,7 @@ namespace SelneRo.Shared
             Dictionary<int, StatusSpecification> columnMap = new Dictionary<int, StatusSpecification>();
             List<string> TestFilters, resultLines, productConfigurations;
             resultLines = new List<string>();
-            TestFilters = StrLib.SplitToStringList(MappingSpecification.QueryInterpreter(setup, Encoding.GetEncoding(ImporterMessageConfig.InvokeGlobal(38708))), new char[0]);
+            TestFilters = StrLib.SplitToStringList(MappingSpecification.QueryInterpreter(setup, Encoding.UTF8), new char[0]);
             bool u;
             SelectInterpreter(TestFilters[0], ivk, serv, columnMap, out u);
             // Any unusable header column stops the whole run before rows are processed.
