@@ -1,6 +1,6 @@
 namespace SelneRo.Candidates
 {
-	// Refrigerant property basis: per mass or per volume.
+	// Refrigerant constants: molar mass (Hidden) and critical pressure (Compressed).
 	public enum EFileAttributes
 	{
 		Hidden,
