@@ -57,7 +57,7 @@ namespace CoilSelectorAssembly.Consumers
             // The count follows the number of SecurityContextDisableFlow enum members, so it
             // changes when members are added or removed.
             dicMapping = Enum.GetValues(typeof(SecurityContextDisableFlow)).Length;
-            // This matches Rating, the first entry of the CalculationMode list below.
+            // This matches Rating, the first entry of the CalcType list below.
             listenerMapping = VI.Rating;
 
             // Capacities are shown in MBH (imperial) and kW (metric)
@@ -67,13 +67,13 @@ namespace CoilSelectorAssembly.Consumers
                 ((ParserAttrRole)InstantiateWrapper()[capacity]).LoginPage()[Measure.System.MetricSi] = UM.KiloWatts;
             }
 
-            InstantiateWrapper()[VI.CalculationMode] = new ConfigOrderException(new VI[] { VI.Rating, VI.Selection });
+            InstantiateWrapper()[VI.CalcType] = new ConfigOrderException(new VI[] { VI.Rating, VI.Selection });
             InstantiateWrapper()[VI.CoilType] = new ConfigOrderException(new VI[] { VI.FiveSixteenths, VI.ThreeEighths, VI.OneHalf, VI.FiveEighths, VI.OneInch });
             // FiveEighths is the default even though it is fourth in the list. The default is set
             // explicitly, not taken from the list position.
             InstantiateWrapper()[VI.CoilType].AsId = VI.FiveEighths;
             InstantiateWrapper()[VI.FinType] = new ConfigOrderException(new VI[] { VI.SineWave, VI.Corrugated, VI.Lanced, VI.Flat });
-            InstantiateWrapper()[VI.Reheat] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
+            InstantiateWrapper()[VI.AutoSelectSubcooler] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
             InstantiateWrapper()[VI.LeavingDryBulbOut] = new ParserAttrRole(UM.Fahrenheit, UM.Celsius);
             InstantiateWrapper()[VI.LeavingWetBulbOut] = new ParserAttrRole(UM.Fahrenheit, UM.Celsius);
             foreach (VI load in new VI[] { VI.TotalLoad, VI.SensibleLoad, VI.ReheatCapacity })
@@ -82,17 +82,17 @@ namespace CoilSelectorAssembly.Consumers
                 // above get no starting value.
                 InstantiateWrapper()[load] = new ParserAttrRole(UM.ThousandBtusPerHour, UM.KiloWatts, RulesTaskMock.ConnectTest());
             }
-            InstantiateWrapper()[VI.HeaderType] = new ConfigOrderException(new VI[] { VI.Standard, VI.None, VI.Collection });
+            InstantiateWrapper()[VI.Header] = new ConfigOrderException(new VI[] { VI.Standard, VI.None, VI.Collection });
             InstantiateWrapper()[VI.ConnectionType] = new ConfigOrderException(new VI[] { VI.Mpt, VI.Fpt, VI.Sweat, VI.Victaulic });
             InstantiateWrapper()[VI.ConnectionHand] = new ConfigOrderException(new VI[] { VI.ToBeDetermined, VI.Left, VI.Right, VI.Universal });
             InstantiateWrapper()[VI.Style] = new ConfigOrderException(new VI[] { VI.Custom, VI.Thermicoil, VI.Booster });
             InstantiateWrapper()[VI.FinThicknessOut] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
             InstantiateWrapper()[VI.DistLeadDiameter] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
             InstantiateWrapper()[VI.DistTubeLength] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
-            InstantiateWrapper()[VI.AutoConnSize] = new ConfigOrderException(new VI[] { VI.Yes, VI.No });
+            InstantiateWrapper()[VI.RequirePerformanceData] = new ConfigOrderException(new VI[] { VI.Yes, VI.No });
             InstantiateWrapper()[VI.FluidDeltaTempOut] = new ParserAttrRole(UM.FahrenheitRange, UM.CelsiusRange);
             InstantiateWrapper()[VI.MinAutoConnSize] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
-            InstantiateWrapper()[VI.ConnectionArrangement] = new ConfigOrderException(new VI[] { VI.SameEnd, VI.OppositeEnd, VI.DualSupply });
+            InstantiateWrapper()[VI.ConnectionsOut] = new ConfigOrderException(new VI[] { VI.SameEnd, VI.OppositeEnd, VI.DualSupply });
             InstantiateWrapper()[VI.Split] = new ConfigOrderException(PredicateRepository.ExcludeAdvisor());
             InstantiateWrapper()[VI.SplitRatio] = new PrinterInvocation(ImporterMessageConfig.InvokeGlobal(23288));
             // The same unit is given for both systems, so this value is not converted when the
@@ -105,34 +105,34 @@ namespace CoilSelectorAssembly.Consumers
             InstantiateWrapper()[VI.LeavingRefTemp] = new ParserAttrRole(UM.Fahrenheit, UM.Celsius);
             // These composite entries group existing values under an empty label. The listed
             // identifiers must also have entries of their own.
-            InstantiateWrapper()[VI.EnteringAirConditions] = new ListenerTokenConfig("", new VI[] { VI.EnteringDryBulb, VI.EnteringWetBulb });
+            InstantiateWrapper()[VI.EnteringAirTemp] = new ListenerTokenConfig("", new VI[] { VI.EnteringDryBulb, VI.EnteringWetBulb });
             // This groups the two leaving-air outputs defined above.
-            InstantiateWrapper()[VI.LeavingAirConditions] = new ListenerTokenConfig("", new VI[] { VI.LeavingDryBulbOut, VI.LeavingWetBulbOut });
-            InstantiateWrapper()[VI.Capacities] = new ListenerTokenConfig("", new VI[] { VI.TotalCapacity, VI.SensibleCapacity });
-            InstantiateWrapper()[VI.Loads] = new ListenerTokenConfig("", new VI[] { VI.TotalLoad, VI.SensibleLoad });
-            InstantiateWrapper()[VI.CasingType] = new ConfigOrderException(new VI[] { VI.Standard, VI.StandardBooster, VI.Pitched, VI.SlipAndDrive, VI.EndPlatesOnly, VI.InvertedSpFlanges, VI.InvertedSupplyEndFlange });
-            InstantiateWrapper()[VI.CoilPosition] = new ConfigOrderException(new VI[] { VI.IndividualCoil, VI.SupplyCoil, VI.ExhaustCoil });
-            InstantiateWrapper()[VI.HeaderMaterial] = new ConfigOrderException(new VI[] { VI.Copper, VI.Steel, VI.Brass });
+            InstantiateWrapper()[VI.LeavingAirTemp] = new ListenerTokenConfig("", new VI[] { VI.LeavingDryBulbOut, VI.LeavingWetBulbOut });
+            InstantiateWrapper()[VI.Capacity] = new ListenerTokenConfig("", new VI[] { VI.TotalCapacity, VI.SensibleCapacity });
+            InstantiateWrapper()[VI.Load] = new ListenerTokenConfig("", new VI[] { VI.TotalLoad, VI.SensibleLoad });
+            InstantiateWrapper()[VI.Casing] = new ConfigOrderException(new VI[] { VI.Standard, VI.StandardBooster, VI.Pitched, VI.SlipAndDrive, VI.EndPlatesOnly, VI.InvertedSpFlanges, VI.InvertedSupplyEndFlange });
+            InstantiateWrapper()[VI.Coil] = new ConfigOrderException(new VI[] { VI.IndividualCoil, VI.SupplyCoil, VI.ExhaustCoil });
+            InstantiateWrapper()[VI.ConnectionMaterial] = new ConfigOrderException(new VI[] { VI.Copper, VI.Steel, VI.Brass });
             InstantiateWrapper()[VI.Turbulators] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
-            InstantiateWrapper()[VI.Baffles] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
-            InstantiateWrapper()[VI.HeaderConnection] = new ConfigOrderException(new VI[] { VI.SaddleStub, VI.Scalloped });
+            InstantiateWrapper()[VI.AllowTripodCircuiting] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
+            InstantiateWrapper()[VI.ConnectionBase] = new ConfigOrderException(new VI[] { VI.SaddleStub, VI.Scalloped });
             InstantiateWrapper()[VI.CasingMaterial] = new ConfigOrderException(new VI[] { VI.SixteenGaGalvSteelStd, VI.FourteenGaGalvSteel, VI.SixteenGaStainlessSteel, VI.PointZeroSixThickCopper, VI.PointZeroNineThickCopper });
-            InstantiateWrapper()[VI.FrameMaterial] = new ConfigOrderException(new VI[] { VI.GalvanizedSteel, VI.StainlessSteel });
-            InstantiateWrapper()[VI.DrainPanConstruction] = new ConfigOrderException(new VI[] { VI.Standard, VI.DoubleWall });
-            InstantiateWrapper()[VI.DrainPanInsulation] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
+            InstantiateWrapper()[VI.CabinetMaterial] = new ConfigOrderException(new VI[] { VI.GalvanizedSteel, VI.StainlessSteel });
+            InstantiateWrapper()[VI.CabinetConstructionStyle] = new ConfigOrderException(new VI[] { VI.Standard, VI.DoubleWall });
+            InstantiateWrapper()[VI.PaintedAndCaulked] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
             // None is the first drain pan choice. The same holds for IntermediateDrainPan and
             // Coating.
-            InstantiateWrapper()[VI.DrainPan] = new ConfigOrderException(new VI[] { VI.None, VI.EighteenGaGalvSteel, VI.SixteenGaGalvSteel, VI.EighteenGaStainlessSteel, VI.SixteenGaStainlessSteel });
-            InstantiateWrapper()[VI.DrainConnectionLocation] = new ConfigOrderException(new VI[] { VI.Bottom, VI.End });
+            InstantiateWrapper()[VI.ShipLooseDrainPan] = new ConfigOrderException(new VI[] { VI.None, VI.EighteenGaGalvSteel, VI.SixteenGaGalvSteel, VI.EighteenGaStainlessSteel, VI.SixteenGaStainlessSteel });
+            InstantiateWrapper()[VI.ShipLooseDrainPanDrainLocation] = new ConfigOrderException(new VI[] { VI.Bottom, VI.End });
             InstantiateWrapper()[VI.IntermediateDrainPan] = new ConfigOrderException(new VI[] { VI.None, VI.EighteenGaGalvSteel, VI.EighteenGaStainlessSteel });
             InstantiateWrapper()[VI.Coating] = new ConfigOrderException(new VI[] { VI.None, VI.BakedPhenolic, VI.EpoxyCoat });
-            InstantiateWrapper()[VI.CoilDuty] = new ConfigOrderException(new VI[] { VI.Normal, VI.Dehumidifying });
+            InstantiateWrapper()[VI.IntertwineStyle] = new ConfigOrderException(new VI[] { VI.Normal, VI.Dehumidifying });
             InstantiateWrapper()[VI.SplitSpecification] = new PrinterInvocation();
             InstantiateWrapper()[VI.Distributor] = new PrinterInvocation();
-            InstantiateWrapper()[VI.DrainPanExtensionSide] = new ConfigOrderException(new VI[] { VI.None, VI.Front, VI.Back });
-            InstantiateWrapper()[VI.AirflowDirection] = new ConfigOrderException(new VI[] { VI.Up, VI.Down, VI.Out });
-            InstantiateWrapper()[VI.LiftingLugs] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
-            InstantiateWrapper()[VI.EndCovers] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
+            InstantiateWrapper()[VI.RightAngleConnections] = new ConfigOrderException(new VI[] { VI.None, VI.Front, VI.Back });
+            InstantiateWrapper()[VI.DistributorOrientation] = new ConfigOrderException(new VI[] { VI.Up, VI.Down, VI.Out });
+            InstantiateWrapper()[VI.DistributorExtension] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
+            InstantiateWrapper()[VI.NitrogenCharge] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
             InstantiateWrapper()[VI.Weight] = new ParserAttrRole(UM.Pounds, UM.KiloGrams);
             InstantiateWrapper()[VI.ApproxOperatingWeight] = new ParserAttrRole(UM.Pounds, UM.KiloGrams);
 
@@ -154,7 +154,7 @@ namespace CoilSelectorAssembly.Consumers
             // inputs use.
             InstantiateWrapper()[VI.AdapterLength] = new ParserAttrRole(UM.Inches, UM.MilliMeters, 0d);
             InstantiateWrapper()[VI.DuctFlangeLength] = new ParserAttrRole(UM.Inches, UM.MilliMeters, RulesTaskMock.ConnectTest());
-            InstantiateWrapper()[VI.Adapters] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
+            InstantiateWrapper()[VI.OverrideAdapterOffsets] = new ConfigOrderException(new VI[] { VI.No, VI.Yes });
             foreach (VI offset in new VI[] { VI.SupplyAdapterOffset1, VI.ReturnAdapterOffset1, VI.ReturnAdapterOffset2 })
             {
                 InstantiateWrapper()[offset] = new ParserAttrRole(UM.Inches, UM.MilliMeters, RulesTaskMock.ConnectTest());
@@ -180,7 +180,7 @@ namespace CoilSelectorAssembly.Consumers
                 InstantiateWrapper()[dimension] = new ParserAttrRole(UM.Inches, UM.MilliMeters);
             }
             InstantiateWrapper()[VI.SpecialInstructions] = new PrinterInvocation();
-            InstantiateWrapper()[VI.VentDrainSize] = new ConfigOrderException(new VI[] { VI.OneHalfInch, VI.OneFourthInch });
+            InstantiateWrapper()[VI.VentDrainDiameter] = new ConfigOrderException(new VI[] { VI.OneHalfInch, VI.OneFourthInch });
             // Special pairs with VentDrainTypeSpecial below, which holds the free-text detail.
             InstantiateWrapper()[VI.VentDrainType] = new ConfigOrderException(new VI[] { VI.Fpt, VI.Special, VI.None });
             InstantiateWrapper()[VI.VentDrainTypeSpecial] = new PrinterInvocation();
