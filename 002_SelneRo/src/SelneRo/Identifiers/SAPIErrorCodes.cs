@@ -1,12 +1,13 @@
 namespace SelneRo.Identifiers
 {
-	// Heat-transfer correlation choices and states.
+	// Geometry configurations of the rating (PrinterID.RunFilter) and correlation states; the
+	// standard configuration is the first that RunFilter computes.
 	public enum SAPIErrorCodes
 	{
 		Standard,
 		Custom,
 		Alternate,
-		BER,
+		BER = Standard,
 		MSBER,
 		MSKML,
 		MSTT2Nieto,
