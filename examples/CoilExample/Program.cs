@@ -74,6 +74,10 @@ namespace CoilExample
 			IValueList values = item.GetValues();
 			for (int i = 0; i < ids.Count; i++)
 			{
+				if (!values.Contains(ids[i]))
+				{
+					continue;
+				}
 				IValue value = values[ids[i]];
 				string text;
 				try

@@ -10,34 +10,22 @@ namespace CoilSelectorAssembly.Exceptions
     public static class BroadcasterOrderException
     {
         /// <summary>
-        /// Writes value rounded to significantDigits significant digits. trimZeros drops trailing
-        /// zeros of the fraction (so "up to" that many digits show); otherwise the digits are
-        /// padded to the full count. exponent always writes E notation; otherwise E notation is
-        /// used only for very large or very small values.
+        /// Writes value rounded to significantDigits significant digits; digits before the point
+        /// are never dropped, so 1219.2 with 3 digits gives "1219". trimZeros drops trailing zeros
+        /// of the fraction (so "up to" that many digits show). exponent writes E notation.
         /// </summary>
         public static string RegisterToken(double value, int significantDigits, bool trimZeros, bool exponent)
         {
             if (double.IsNaN(value) || double.IsInfinity(value))
                 return value.ToString(CultureInfo.InvariantCulture);
-            string text = exponent
-                ? value.ToString("E" + (significantDigits - 1), CultureInfo.InvariantCulture)
-                : value.ToString("G" + significantDigits, CultureInfo.InvariantCulture);
-            int e = text.IndexOf('E');
-            string mantissa = e < 0 ? text : text.Substring(0, e);
-            string tail = e < 0 ? "" : text.Substring(e);
-            if (trimZeros)
-            {
-                if (mantissa.IndexOf('.') >= 0)
-                    mantissa = mantissa.TrimEnd('0').TrimEnd('.');
-            }
-            else
-            {
-                // Zero counts as one significant digit, e.g. 0 with 4 digits gives "0.000".
-                int shown = Math.Max(1, mantissa.TrimStart('-').Replace(".", "").TrimStart('0').Length);
-                if (shown < significantDigits)
-                    mantissa += (mantissa.IndexOf('.') < 0 ? "." : "") + new string('0', significantDigits - shown);
-            }
-            return mantissa + tail;
+            if (exponent)
+                return value.ToString("E" + (significantDigits - 1), CultureInfo.InvariantCulture);
+            int before = value == 0 ? 1 : (int)Math.Floor(Math.Log10(Math.Abs(value))) + 1;
+            int decimals = Math.Min(15, Math.Max(0, significantDigits - before));
+            string text = Math.Round(value, decimals, MidpointRounding.AwayFromZero).ToString("F" + decimals, CultureInfo.InvariantCulture);
+            if (trimZeros && text.IndexOf('.') >= 0)
+                text = text.TrimEnd('0').TrimEnd('.');
+            return text;
         }
 
         /// <summary>

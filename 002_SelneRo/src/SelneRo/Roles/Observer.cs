@@ -594,6 +594,7 @@ namespace SelneRo.Roles
 			try
 			{
 				bool changed = true;
+				bool anyChanged = false;
 				// The loop repeats until a full pass changes nothing, because correcting one value
 				// can shrink another value's choice list. A cycle of rules that keep flipping each
 				// other would never end.
@@ -631,11 +632,13 @@ namespace SelneRo.Roles
 								}
 								value.AsString = replacement;
 								changed |= current != value.AsString;
+								anyChanged |= changed;
 							}
 							choices.Clear();
 						}
 					}
 				}
+				changed = anyChanged;
 				for (int i = 0; i < this.Items.Count; i++)
 				{
 					if (result != null)
