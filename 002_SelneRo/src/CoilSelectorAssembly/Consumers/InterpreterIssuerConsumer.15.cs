@@ -564,7 +564,7 @@ namespace CoilSelectorAssembly.Consumers
                 c[1] = SelneRo.Select.Values.VI.Standard;
                 // A header outside None and Standard is first moved to Standard and checked again.
                 // That second call always ends, because Standard is in this array. If Standard
-                // also fails, the else branch sets it to Face.
+                // also fails, the else branch sets it to None.
                 if ((SelneRo.Select.Values.ValueId.InArray(e, c) == false))
                 {
                     this.InstantiateWrapper()[VI.Header].AsId = SelneRo.Select.Values.VI.Standard;
@@ -572,12 +572,12 @@ namespace CoilSelectorAssembly.Consumers
                 }
                 else
                 {
-                    // A failing None becomes Any, and a failing Standard becomes Face. These
-                    // replacements are not checked again, and the result of the recursive call is
-                    // ignored, so any change reports true.
+                    // A failing None becomes Standard, and a failing Standard becomes None (the
+                    // header choices). These replacements are not checked again, and the result
+                    // of the recursive call is ignored, so any change reports true.
                     this.InstantiateWrapper()[VI.Header].AsId = ((this.InstantiateWrapper()[VI.Header].AsId == VI.None) 
-                                ? VI.Any
-                                : VI.Face);
+                                ? VI.Standard
+                                : VI.None);
                 }
                 return true;
             }

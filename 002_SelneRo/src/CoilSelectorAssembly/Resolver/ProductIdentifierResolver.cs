@@ -2,7 +2,7 @@ namespace CoilSelectorAssembly.Resolver
 {
 	// A cell range of the lookup tables read as this[table, column, row] (WrapperValueFilter):
 	// columns _CallbackException..helperException, rows tokenizerException..m_InterceptorException.
-	public class ProductIdentifierResolver
+	public struct ProductIdentifierResolver
 	{
 		public int _RecordException;
 		public int _CallbackException;

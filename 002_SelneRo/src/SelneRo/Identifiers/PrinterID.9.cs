@@ -495,9 +495,9 @@ namespace SelneRo.Identifiers
                 second = "";
 
             // Dehumidifying mode is written before notes are built, from the same ForgotMapping
-            // result used below.
+            // result used below: a dry rating is not dehumidifying (the design object's choices).
             AssetMapping().InstantiateWrapper()[VI.Dehumidifying].AsId = ForgotMapping() ? 
-                VI.DehumidifyingWithCondensate : VI.DehumidifyingWithoutCondensate;
+                VI.No : VI.Yes;
 
             if (IsFinAndTubeDesignRatingNotesIncluded())
             {
