@@ -45,7 +45,14 @@ namespace PricingServer
 		static readonly double[] PerTubeRow = { 18.5, 16.0, 14.5, 13.0, 12.0 };
 		const int MaxRows = 12;
 		const double ReferenceFinLengthInches = 48;
-		// Material factors on the tube-and-row part, for fins and for tubes.
+		// Face tube spacing in inches by tube size, for coils that save their fin height and tube
+		// size (CoilType) instead of their tubes high, as PEFTN_COIL does.
+		static readonly Dictionary<string, double> TubeSpacing = new Dictionary<string, double>
+		{
+			{ "FiveSixteenths", 1.0 }, { "ThreeEighths", 1.0 }, { "OneHalf", 1.25 }, { "FiveEighths", 1.5 }, { "OneInch", 3.0 },
+		};
+		// Material factors on the tube-and-row part, for fins and for tubes; a material the item
+		// does not save (PEFTN_COIL has no tube material) adds no factor.
 		static readonly Dictionary<string, double> MaterialFactor = new Dictionary<string, double>
 		{
 			{ "Aluminum", 1.0 }, { "AluminumAlloy1100TemperO", 1.0 }, { "AluminumAlloy3003TemperO", 1.05 },
@@ -201,8 +208,9 @@ namespace PricingServer
 			return text.Substring(0, sep) == "1" ? number / 25.4 : number;
 		}
 
-		// Prices one item: a coil from its size, rows, fin length and materials; an item without a
-		// coil size that holds other items (e.g. a coil pair) as the sum of those.
+		// Prices one item: a coil from its size (tubes high, or fin height and tube size), rows, fin
+		// length and materials; an item without a coil size that holds other items (e.g. a coil
+		// pair) as the sum of those.
 		static double Price(XElement item, out string model, out string error)
 		{
 			model = null;
@@ -210,6 +218,9 @@ namespace PricingServer
 			Dictionary<string, XElement> values = Values(item);
 			int quantity = Math.Max(1, Int(values, "Quantity"));
 			int tubes = Int(values, "TubesHigh"), rows = Int(values, "Rows");
+			string tubeSize = Text(values, "CoilType");
+			if (tubes <= 0 && TubeSpacing.ContainsKey(tubeSize))
+				tubes = (int)Math.Floor(Inches(values, "FinHeight") / TubeSpacing[tubeSize] + 0.01);
 			if (tubes <= 0 || rows <= 0)
 			{
 				List<XElement> inner = values.Values.SelectMany(v => v.Elements()).ToList();
@@ -239,7 +250,8 @@ namespace PricingServer
 				return 0;
 			}
 			string fin = Text(values, "FinMaterial"), tube = Text(values, "TubeMaterial");
-			foreach (string material in new[] { fin, tube })
+			string[] materials = new[] { fin, tube }.Where(m => m != "").ToArray();
+			foreach (string material in materials)
 			{
 				if (!MaterialFactor.ContainsKey(material))
 				{
@@ -249,9 +261,9 @@ namespace PricingServer
 			}
 			double length = Inches(values, "FinLength");
 			double lengthFactor = length > 0 ? length / ReferenceFinLengthInches : 1;
-			double unit = FixedPrice[band] + PerTubeRow[band] * tubes * rows * lengthFactor * MaterialFactor[fin] * MaterialFactor[tube];
+			double unit = FixedPrice[band] + PerTubeRow[band] * tubes * rows * lengthFactor * materials.Aggregate(1.0, (f, m) => f * MaterialFactor[m]);
 			model = tubes + "T" + rows + "R" + (length > 0 ? "-" + Math.Round(length, 1).ToString(CultureInfo.InvariantCulture) + "in" : "")
-				+ " " + fin + "/" + tube + (quantity > 1 ? " (x" + quantity + ")" : "");
+				+ " " + string.Join("/", materials) + (quantity > 1 ? " (x" + quantity + ")" : "");
 			return Math.Round(unit * quantity, 2);
 		}
 

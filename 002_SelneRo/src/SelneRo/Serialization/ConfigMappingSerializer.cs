@@ -106,12 +106,11 @@ namespace SelneRo.Serialization
         }
 
         /// <summary>
-        /// The name is given a leading "/", so the path is absolute from the document root rather
-        /// than relative to the node passed in; a missing node gives "".
+        /// The text of the child element named b of the line's element; a missing node gives "".
         /// </summary>
         protected string ChangeToken(XmlNode last, string b)
         {
-            XmlNode node_code = last.SelectSingleNode(b.Insert(0, "/"));
+            XmlNode node_code = last.SelectSingleNode(b);
 
             if (node_code != null)
             {

@@ -91,6 +91,13 @@ namespace SelneRo.Serialization
             return TokenConfigCollection;
         }
 
+        //The job's total follows each rating of its items
+        public override void RefreshCalculatedValues()
+        {
+            base.RefreshCalculatedValues();
+            CalculateTotal();
+        }
+
         //Method used to calculate total price of multiple Coils
         public virtual bool CalculateTotal()
         {
