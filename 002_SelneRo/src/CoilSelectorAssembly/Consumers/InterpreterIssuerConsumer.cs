@@ -29,32 +29,32 @@ namespace CoilSelectorAssembly.Consumers
         /// Each of the fixed tables below holds seven entries, so an index valid for one table is
         /// valid for all of them. Adding or removing an entry in one table alone breaks that.
         /// </summary>
-        static int[] initializerMapping = new int[] { 50, 120, 103, 70, 48, 23, 90 };
-        static int[] _ProxyMapping = new int[] { 21, 51, 27, 54, 20, 29, 122 };
+        static int[] initializerMapping = new int[] { 1, 2, 4, 6, 8, 10, 12 };
+        static int[] _ProxyMapping = new int[] { 1, 2, 4, 6, 8, 10, 12 };
 
         /// <summary>
-        /// Same numbers as initializerMapping, held as double so they can be used in floating-point
-        /// work without a conversion at each use.
+        /// Smallest casing depth Cd of a slip-and-drive casing in inches, indexed by Rows - 1 for 1
+        /// to 7 rows: the default casing depth for that row count plus one.
         /// </summary>
-        static double[] _BridgeMapping = new double[] { 50.0F, 120.0F, 103.0F, 70.0F, 48.0F, 23.0F, 90.0F };
+        static double[] _BridgeMapping = new double[] { 6.0F, 6.0F, 7.0F, 8.5F, 9.5F, 11.0F, 13.5F };
 
-        static double[] m_PoolMapping = new double[] {50.0F,120.0F,103.0F,70.0F,48.0F,23.0F,90.0F};
-        static double[] importerMapping = new double[] {50.0F,120.0F,103.0F,70.0F,48.0F,23.0F,90.0F};
-        static double[] _ClientMapping = new double[] {15.0F,66.0F,79.0F,54.0F,54.0F,18.0F,15.0F};
-        static double[] m_RuleMapping = new double[] {2.0F,80.0F,93.0F,54.0F,54.0F,8.0F,70.0F};
-        static double[] serviceMapping = new double[] {15.0F,66.0F,79.0F,54.0F,54.0F,180.0F,15.0F};
-        static double[] m_SetterMapping = new double[] {2.0F,80.0F,93.0F,54.0F,54.0F,180.0F,70.0F};
-        static double[] m_BroadcasterMapping = new double[] {15.0F,66.0F,79.0F,54.0F,54.0F,5.0F,15.0F};
-        static double[] m_FactoryMapping = new double[] {950.0F,500.0F,400.0F,1400.0F,1300.0F,230.0F,1900.0F};
-        static double[] configMapping = new double[] {950.0F,500.0F,400.0F,1400.0F,1300.0F,230.0F,1900.0F};
-        static double[] m_StateMapping = new double[] {950.0F,500.0F,400.0F,1550.0F,1400.0F,230.0F,2080.0F};
-        static double[] descriptorMapping = new double[] {950.0F,500.0F,400.0F,1550.0F,1400.0F,230.0F,2080.0F};
+        static double[] m_PoolMapping = new double[] {12.7F,19.05F,25.4F,38.1F,50.8F,63.5F,76.2F};
+        static double[] importerMapping = new double[] {0.5F,0.75F,1.0F,1.5F,2.0F,2.5F,3.0F};
+        static double[] _ClientMapping = new double[] {4.0F,8.0F,14.0F,30.0F,50.0F,80.0F,120.0F};
+        static double[] m_RuleMapping = new double[] {6.0F,12.0F,20.0F,44.0F,75.0F,120.0F,170.0F};
+        static double[] serviceMapping = new double[] {75.0F,130.0F,200.0F,500.0F,800.0F,1150.0F,1800.0F};
+        static double[] m_SetterMapping = new double[] {200.0F,400.0F,800.0F,1800.0F,3000.0F,4500.0F,7000.0F};
+        static double[] m_BroadcasterMapping = new double[] {4.0F,8.0F,14.0F,30.0F,50.0F,80.0F,120.0F};
+        static double[] m_FactoryMapping = new double[] {1.0F,2.0F,4.5F,12.0F,25.0F,45.0F,70.0F};
+        static double[] configMapping = new double[] {1.0F,2.0F,4.5F,12.0F,25.0F,45.0F,70.0F};
+        static double[] m_StateMapping = new double[] {1.0F,3.0F,6.0F,16.0F,33.0F,58.0F,92.0F};
+        static double[] descriptorMapping = new double[] {1.0F,3.0F,6.0F,16.0F,33.0F,58.0F,92.0F};
         /// <summary>
         /// The F suffix makes these float literals that are then widened to double. 16.66F becomes
         /// about 16.6599998 rather than exactly 16.66, so compare with a tolerance.
         /// </summary>
-        static double[] comparatorMapping = new double[] {10.0F,90.0F,90.0F,16.66F,16.66F,5.0F,45.0F};
-        static double[] methodMapping = new double[] {10.0F,90.0F,90.0F,16.66F,16.66F,5.0F,40.0F};
+        static double[] comparatorMapping = new double[] {2.0F,5.0F,10.0F,28.0F,58.0F,100.0F,160.0F};
+        static double[] methodMapping = new double[] {1.5F,3.5F,7.0F,16.66F,38.0F,66.0F,105.0F};
 
         static SelneRo.Select.Values.VI[] _ErrorMapping = new SelneRo.Select.Values.VI[] { VI.Coil, VI.Size, VI.FluidDeltaTemp, VI.Quantity, VI.Application, VI.InputStage, VI.RequirePerformanceData, VI.MeasuredAt, VI.Altitude, VI.FluidType, VI.FluidConc, VI.FluidFlowRate, VI.FluidFoulingFactor, VI.CustomizeDimensions };
         static SelneRo.Select.Values.VI[] _EventMapping = new SelneRo.Select.Values.VI[] { VI.FaceVelocityOut, VI.LeavingDryBulb, VI.LeavingWetBulb, VI.SteamTempOut };
