@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using SelneRo.Managers;
+using SelneRo.Roles;
 using SelneRo.Select.CoilSelectorAssembly;
 using SelneRo.Select.General;
 using SelneRo.Select.ProductItems;
@@ -10,7 +13,10 @@ namespace CoilExample
 	// Does what a COM caller of the coil library does: creates an item by its tag, loads its
 	// default inputs, sets the values given as Id=value, validates and rates it, and prints the
 	// visible inputs and outputs. Errors that the item reports are printed, not thrown.
+	// --load FILE takes the item from a saved file in place of the tag (its inputs stay, no
+	// defaults are loaded); --save FILE saves the item to a file after rating.
 	//   CoilExample.exe [--metric] PEFTN_COIL FluidType=Water EnteringDryBulb=80 ...
+	//   CoilExample.exe --load coil.xml --save coil2.xml EnteringDryBulb=75
 	public static class Program
 	{
 		public static int Main(string[] args)
@@ -18,9 +24,11 @@ namespace CoilExample
 			List<string> rest = new List<string>(args);
 			Measure.System system = rest.Remove("--metric") ? Measure.System.MetricSi : Measure.System.EnglishIp;
 			bool rate = !rest.Remove("--no-rate");
-			if (rest.Count < 1)
+			string load = Option(rest, "--load");
+			string save = Option(rest, "--save");
+			if (load == null && rest.Count < 1)
 			{
-				Console.Error.WriteLine("usage: CoilExample [--metric] [--no-rate] TAG [Id=value ...]");
+				Console.Error.WriteLine("usage: CoilExample [--metric] [--no-rate] [--save FILE] (TAG | --load FILE) [Id=value ...]");
 				return 2;
 			}
 			ICoilSelector selector = new CoilSelector();
@@ -28,24 +36,41 @@ namespace CoilExample
 			IProductItem item;
 			try
 			{
-				item = selector.CreateProduct(rest[0]);
+				item = load != null ? (IProductItem)MerchantSpecificationManager.RevertAdvisor(load) : selector.CreateProduct(rest[0]);
 			}
 			catch (Exception e)
 			{
 				Console.WriteLine("error: " + e.Message);
 				return 1;
 			}
-			int status = Run(item, rest.GetRange(1, rest.Count - 1), rate);
+			int first = load != null ? 0 : 1;
+			int status = Run(item, rest.GetRange(first, rest.Count - first), rate, load == null, save);
 			Print(item, VisibilityContext.Input);
 			Print(item, VisibilityContext.Output);
 			return status;
 		}
 
-		private static int Run(IProductItem item, List<string> settings, bool rate)
+		// Removes the option and the value after it from args; null when the option is absent.
+		private static string Option(List<string> args, string name)
+		{
+			int at = args.IndexOf(name);
+			if (at < 0 || at + 1 >= args.Count)
+			{
+				return null;
+			}
+			string value = args[at + 1];
+			args.RemoveRange(at, 2);
+			return value;
+		}
+
+		private static int Run(IProductItem item, List<string> settings, bool rate, bool defaults, string save)
 		{
 			try
 			{
-				item.LoadDefaultInputs();
+				if (defaults)
+				{
+					item.LoadDefaultInputs();
+				}
 				foreach (string setting in settings)
 				{
 					int eq = setting.IndexOf('=');
@@ -57,6 +82,11 @@ namespace CoilExample
 				if (rate)
 				{
 					item.Rate();
+				}
+				if (save != null)
+				{
+					// The manager takes a full path.
+					MerchantSpecificationManager.CancelInterpreter(Path.GetFullPath(save), (Observer)item);
 				}
 				return 0;
 			}

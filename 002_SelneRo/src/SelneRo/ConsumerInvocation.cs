@@ -536,12 +536,12 @@ namespace SelneRo
                     {
                         // SelectSingleNode returns null when the child is missing, so an element
                         // without it throws here.
-                        string ret = node.SelectSingleNode(ImporterMessageConfig.InvokeGlobal(120586)).InnerText;
+                        string ret = node.SelectSingleNode('@' + ImporterMessageConfig.InvokeGlobal(37668)).InnerText;
                         VI id = ValueId.ParseXml(ret);   // 項目名強制変換
                         // An unknown id is only logged, not skipped; the owner hook may still
                         // replace it through the ref argument, and otherwise the lookup below
                         // finds nothing and the node is ignored.
-                        if (id == VI.UNKNOWN)
+                        if (id == VI.InvalidId)
                         {
                             ItemValueDispatcher.CustomizeObserver().RegisterObserver(ImporterMessageConfig.InvokeGlobal(120596), ret, cont);
                         }

@@ -163,7 +163,7 @@ namespace CoilSelectorAssembly.Mocks
         {
             if (AcceptsRef()) // if I take a refid, check for one:
             {
-                XmlNode fi = workingCaller.SelectSingleNode(ImporterMessageConfig.InvokeGlobal(552));
+                XmlNode fi = workingCaller.SelectSingleNode('@' + ImporterMessageConfig.InvokeGlobal(570));
                 if (fi != null)
                 {
                     // Registers this instance before cross-references are resolved. Subclasses

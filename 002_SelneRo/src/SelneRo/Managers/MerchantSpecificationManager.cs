@@ -166,7 +166,7 @@ namespace SelneRo.Managers
 			doc.Load(sourceXml);
 			XmlNode root = doc.FirstChild;
 			// A leading XML declaration node is skipped so that root is the first element.
-			if (root.Name == ImporterMessageConfig.InvokeGlobal(128266))
+			if (root.NodeType == XmlNodeType.XmlDeclaration)
 			{
 				root = root.NextSibling;
 			}
@@ -230,9 +230,9 @@ namespace SelneRo.Managers
 			// An empty name means nothing is saved and no error is raised.
 			if (value == "") return;
 			string extension = Path.GetExtension(value);
-			// Files whose extension already starts with this marker are not saved again, so a
-			// marked copy is never marked twice.
-			if (extension.StartsWith(ImporterMessageConfig.InvokeGlobal(128448))) return;
+			// Files whose extension already carries the marker right after the dot are not saved
+			// again, so a marked copy is never marked twice.
+			if (extension.IndexOf(ImporterMessageConfig.InvokeGlobal(128456)) == 1) return;
 
 			// The marker goes right after the dot, e.g. ".xml" becomes "." + marker + "xml".
 			extension = extension.Insert(1, ImporterMessageConfig.InvokeGlobal(128456));
@@ -284,7 +284,6 @@ namespace SelneRo.Managers
 
 			var settings = new XmlWriterSettings();
 			settings.Indent = true;
-			settings.IndentChars = ImporterMessageConfig.InvokeGlobal(119534);
 			settings.Encoding = serv;
 			XmlWriter writer = XmlWriter.Create(ms, settings);
 			var map = new StateOrderException();

@@ -115,10 +115,8 @@ namespace SelneRo.Managers
 
         public static String ReadInitializer(Boolean hasparam)
         {
-            if (!hasparam)
-                return CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(57470);
-            else
-                return CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(58144);
+            // InitInterpreter reads the first letter back, so the text is the framework's own.
+            return hasparam.ToString();
         }
 
         public static String ResolveInitializer(DateTime config)
@@ -133,7 +131,7 @@ namespace SelneRo.Managers
 
         public static String RunInitializer(double v)
         {
-            return v.ToString(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(139550), NumberFormatInfo.InvariantInfo);
+            return v.ToString("R", NumberFormatInfo.InvariantInfo);
         }
 
         public static String AssetInitializer(int IDsetup)

@@ -146,10 +146,10 @@ namespace SelneRo.Roles
             WritePage(reference.InnerText, false);
         }
         /// <summary>
-        /// Expected text is "&lt;system as int&gt;m&lt;number&gt;", with the system before the
-        /// first 'm'. Blank text restores the ConnectTest() value in the current system. When nob
-        /// is false the fields are set directly, so no change notification is raised during XML
-        /// reads.
+        /// Expected text is "&lt;system as int&gt;&lt;separator&gt;&lt;number&gt;", with the system
+        /// before the first separator that XmlWriteValue writes. Blank text restores the
+        /// ConnectTest() value in the current system. When nob is false the fields are set
+        /// directly, so no change notification is raised during XML reads.
         /// </summary>
         public void WritePage(string param, bool nob = true)
         {
@@ -162,12 +162,13 @@ namespace SelneRo.Roles
             }
             else
             {
-                int i = param.IndexOf('m');
-                // Text without an 'm' has no system prefix and is rejected.
+                string separator = ImporterMessageConfig.InvokeGlobal(36588);
+                int i = param.IndexOf(separator);
+                // Text without the separator has no system prefix and is rejected.
                 if (i == -1)
                     throw new GetterExceptionStruct(1019, param);
                 sys = (Measure.System)int.Parse(param.Substring(0, i));
-                val = ProcessSpecification.ResetInitializer(param.Substring(i + 1));
+                val = ProcessSpecification.ResetInitializer(param.Substring(i + separator.Length));
             }
 
             if (nob)
