@@ -76,6 +76,16 @@ namespace CoilSelectorAssembly.Mocks
         static ContextTaskMock()
         {
             MockSerializerStatus.LoginTests();
+            // Registers every persisted type that an item is created or loaded as, so that tags
+            // from a caller or from a saved file find their class.
+            foreach (Type type in new Type[] {
+                typeof(Consumers.InterpreterIssuerConsumer), typeof(AdapterAttr), typeof(SelneRo.Serialization.TestsException),
+                typeof(PrinterID), typeof(Messages.DecoratorValue), typeof(ExpressionTest),
+                typeof(SelneRo.Serialization.ConfigMappingSerializer), typeof(SelneRo.Roles.UtilsAttrRole), typeof(Consumers.WatcherSpecification),
+                typeof(DescriptorInvocation), typeof(Rules.AlgoTest) })
+            {
+                CheckWatcher(type);
+            }
         }
 
         // Link a task ID to a visitor (due to an xml cross-reference). It is resolved
