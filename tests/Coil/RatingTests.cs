@@ -128,3 +128,41 @@ namespace Tests.Coil
 		}
 	}
 }
+
+namespace Tests.Coil
+{
+	public class ValueDumpTests
+	{
+		[Fact]
+		public void EachRatingWritesTheItemsValuesIntoTheDumpFile()
+		{
+			string path = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(path, CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(1366) + "\n");
+			SelneRo.Roles.Observer.CloneWrapper(path);
+			try
+			{
+				IProductItem item = new CoilSelector().CreateProduct("PEFTN_COIL");
+				item.LoadDefaultInputs();
+				item.GetValues()[VI.FinLength].AsString = "48";
+				item.GetValues()[VI.AirFlow].AsString = "2000";
+				try
+				{
+					item.Rate();
+				}
+				catch (Exception)
+				{
+				}
+				string[] lines = System.IO.File.ReadAllLines(path);
+				Assert.Contains("FinLength\t48\t", string.Join("\n", lines));
+				Assert.Contains(lines, line => line.StartsWith("TotalCapacity\t"));
+				// Ids the item does not show stay bare: a hot-water coil shows no sensible capacity.
+				Assert.Contains("SensibleCapacity", lines);
+			}
+			finally
+			{
+				SelneRo.Roles.Observer.CloneWrapper(null);
+				System.IO.File.Delete(path);
+			}
+		}
+	}
+}
