@@ -94,6 +94,22 @@ namespace Tests.Coil
 		}
 
 		[Fact]
+		public void GlycolOutsideItsPropertyTableIsRefusedWithTheRangeError()
+		{
+			IProductItem item = new CoilSelector().CreateProduct("PEFTN_COIL");
+			item.LoadDefaultInputs();
+			IValueList values = item.GetValues();
+			foreach (string setting in new[] { "FinLength=48", "AirFlow=2000", "FluidType=EthyleneGlycol", "FluidConc=30", "EnteringFluidTemp=240" })
+			{
+				Set(values, setting);
+			}
+			Exception e = Assert.ThrowsAny<Exception>(() => item.Rate());
+			// The glycol table ends at 100 C; the mean fluid temperature is about 110 C.
+			Assert.Contains("EthyleneGlycol" + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(2804) + "FluidMeanTemp", e.Message);
+			Assert.False(values[VI.RatingSuccess].AsBool);
+		}
+
+		[Fact]
 		public void SteamCondensesToHeatTheAir()
 		{
 			IProductItem item = Rated("Application=StandardSteam");
