@@ -61,6 +61,25 @@ namespace Tests.Coil
 		}
 
 		[Fact]
+		public void CoilIsCreatedAndRatedWithoutAKey()
+		{
+			IProductItem item = new CoilSelector().CreateProduct("PEFTN_COIL");
+			item.LoadDefaultInputs();
+			item.GetValues()[SelneRo.Select.Values.VI.FinLength].AsString = "48";
+			item.GetValues()[SelneRo.Select.Values.VI.AirFlow].AsString = "2000";
+			try
+			{
+				item.Rate();
+			}
+			catch (Exception e)
+			{
+				Assert.NotEqual(ImporterMessageConfig.InvokeGlobal(674), e.Message);
+				Assert.NotEqual(ImporterMessageConfig.InvokeGlobal(586), e.Message);
+			}
+			Assert.True(item.GetValues()[SelneRo.Select.Values.VI.TotalCapacity].AsDouble > 0);
+		}
+
+		[Fact]
 		public void WrongKeyIsRefused()
 		{
 			SelneRo.Select.CoilSelectorAssembly.CoilSelectorAssembly.ActivationKey = SelneRo.Select.CoilSelectorAssembly.CoilSelectorAssembly.SessionKey + 1L;
