@@ -534,7 +534,7 @@ namespace SelneRo
                 {
                     if (node.NodeType == XmlNodeType.Element && node.Name == ImporterMessageConfig.InvokeGlobal(37662))
                     {
-                        // SelectSingleNode returns null when the child is missing, so an element
+                        // SelectSingleNode returns null when the name attribute is missing, so an element
                         // without it throws here.
                         string ret = node.SelectSingleNode('@' + ImporterMessageConfig.InvokeGlobal(37668)).InnerText;
                         VI id = ValueId.ParseXml(ret);   // 項目名強制変換
