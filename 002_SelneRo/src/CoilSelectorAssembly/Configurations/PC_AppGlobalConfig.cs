@@ -8,13 +8,10 @@ namespace CoilSelectorAssembly.Configurations
         // Digits of hex text and of "%XY" escapes, indexed by value 0-15.
         public const string hexString = "0123456789ABCDEF";
 
-        // Characters the URL encoder always escapes: control characters, space (written as '+')
-        // and every printable ASCII character outside the RFC 3986 unreserved set (letters,
-        // digits, '-', '.', '_', '~').
+        // The RFC 3986 unreserved characters, which the URL encoder copies through unless the
+        // caller lists them: letters, digits, '-', '.', '_' and '~'.
         public const string unreserved =
-            "\u0000\u0001\u0002\u0003\u0004\u0005\u0006\u0007\u0008\u0009\u000A\u000B\u000C\u000D\u000E\u000F" +
-            "\u0010\u0011\u0012\u0013\u0014\u0015\u0016\u0017\u0018\u0019\u001A\u001B\u001C\u001D\u001E\u001F" +
-            " !\"#$%&'()*+,/:;<=>?@[\\]^`{|}";
+            "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789-._~";
 
         // Characters besides digits that can start an integer: its sign.
         public const string parsable = "+-";

@@ -243,11 +243,12 @@ namespace CoilSelectorAssembly.Consumers
             {
                 s = first[t];
 
-                // A byte is copied through only when it is in neither list and is at most '~'.
+                // A byte is copied through only when it is unreserved, not in caller's list and
+                // at most '~'.
                 // Listed characters and everything above '~', including all multi-byte UTF-8
                 // parts, go to the %XY branch.
                 if (result.IndexOf((char)s) < 0 &&
-                    PC_AppGlobalConfig.unreserved.IndexOf((char)s) < 0 &&
+                    PC_AppGlobalConfig.unreserved.IndexOf((char)s) >= 0 &&
                     s <= '~')
                 {
                     A[e] = (char)s;
@@ -458,7 +459,7 @@ namespace CoilSelectorAssembly.Consumers
                 dic_min = c;
             }
 
-            string stats = value.Substring(ivkZ, ((dic_min - ivkZ) + 1));
+            string stats = value.Substring(ivkZ, ((dic_min - ivkZ) + 1)).Replace(counter2, '.');
 
             if(stats.Equals(PC_AppGlobalConfig.emptyString))
             {
