@@ -545,7 +545,7 @@ namespace CoilSelectorAssembly.Consumers
 				int rawFinheight = ReflectMapping(InstantiateWrapper()[VI.CoilType].AsId, InstantiateWrapper()[VI.FinHeight].AsDouble);
 				ReflectFilter(InstantiateWrapper(), rawrows, rawFinheight, true);
 				idents = new List<CreatorMapping>();
-				idents.Add(new CreatorMapping(InstantiateWrapper()[VI.SubcoolerCircuits].AsInt, InstantiateWrapper()[VI.SubcoolerNumberOfPassesOut].AsInt, InstantiateWrapper()[VI.SubcoolerCircuits].AsInt));
+				idents.Add(new CreatorMapping(rawFinheight, InstantiateWrapper()[VI.SubcoolerNumberOfPassesOut].AsInt, InstantiateWrapper()[VI.SubcoolerCircuits].AsInt));
 			}
 			// iscfg is passed inverted, so a false iscfg limits results to zero changes.
 			return RateAttr(idents, !iscfg);
