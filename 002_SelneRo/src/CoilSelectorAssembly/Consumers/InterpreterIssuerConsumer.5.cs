@@ -368,7 +368,7 @@ namespace CoilSelectorAssembly.Consumers
 					bool trivial = AddMapping();
 					bool i14 = ViewMapping();
 					bool i15 = InstantiateWrapper()[VI.CoilType].AsId == VI.OneInch;
-					if (!_UtilsMapping.DisableAdvisor(dir, SelneRo.Select.General.Measure.System.EnglishIp, Convert.ToDouble(i12), Convert.ToDouble(trivial), Convert.ToDouble(i15), 0.0))
+					if (!_UtilsMapping.DisableAdvisor(dir, SelneRo.Select.General.Measure.System.EnglishIp, Convert.ToDouble(i12), Convert.ToDouble(trivial), Convert.ToDouble(i15), Convert.ToDouble(i14) + 2.0 * Convert.ToDouble(i13)))
 					{
 						for (int j3 = 0; j3 < initializerMapping.Length; j3++)
 						{
@@ -381,7 +381,7 @@ namespace CoilSelectorAssembly.Consumers
 								dir.Add(initializerMapping[j3].ToString());
 							}
 						}
-						_UtilsMapping.ForgotAdvisor(dir, SelneRo.Select.General.Measure.System.EnglishIp, Convert.ToDouble(i12), Convert.ToDouble(trivial), Convert.ToDouble(i15), 0.0);
+						_UtilsMapping.ForgotAdvisor(dir, SelneRo.Select.General.Measure.System.EnglishIp, Convert.ToDouble(i12), Convert.ToDouble(trivial), Convert.ToDouble(i15), Convert.ToDouble(i14) + 2.0 * Convert.ToDouble(i13));
 					}
 					break;
 				}
@@ -512,7 +512,7 @@ namespace CoilSelectorAssembly.Consumers
 				setup = (((AssetAttr() == CoilSelectorAssembly.Configurations.KnownColors.Unknown || AssetAttr() == default(KnownColors)) ? 120 : 96));
 			}
 			double item2 = CallMapping(InstantiateWrapper()[VI.CoilType].AsId);
-			if (!parameterMapping.DisableAdvisor(pred, instance, item2, 0.0, 0.0, 0.0))
+			if (!parameterMapping.DisableAdvisor(pred, instance, item2, setup, 0.0, 0.0))
 			{
 				double[] array = null;
 				// The array is sized for every whole multiple of the step that fits in setup. For
@@ -532,7 +532,7 @@ namespace CoilSelectorAssembly.Consumers
 				}
 				SerializerWrapperMap.MoveException(ref array, num2);
 				((ParserAttrRole)InstantiateWrapper()[VI.FinHeight]).FormatChoices(pred, instance, new object[1] { array });
-				parameterMapping.ForgotAdvisor(pred, instance, item2, 0.0, 0.0, 0.0);
+				parameterMapping.ForgotAdvisor(pred, instance, item2, setup, 0.0, 0.0);
 			}
 		}
 
