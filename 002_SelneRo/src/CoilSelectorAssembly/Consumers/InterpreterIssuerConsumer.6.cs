@@ -36,10 +36,10 @@ namespace CoilSelectorAssembly.Consumers
                 {
                     throw new Exception(string.Format(ImporterMessageConfig.InvokeGlobal(26200), config_Low, GetMapping()));
                 }
-                // Integer division runs before the conversion to double, so the percentage is
-                // truncated: 100 * 7 / 12 gives 58, not 58.33. Because config_Low does not change
+                // The division runs in double, so the percentage keeps its fraction: 100 * 7 / 12
+                // gives 58.33, not 58. Because config_Low does not change
                 // inside the loop, this value is the same on every pass.
-                double counter = 100 * config_Low / GetMapping();
+                double counter = 100.0 * config_Low / GetMapping();
                 text = InsertMapping(num, counter);
                 // The second part is the remainder of 100 after parsing the first part back. For
                 // example, 58 becomes 42, so the two parts always add up to 100.
