@@ -533,7 +533,7 @@ namespace CoilSelectorAssembly.Consumers
 				if (converged > 0)
 				{
 					int direction = 1;
-					int count = 10 * Convert.ToInt32(lastFlow);
+					int count = Convert.ToInt32(lastFlow * 10.0);
 					targetFlow = reponseTaskMock.AwakeAdvisor(CompareOp.Gt, count);
 					if (double.IsNaN(targetFlow))
 					{
@@ -572,7 +572,7 @@ namespace CoilSelectorAssembly.Consumers
 										break;
 									}
 									direction = -1;
-									count = 10 * Convert.ToInt32(lastFlow);
+									count = Convert.ToInt32(lastFlow * 10.0);
 								}
 								else
 								{
