@@ -121,6 +121,8 @@ namespace CoilSelectorAssembly.Mocks
                 // resolved.
                 if (tf == null)
                 {
+                    m_Task.Clear();
+                    _Reg.Clear();
                     throw new GetterExceptionStruct(1013, value.ToString());
                 }
                 // Link the refered object to the current visitor.
