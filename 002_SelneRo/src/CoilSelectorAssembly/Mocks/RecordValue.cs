@@ -28,7 +28,7 @@ namespace CoilSelectorAssembly.Mocks
         private IProductItem[] interceptorValue;
         private ModelPricePair[] m_SchemaValue;
         private string _AlgoValue;
-        private int _SystemValue;
+        private static int _SystemValue;
         private int _CollectionValue;
         private bool _DicValue;
         private string _ContextValue;
@@ -141,9 +141,9 @@ namespace CoilSelectorAssembly.Mocks
                 }
                 else if (result.IndexOf(ImporterMessageConfig.InvokeGlobal(38384)) >= 0)
                 {
-                    // Double.Parse uses the current culture and throws on text it cannot read, so
+                    // Double.Parse uses the invariant culture and throws on text it cannot read, so
                     // a malformed price stops the whole parse.
-                    reader = Double.Parse(result.Substring(ImporterMessageConfig.InvokeGlobal(38384).Length));
+                    reader = Double.Parse(result.Substring(ImporterMessageConfig.InvokeGlobal(38384).Length), System.Globalization.CultureInfo.InvariantCulture);
                     what = true;
                     column = false;
                 }
