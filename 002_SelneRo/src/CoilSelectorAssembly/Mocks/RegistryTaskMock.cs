@@ -190,6 +190,9 @@ namespace CoilSelectorAssembly.Mocks
             {
                 _ServerAttr.Add(ident, result);
                 recordAttr.Add(ident);
+            }
+            if (!callbackAttr.ContainsKey(ident))
+            {
                 callbackAttr.Add(ident, new List<string>());
             }
             callbackAttr[ident].Add(result);
@@ -543,7 +546,7 @@ namespace CoilSelectorAssembly.Mocks
         /// </summary>
         private void RegisterRepository(ref HttpWebRequest request, bool countb)
         {
-            WebResponse response;
+            WebResponse response = null;
             global::System.IO.Stream stream = null;
             string fileName = null;
             string content = null;
@@ -561,6 +564,14 @@ namespace CoilSelectorAssembly.Mocks
             }
             catch (Exception ex)
             {
+                if (response != null)
+                {
+                    response.Close();
+                }
+                else if (ex is WebException && ((WebException)ex).Response != null)
+                {
+                    ((WebException)ex).Response.Close();
+                }
                 // If the site root answers, report a page-level failure instead of the raw error.
                 if (InsertRepository(ex, request.RequestUri.AbsoluteUri))
                 {
@@ -569,35 +580,42 @@ namespace CoilSelectorAssembly.Mocks
                 throw;
             }
             ManageRepository(ref request);
-            stream = response.GetResponseStream();
-            if (response.ContentType.StartsWith(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52726)))
+            try
             {
-                content = RemoveRepository(ref stream);
-
-                // A page that returns 200 but carries this marker is treated as a 404 and goes
-                // through the same root check.
-                if (content.IndexOf(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52738)) >= 0)
+                stream = response.GetResponseStream();
+                if (response.ContentType.StartsWith(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52726)))
                 {
-                    status = HttpStatusCode.NotFound;
-                    try
+                    content = RemoveRepository(ref stream);
+
+                    // A page that returns 200 but carries this marker is treated as a 404 and goes
+                    // through the same root check.
+                    if (content.IndexOf(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52738)) >= 0)
                     {
-                        throw new WebException(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(8526) + ((int)status).ToString() + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52652) + status.ToString() + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52794));
-                    }
-                    catch (Exception inner)
-                    {
-                        if (InsertRepository(inner, request.RequestUri.AbsoluteUri))
+                        status = HttpStatusCode.NotFound;
+                        try
                         {
-                            throw new InitializerIssuerConsumer(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52660) + SetRepository(request.RequestUri.AbsoluteUri, CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52372), CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26158)) + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52690));
+                            throw new WebException(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(8526) + ((int)status).ToString() + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52652) + status.ToString() + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52794));
                         }
-                        throw;
+                        catch (Exception inner)
+                        {
+                            if (InsertRepository(inner, request.RequestUri.AbsoluteUri))
+                            {
+                                throw new InitializerIssuerConsumer(CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52660) + SetRepository(request.RequestUri.AbsoluteUri, CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52372), CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(26158)) + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52690));
+                            }
+                            throw;
+                        }
                     }
                 }
+                else
+                {
+                    fileName = CountRepository();
+                    LoginRepository(fileName, ref  stream);
+                    content = CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52820) + fileName + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52854) + response.ContentLength + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52878) + response.ContentType;
+                }
             }
-            else
+            finally
             {
-                fileName = CountRepository();
-                LoginRepository(fileName, ref  stream);
-                content = CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52820) + fileName + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52854) + response.ContentLength + CoilSelectorAssembly.Configurations.ImporterMessageConfig.InvokeGlobal(52878) + response.ContentType;
+                response.Close();
             }
             // Summaries of saved files are also parsed, so a download clears no fields unless the
             // summary matches a tag.
