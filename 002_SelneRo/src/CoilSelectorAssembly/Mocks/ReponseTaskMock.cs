@@ -120,7 +120,7 @@ namespace CoilSelectorAssembly.Mocks
 
             double recordloss = Math.Abs(FindAdvisor());
             int recordindex = OrderAdvisor();
-            PushAdvisor();
+            double[] recordval = PushAdvisor();
 
             ChangeAdvisor(out temp, out client, out clone);
             while (!clone)
@@ -146,7 +146,7 @@ namespace CoilSelectorAssembly.Mocks
                     record_c = temp;
                     recordloss = loss;
                     recordindex = OrderAdvisor();
-                    PushAdvisor();
+                    recordval = PushAdvisor();
                 }
 
                 ChangeAdvisor(out temp, out client, out clone);
@@ -156,6 +156,7 @@ namespace CoilSelectorAssembly.Mocks
             // it.
             definitionRepository = recordloss;
             adapterRepository = recordindex;
+            _ValRepository = recordval;
 
             return record_c;
         }
@@ -397,7 +398,7 @@ namespace CoilSelectorAssembly.Mocks
             dir = -1;
             QueueRepository index = null;
 
-            for (int a = 0; a < productRepository.Count - 1; a++)
+            for (int a = 0; a < productRepository.Count; a++)
             {
                 QueueRepository lineRes = PublishAdvisor(a);
                 int d = lineRes._TagRepository;
