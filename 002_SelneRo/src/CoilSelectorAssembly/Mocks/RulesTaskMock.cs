@@ -296,9 +296,9 @@ namespace CoilSelectorAssembly.Mocks
 		}
 
 		/// <summary>
-		/// Compares this against the other value plus the offset. A non-positive offset is
+		/// Compares this against the other value plus the offset. A negative offset is
 		/// rewritten from the other side with the operator mirrored and the offset negated, so the
-		/// message text always shows a positive offset. Example: A &lt; B - 2 becomes B &gt; A + 2.
+		/// message text always shows a non-negative offset. Example: A &lt; B - 2 becomes B &gt; A + 2.
 		/// </summary>
 		public bool RegisterTest(CompareOp task, RulesTaskMock other, double util, out string res2)
 		{
@@ -308,7 +308,7 @@ namespace CoilSelectorAssembly.Mocks
 			switch (task)
 			{
                 case CompareOp.Lt:
-					if (util > 0)
+					if (util >= 0)
 					{
                         format = ImporterMessageConfig.InvokeGlobal(37250);
 					}
@@ -319,7 +319,7 @@ namespace CoilSelectorAssembly.Mocks
 					}
 					break;
                 case CompareOp.Le:
-					if (util > 0)
+					if (util >= 0)
 					{
                         format = ImporterMessageConfig.InvokeGlobal(37314);
 					}
@@ -330,7 +330,7 @@ namespace CoilSelectorAssembly.Mocks
 					}
 					break;
                 case CompareOp.Gt:
-					if (util > 0)
+					if (util >= 0)
 					{
                         format = ImporterMessageConfig.InvokeGlobal(37398);
 					}
@@ -341,7 +341,7 @@ namespace CoilSelectorAssembly.Mocks
 					}
 					break;
                 case CompareOp.Ge:
-					if (util > 0)
+					if (util >= 0)
 					{
                         format = ImporterMessageConfig.InvokeGlobal(37474);
 					}
@@ -354,7 +354,7 @@ namespace CoilSelectorAssembly.Mocks
 				default:
                     throw new Exception(ImporterMessageConfig.InvokeGlobal(37530));
 			}
-			// Only reached with a positive offset; the recursion ends after one flip, because the
+			// Only reached with a non-negative offset; the recursion ends after one flip, because the
 			// negated offset is then positive.
 			valid = ChangeTest(FillTest()) || ChangeTest(other.FillTest()) || EventTestStatus.ConnectInfo(FillTest(), other.FillTest() + util, task, 0);
 			if (!valid)
