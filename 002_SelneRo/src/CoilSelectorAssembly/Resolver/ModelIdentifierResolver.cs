@@ -55,12 +55,12 @@ namespace CoilSelectorAssembly.Resolver
         }
 
         /// <summary>
-        /// Looks the element up from the document root, not from the node passed in; a missing
+        /// Looks the element up among the children of the node passed in; a missing
         /// element gives an empty string, not null.
         /// </summary>
         private string CreateInterpreter(XmlNode setup, string caller)
         {
-            XmlNode a = setup.SelectSingleNode("/" + caller);
+            XmlNode a = setup.SelectSingleNode(caller);
             if (a != null) return a.InnerText;
             return "";
         }
