@@ -130,9 +130,14 @@ namespace CoilSelectorAssembly.Resolver
             CryptoStream cs = new CryptoStream(ms, ict, CryptoStreamMode.Read);
 
             byte[] value = new byte[ident.Length];
-            // One Read is used for the whole cipher text, and the block count of the padded input
+            // Reads repeat until the whole cipher text is in, and the block count of the padded input
             // decides how many bytes come back.
-            cs.Read(value, 0, ident.Length);
+            int total = 0;
+            int read;
+            while (total < ident.Length && (read = cs.Read(value, total, ident.Length - total)) > 0)
+            {
+                total += read;
+            }
             return value;
         }
 
