@@ -169,7 +169,7 @@ namespace CoilSelectorAssembly.Rules
         new AnnotationInvocation(ImporterMessageConfig.InvokeGlobal(37954), ImporterMessageConfig.InvokeGlobal(120350), new double[]{1.41, 1.10, 0.89, 0.73, 0.62}),
         new AnnotationInvocation(ImporterMessageConfig.InvokeGlobal(37954), ImporterMessageConfig.InvokeGlobal(120364), new double[]{1.94, 1.51, 1.22, 1.01, 0.86}),
         new AnnotationInvocation(ImporterMessageConfig.InvokeGlobal(37954), ImporterMessageConfig.InvokeGlobal(120370), new double[]{2.42, 1.89, 1.52, 1.25, 1.07}),
-        new AnnotationInvocation(ImporterMessageConfig.InvokeGlobal(37954), ImporterMessageConfig.InvokeGlobal(120384), new double[]{2.90, 2.36, 1.82, 1.50, 1.28}),
+        new AnnotationInvocation(ImporterMessageConfig.InvokeGlobal(37954), ImporterMessageConfig.InvokeGlobal(120384), new double[]{2.90, 2.26, 1.82, 1.50, 1.28}),
         new AnnotationInvocation(ImporterMessageConfig.InvokeGlobal(37954), ImporterMessageConfig.InvokeGlobal(120390), new double[]{3.88, 3.03, 2.44, 2.01, 1.71}),
         new AnnotationInvocation(ImporterMessageConfig.InvokeGlobal(37954), ImporterMessageConfig.InvokeGlobal(120396), new double[]{4.79, 3.74, 3.01, 2.48, 2.11}),
         new AnnotationInvocation(ImporterMessageConfig.InvokeGlobal(37954), ImporterMessageConfig.InvokeGlobal(120402), new double[]{5.74, 4.48, 3.60, 2.98, 2.53}),
