@@ -108,9 +108,9 @@ namespace CoilSelectorAssembly.Rules { internal partial class ServiceSpecificati
         this[0, 2, 12] = new PrototypeID(8105006);
         this[0, 2, 13] = new PrototypeID(8105008);
         this[0, 2, 14] = new PrototypeID(8105009);
-        // Rows 15 and 16 carry the same part code, so a search by code finds two rows.
+        // Rows 15 and 16 carry neighbouring part codes, each found by its own code.
         this[0, 2, 15] = new PrototypeID(8107002);
-        this[0, 2, 16] = new PrototypeID(8107002);
+        this[0, 2, 16] = new PrototypeID(8107003);
         this[0, 2, 17] = new PrototypeID(8109002);
         this[0, 2, 18] = new PrototypeID(8109003);
         this[0, 2, 19] = new PrototypeID(8109004);
@@ -1789,7 +1789,7 @@ namespace CoilSelectorAssembly.Rules { internal partial class ServiceSpecificati
         this[0, 7, 275] = new PrototypeID(8105008);
         this[0, 7, 276] = new PrototypeID(8105006);
         this[0, 7, 277] = new PrototypeID(8105009);
-        // Part code 8107003 does not appear in the part code list in column 2, rows 8 to 192.
+        // Part code 8107003 appears in the part code list in column 2, at row 16.
         this[0, 8, 276] = new PrototypeID(8107003);
         this[0, 8, 277] = new PrototypeID(8107002);
         this[0, 2, 592] = new PrototypeID(ImporterMessageConfig.InvokeGlobal(118658));
