@@ -157,8 +157,8 @@ namespace SelneRo.Candidates {
 		private void QueryIssuer (string ident, string result, string res, string[] value2) {
 			// The properties text is loaded as its own string table so each column type can be
 			// looked up by name.
-			tokenException = new TagInvocationCandidate(string.Format(ImporterMessageConfig.InvokeGlobal(112406), ident), result, typeof(string), typeof(string), new string[] { ImporterMessageConfig.InvokeGlobal(112430) });
-			PrepareIssuer(ident, res, typeof(string), typeof(string), value2);
+			tokenException = new TagInvocationCandidate(string.Format(ImporterMessageConfig.InvokeGlobal(112406), ident), res, typeof(string), typeof(string), new string[] { ImporterMessageConfig.InvokeGlobal(112430) });
+			PrepareIssuer(ident, result, typeof(string), typeof(string), value2);
 		}
 
 		/// <summary>
