@@ -57,7 +57,7 @@ namespace SelneRo.Filters
             // bits and the sign bit is added unchecked, which yields the same 32-bit pattern.
             if (e >= 0x8000)
             {
-                i = unchecked((e & 0x7FFF) + c + (int)0x80000000);
+                i = unchecked((e & 0x7FFF) * 0x10000 + c + (int)0x80000000);
             }
             else
             {
