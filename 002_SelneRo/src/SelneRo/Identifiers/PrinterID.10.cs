@@ -658,7 +658,7 @@ namespace SelneRo.Identifiers
     {
       double internalVolume = 0.0;
       double headerDiameter = this.GetHeaderDiameter(PrinterID.BitsErrorCondition.EndCapNetMassOnly);
-      double headerDiameter2 = this.GetHeaderDiameter(PrinterID.BitsErrorCondition.EndCapNetMassOnly);
+      double headerDiameter2 = this.GetHeaderDiameter(PrinterID.BitsErrorCondition.InsertionLengthNetMassOnly);
       last = SelneRo.Serialization.SetterMappingSerializer.CallException(this.AssetMapping().CancelRepository(), this.GetDefaultCasingDepth(), this.m_Getter, this.stub, this.exceptionWrapper, this._SetterWrapper, this.m_BroadcasterWrapper, this.stateWrapper, this.m_ComparatorWrapper, this.exporterWrapper, headerDiameter2, this._PropertyWrapper, headerDiameter, this.descriptorFilter, this.algoFilter, this.m_SystemFilter, this.rulesFilter, this.ExcludeFilter(), SelneRo.Select.Values.VI.CopperC11000, this.reponse, this.utils, this.VisitWrapper(), SelneRo.Serialization.SetterMappingSerializer.VerifyException());
       this.CalcInternalVolume(ref internalVolume);
       counter = SelneRo.Serialization.SetterMappingSerializer.RevertException(last, internalVolume, this.candidateWrapper);
