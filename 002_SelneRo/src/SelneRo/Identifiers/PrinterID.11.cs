@@ -791,7 +791,7 @@ namespace SelneRo.Identifiers
                     }
                     if (subcoolLength > 0.0)
                     {
-                        _HelperWrapper = subcoolFriction / ((subcoolLength / 1000.0));
+                        _HelperWrapper = subcoolFrictionDetail / ((subcoolLength / 1000.0));
                     }
                     else
                     {
@@ -799,7 +799,7 @@ namespace SelneRo.Identifiers
                     }
                     if (superheatLength > 0.0)
                     {
-                        _SchemaWrapper = superheatFriction / ((superheatLength / 1000.0));
+                        _SchemaWrapper = superheatFrictionDetail / ((superheatLength / 1000.0));
                     }
                     else
                     {
