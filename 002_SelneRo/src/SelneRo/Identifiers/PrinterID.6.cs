@@ -185,8 +185,8 @@ namespace SelneRo.Identifiers
 			}
 			else if( reynolds <= 2400.0 ) {
 				// Blends between the laminar value at Re 2000 and the transition value at Re 2400;
-				// the position passed is _CreatorWrapper, not reynolds.
-				fhtc = EventTestStatus.MoveInfo( 2000.0, fhtc_1, 2400.0, fhtc_2, _CreatorWrapper);
+				// the position passed is reynolds.
+				fhtc = EventTestStatus.MoveInfo( 2000.0, fhtc_1, 2400.0, fhtc_2, reynolds);
 			}
 			else if( reynolds <= 10000.0 ) {
 				fhtc = fhtc_2;
