@@ -112,6 +112,8 @@ namespace SelneRo.Identifiers
                     return(m_TokenRepository.ToString());
                 case CollectionChangeAction.String:
                     return(m_IdentifierRepository);
+                case CollectionChangeAction.EmptyOrError:
+                    return(string.Empty);
                 default:
                     throw new Exception( ImporterMessageConfig.UndefinedComparisonPropertyType+specificationRepository.ToString()+ImporterMessageConfig.ItemIPHistoryConstantEnforced);  // Should never be hit
             }
@@ -378,13 +380,8 @@ namespace SelneRo.Identifiers
         // Overrides for Object
         public override int GetHashCode()
         {
-        // An int hashes to its own value, while other kinds hash their text. Equal values of
-        // different kinds, such as int 2 and double 2.0, can therefore hash differently even
-        // though Equals reports them equal.
-        if(specificationRepository == CollectionChangeAction.Int)
-        {
-                return(m_TokenRepository);
-        }
+            // Every kind hashes its text, so values that Equals reports equal, such as int 2,
+            // double 2.0 and text "2", hash alike.
             return(RatePage().GetHashCode());
         }
 
