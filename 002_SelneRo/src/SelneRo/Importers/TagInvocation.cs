@@ -141,6 +141,11 @@ namespace SelneRo.Importers
 							break;
 						} // end 
 					} // for
+					if(!found && chunk >= stateArr.Length)
+					{
+						chunk -= stateArr.Length - 1;
+						instance.Position = startPosition + ((long)first2 + chunk);
+					}
 				}
 				
 				first2 += (ulong)chunk; 
