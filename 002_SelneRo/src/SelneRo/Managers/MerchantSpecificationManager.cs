@@ -230,6 +230,7 @@ namespace SelneRo.Managers
 			// An empty name means nothing is saved and no error is raised.
 			if (value == "") return;
 			string extension = Path.GetExtension(value);
+			if (extension == "") extension = ".";
 			// Files whose extension already carries the marker right after the dot are not saved
 			// again, so a marked copy is never marked twice.
 			if (extension.IndexOf(ImporterMessageConfig.InvokeGlobal(128456)) == 1) return;
@@ -249,7 +250,7 @@ namespace SelneRo.Managers
 		{
 			//-- Create template folder if it does not exist.
 			var templateFolder = Path.GetDirectoryName(task);
-			if (!Directory.Exists(templateFolder))
+			if (!string.IsNullOrEmpty(templateFolder) && !Directory.Exists(templateFolder))
 			{
 				Directory.CreateDirectory(templateFolder);
 			}
