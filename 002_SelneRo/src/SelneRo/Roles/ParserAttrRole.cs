@@ -138,7 +138,9 @@ namespace SelneRo.Roles
             }
             else
             {
-                CalcPage(ImporterIssuerConsumer.CallPage(info, -1, -1), Owner.SortObserver());
+                double typed = ImporterIssuerConsumer.CallPage(info, -1, -1);
+                if (!CalcPage(typed, Owner.SortObserver()))
+                    PushPage(typed, Owner.SortObserver());
             }
         }
         protected override void XmlReadValue(XmlNode reference, int ivk_min)
