@@ -76,7 +76,7 @@ namespace SelneRo.Roles {
             new AuthenticationValue( ImporterMessageConfig.InvokeGlobal(37970), ImporterMessageConfig.InvokeGlobal(37830), new double[]{1.21, 0.9, 0.68, 0.52, 0.40}),
             new AuthenticationValue( ImporterMessageConfig.InvokeGlobal(37970), ImporterMessageConfig.InvokeGlobal(37846), new double[]{2.46, 1.83, 1.39, 1.06, 0.81}),
             new AuthenticationValue( ImporterMessageConfig.InvokeGlobal(37970), ImporterMessageConfig.InvokeGlobal(37862), new double[]{4.44, 3.32, 2.51, 1.91, 1.47}),
-            new AuthenticationValue( ImporterMessageConfig.InvokeGlobal(37986), ImporterMessageConfig.InvokeGlobal(37814), new double[]{0.28, 0.20, 0.15, 0.12, 0.99}),
+            new AuthenticationValue( ImporterMessageConfig.InvokeGlobal(37986), ImporterMessageConfig.InvokeGlobal(37814), new double[]{0.28, 0.20, 0.15, 0.12, 0.09}),
             new AuthenticationValue( ImporterMessageConfig.InvokeGlobal(37986), ImporterMessageConfig.InvokeGlobal(37830), new double[]{0.80, 0.59, 0.44, 0.33, 0.26}),
             new AuthenticationValue( ImporterMessageConfig.InvokeGlobal(37986), ImporterMessageConfig.InvokeGlobal(37846), new double[]{1.63, 1.2, 0.90, 0.68, 0.52}),
             new AuthenticationValue( ImporterMessageConfig.InvokeGlobal(37986), ImporterMessageConfig.InvokeGlobal(37862), new double[]{2.953, 2.17, 1.62, 1.22, 0.94}),
