@@ -306,7 +306,7 @@ namespace SelneRo.Select.General
 				new ConversionInfo(UM.BtusPerHourSquareFoot, UM.WattsPerSquareMeter, 3.155, 0.0),
 				new ConversionInfo(UM.BtusPerHourSquareFootFahrenheit, UM.WattsPerSquareMeterKelvin, 5.678, 0.0),
 				new ConversionInfo(UM.BtusPerPound, UM.KiloJoulesPerKiloGram, 2.326, 0.0),
-				new ConversionInfo(UM.Centipoise, UM.PascalSeconds, 1000.0, 0.0),
+				new ConversionInfo(UM.Centipoise, UM.PascalSeconds, 0.001, 0.0),
 				new ConversionInfo(UM.CubicFeetPerSecond, UM.CubicMetersPerSecond, 0.02832, 0.0),
 				new ConversionInfo(UM.EnglishFoulingFactor, UM.SquareMetersKelvinPerWatt, 0.176, 0.0),
 				new ConversionInfo(UM.PoundsPerCubicFoot, UM.KiloGramsPerCubicMeter, 16.0, 0.0),
