@@ -304,6 +304,8 @@ namespace SelneRo.Serialization {
                     break;
                 case VI.Copper:
                 case VI.CopperC11000:
+                case VI.PointZeroSixThickCopper:
+                case VI.PointZeroNineThickCopper:
                     two = 8.89;
                     break;
                 case VI.CopperC12200:
@@ -319,6 +321,8 @@ namespace SelneRo.Serialization {
                     break;
                 case VI.StainlessSteel:
                 case VI.StainlessSteel304and304Land316and316L:
+                case VI.EighteenGaStainlessSteel:
+                case VI.SixteenGaStainlessSteel:
                     two = 7.980;
                     break;
                 case VI.StainlessSteel410and420:
