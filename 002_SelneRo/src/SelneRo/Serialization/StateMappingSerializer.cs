@@ -686,8 +686,8 @@ namespace SelneRo.Serialization
 			while (num2 >= 0)
 			{
 				// For CRLF input the '\r' in front of a found '\n' is cut from the piece. The num2
-				// > 0 check keeps serv[num2 - 1] in range.
-				if (num2 > 0 && serv[num2] == '\n' && serv[num2 - 1] == '\r')
+				// > num check keeps serv[num2 - 1] inside the current piece.
+				if (num2 > num && serv[num2] == '\n' && serv[num2 - 1] == '\r')
 				{
 					attr(instance, serv.Substring(num, num2 - num - 1));
 				}
@@ -878,7 +878,7 @@ namespace SelneRo.Serialization
 		{
 			int num = 0;
 			int num2 = 0;
-			if (def != null && map != null)
+			if (def != null && map != null && map.Length > 0)
 			{
 				while ((num2 = def.IndexOf(map, num2, comp)) != -1)
 				{
@@ -1075,7 +1075,7 @@ namespace SelneRo.Serialization
 			{
 				oldValue = SetupPolicy(ImporterMessageConfig.InvokeGlobal(3792), InvokePolicy(config), 0);
 			}
-			if (config.StartsWith(selection))
+			if (config.StartsWith(oldValue))
 			{
 				return config.Substring(oldValue.Length);
 			}
@@ -1119,7 +1119,7 @@ namespace SelneRo.Serialization
 					}
 					continue;
 				}
-				if (num2 >= 0)
+				if (num2 >= 0 && num2 < task.Length)
 				{
 					bool flag = ImporterMessageConfig.InvokeGlobal(113382).IndexOf(task[num2].ToString(), StringComparison.OrdinalIgnoreCase) >= 0;
 					bool flag2 = i - num2 > 1 || !flag;
