@@ -104,7 +104,7 @@ namespace SelneRo.Shared
                 bool i;
                 if (ExcludeInterpreter(specifiedVis, a, out i))
                 {
-                    if (!i)
+                    if (i)
                     {
                         // An override match needs exactly two identifiers, stored swapped: the
                         // second as the compared value, the first as the one that is written.
@@ -168,9 +168,9 @@ namespace SelneRo.Shared
                         }
                         index += comparecont ? 1 : -1;
                     }
-                    // Only the backward pass can end below zero; a forward pass that finds nothing
-                    // leaves the column without any map entry.
-                    if (index < 0)
+                    // Either pass running past the candidates means no free identifier was
+                    // found for the column.
+                    if (index < 0 || index >= a.Count)
                     {
                         columns.Insert(index_init, counter + ImporterMessageConfig.InvokeGlobal(138348));
                         second = false;
