@@ -164,8 +164,8 @@ namespace SelneRo.Wrappers
 
         public static double StartAdvisor(SelneRo.Select.Values.VI reference, SelneRo.Roles.MockRepository result)
         {
-            // Unlike the other lookups, this method does not call InstantiateAdvisor, so the
-            // tables must already be loaded.
+            InstantiateAdvisor();
+
             int id = CreateAdvisor(reference, result);
             double val = NoValue;
 
@@ -196,6 +196,8 @@ namespace SelneRo.Wrappers
 
         public static double FillAdvisor(SelneRo.Select.Values.VI value, SelneRo.Roles.MockRepository pol, double template, double reference2)
         {
+            InstantiateAdvisor();
+
             // Refrigerants without this table take the fallback result instead of throwing.
             if (!m_TestsRepository.ContainsKey(value))
             {
