@@ -708,8 +708,9 @@ namespace PelmeBex.Select.General
 
 			while (pos >= 0)
 			{
-				// A "\r" just before "\n" is left out of the line.
-				if (pos > 0 && s[pos] == '\n' && s[pos - 1] == '\r')
+				// A "\r" just before "\n" is left out of the line; pos > lastPos keeps that "\r"
+				// inside the current line.
+				if (pos > lastPos && s[pos] == '\n' && s[pos - 1] == '\r')
 					addLineFunc.Invoke(collection, s.Substring(lastPos, (pos - lastPos) - 1));
 				else
 					addLineFunc.Invoke(collection, s.Substring(lastPos, (pos - lastPos)));
@@ -909,7 +910,7 @@ namespace PelmeBex.Select.General
 			int numFound = 0;
 			int pos = 0;
 
-			if (s != null && subStr != null)
+			if (s != null && subStr != null && subStr.Length > 0)
 				while ((pos = s.IndexOf(subStr, pos, stringComparisionMode)) != -1)
 				{
 					pos += subStr.Length;
@@ -1086,12 +1087,11 @@ namespace PelmeBex.Select.General
 		{
 			string fullPrefix = prefix;
 
-			// With a blank prefix, the first title-case word of s is removed. The StartsWith check
-			// still uses the prefix that was passed in.
+			// With a blank prefix, the first title-case word of s is removed.
 			if (IsBlank(fullPrefix))
 				fullPrefix = StrBefore(" ", InsertNeededSpacesIntoTitleCaseName(s), 0);
 
-			if (s.StartsWith(prefix))
+			if (s.StartsWith(fullPrefix))
 				return s.Substring(fullPrefix.Length);
 			else
 				return s;
