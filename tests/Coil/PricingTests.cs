@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using CoilSelectorAssembly.Consumers;
@@ -171,6 +173,25 @@ namespace Tests.Coil
 			Assert.Equal("20T4R-48in Aluminum", results[1].ModelOrErrorMsg);
 			Assert.Equal(1840.0, results[1].Price);
 			Assert.Equal("", jobFile);
+		}
+
+		[Fact]
+		public void PricesReadTheSameUnderACommaDecimalCulture()
+		{
+			IPricingLink link = new CoilSelector().CreatePricingLink(url, "buyer@example.com", "secret");
+			link.AddItemToBePriced(Coil("4", "30"));
+			link.SetTimeout(20000);
+			CultureInfo old = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				link.ExecutePriceRequest();
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = old;
+			}
+			Assert.Equal(1840.0, link.GetPrice(0));
 		}
 
 		[Fact]

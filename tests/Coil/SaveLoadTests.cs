@@ -134,10 +134,29 @@ namespace Tests.Coil
 				Assert.Equal("." + ImporterMessageConfig.InvokeGlobal(128456) + "xml", Path.GetExtension(saved[0]));
 				new MerchantSpecificationManager().ComputeAdvisor(saved[0], (Observer)item);
 				Assert.Single(Directory.GetFiles(dir));
+				new MerchantSpecificationManager().ComputeAdvisor(Path.Combine(dir, "coil"), (Observer)item);
+				Assert.True(File.Exists(Path.Combine(dir, "coil." + ImporterMessageConfig.InvokeGlobal(128456))));
 			}
 			finally
 			{
 				Directory.Delete(dir, true);
+			}
+		}
+
+		[Fact]
+		public void SavesUnderAFileNameWithoutFolder()
+		{
+			string name = "SaveLoadTests-" + Guid.NewGuid() + ".xml";
+			try
+			{
+				IProductItem item = ValuesTests.NewCoil();
+				item.GetValues()[VI.Comment].AsString = "here";
+				MerchantSpecificationManager.CancelInterpreter(name, (Observer)item);
+				Assert.Equal("here", ((IProductItem)MerchantSpecificationManager.RevertAdvisor(name)).GetValues()[VI.Comment].AsString);
+			}
+			finally
+			{
+				File.Delete(name);
 			}
 		}
 

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Threading;
+using CoilSelectorAssembly.Mocks;
 using SelneRo.Select.CoilSelectorAssembly;
 using SelneRo.Select.General;
 using SelneRo.Select.ProductItems;
@@ -40,6 +43,17 @@ namespace Tests.Coil
 			values[VI.Comment].AsString = "north wall";
 			Assert.Equal("north wall", values[VI.Comment].AsString);
 			Assert.Throws<FormatException>(() => values[VI.FinLength].AsString = "long");
+			CultureInfo old = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				values[VI.FinLength].AsString = "48,5";
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = old;
+			}
+			Assert.Equal(48.5, values[VI.FinLength].AsDouble, 6);
 		}
 
 		[Fact]
@@ -57,6 +71,20 @@ namespace Tests.Coil
 			values[VI.FinLength].AsDouble = 48;
 			Assert.True(values.CheckRule(VI.FinLength, out message));
 			item.ValidateAllRules();
+		}
+
+		[Fact]
+		public void ComparisonWithAnotherValueHoldsAtZeroOffset()
+		{
+			IValueList values = NewCoil().GetValues();
+			values[VI.EnteringDryBulb].AsDouble = 55;
+			values[VI.LeavingDryBulb].AsDouble = 90;
+			RulesTaskMock entering = (RulesTaskMock)values[VI.EnteringDryBulb];
+			string message;
+			Assert.True(entering.RemoveTest(CompareOp.Lt, VI.LeavingDryBulb, 0, out message));
+			Assert.Equal("", message);
+			Assert.False(entering.RemoveTest(CompareOp.Ge, VI.LeavingDryBulb, 0, out message));
+			Assert.NotEqual("", message);
 		}
 
 		[Fact]
@@ -95,6 +123,9 @@ namespace Tests.Coil
 				Assert.Equal("12.8", values[VI.EnteringDryBulb].AsString);
 				Assert.Equal("1219", values[VI.FinLength].AsString);
 				values[VI.FinLength].AsString = "1000";
+				// A typed height near no listed height is kept as typed.
+				values[VI.FinHeight].AsString = "10";
+				Assert.Equal(10.0, values[VI.FinHeight].AsMetric, 6);
 			}
 			finally
 			{
@@ -102,6 +133,7 @@ namespace Tests.Coil
 			}
 			Assert.Equal(1000 / 25.4, values[VI.FinLength].AsDouble, 6);
 			Assert.Equal("55", values[VI.EnteringDryBulb].AsString);
+			Assert.Equal(0.001, Measure.Convert(UM.Centipoise, UM.PascalSeconds, 1.0), 9);
 		}
 	}
 

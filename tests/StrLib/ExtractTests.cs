@@ -88,6 +88,7 @@ namespace Tests.StrLibTests
 		[Theory]
 		[InlineData("PrefixTheRest", "Prefix", "TheRest")]
 		[InlineData("PrefixTheRest", "", "TheRest")]
+		[InlineData("PrefixTheRest", " ", "TheRest")]
 		[InlineData("Prefix", "", "Prefix")]
 		[InlineData("TheRest", "Prefix", "TheRest")]
 		public void StripPrefixRemovesGivenOrFirstTitleCaseWord(string s, string prefix, string expected)

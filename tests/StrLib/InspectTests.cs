@@ -72,6 +72,7 @@ namespace Tests.StrLibTests
 			Assert.Equal(1, StrLib.CountSubStr("AaA", "a"));
 			Assert.Equal(3, StrLib.CountSubStr("AaA", "a", StringComparison.OrdinalIgnoreCase));
 			Assert.Equal(0, StrLib.CountSubStr(null, "a"));
+			Assert.Equal(0, StrLib.CountSubStr("abc", ""));
 		}
 
 		[Fact]

@@ -46,6 +46,7 @@ namespace Tests.StrLibTests
 		{
 			Assert.Equal(new List<string> { "a", "b\rc", "" }, StrLib.SplitToStringList("a\r\nb\rc\n"));
 			Assert.Equal(new List<string> { "a", "b", "c" }, StrLib.SplitToStringList("a,b;c", ',', ';'));
+			Assert.Equal(new List<string> { "a", "", "b" }, StrLib.SplitToStringList("a\r\nb", '\r', '\n'));
 			Assert.Equal(new List<string> { "" }, StrLib.SplitToStringList(""));
 		}
 
