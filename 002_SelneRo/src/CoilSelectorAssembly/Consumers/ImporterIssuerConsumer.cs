@@ -216,60 +216,59 @@ namespace CoilSelectorAssembly.Consumers
 
 
         /// <summary>
-        /// Percent-encodes the UTF-8 bytes of value. Spaces become '+', and characters in caller
-        /// are always encoded.
+        /// Percent-encodes the UTF-8 bytes of value. Spaces become '+', and the characters of
+        /// alwaysEncoded are always encoded.
         /// </summary>
-        public static string PrintPage(string value, string caller)
+        public static string PrintPage(string value, string alwaysEncoded)
         {
-            return(ReflectPage(Encoding.UTF8.GetBytes(value), caller));
+            return(ReflectPage(Encoding.UTF8.GetBytes(value), alwaysEncoded));
         }
 
-        private static string ReflectPage(byte[] first, string result)
+        private static string ReflectPage(byte[] bytes, string alwaysEncoded)
         {
-            const string number = PC_AppGlobalConfig.hexString;
+            const string hex = PC_AppGlobalConfig.hexString;
 
             byte s;
-            char[] A;
+            char[] encoded;
 
-            int total = first.Length;
+            int total = bytes.Length;
 
             // A byte grows to at most three characters as "%XY", which bounds the buffer.
-            A = new char[total * 3];
+            encoded = new char[total * 3];
 
             int t = 0;       // original
             int e = 0;      //encoded
 
             for (; t < total; t++)
             {
-                s = first[t];
+                s = bytes[t];
 
-                // A byte is copied through only when it is unreserved, not in caller's list and
-                // at most '~'.
+                // A byte is copied through only when it is unreserved and not in alwaysEncoded.
                 // Listed characters and everything above '~', including all multi-byte UTF-8
                 // parts, go to the %XY branch.
-                if (result.IndexOf((char)s) < 0 &&
+                if (alwaysEncoded.IndexOf((char)s) < 0 &&
                     PC_AppGlobalConfig.unreserved.IndexOf((char)s) >= 0 &&
                     s <= '~')
                 {
-                    A[e] = (char)s;
+                    encoded[e] = (char)s;
                 }
                 else if (s == ' ')
                 {
-                    A[e] = '+';
+                    encoded[e] = '+';
                 }
                 else
                 {
-                    A[e] = '%';
+                    encoded[e] = '%';
                     e++;
-                    A[e] = (char)number[s / 16];
+                    encoded[e] = (char)hex[s / 16];
                     e++;
-                    A[e] = (char)number[s % 16];
+                    encoded[e] = (char)hex[s % 16];
                 }
                 e++;
             }
 
 
-            return (new string(A, 0, e));
+            return (new string(encoded, 0, e));
         }
 
 
@@ -414,17 +413,17 @@ namespace CoilSelectorAssembly.Consumers
         /// run equal to emptyString returns 0. Every character that passes is one the parse styles
         /// accept.
         /// </summary>
-        private static double InitPage(string value, int ivkZ, int dic_min, char counter2)
+        private static double InitPage(string value, int start, int end, char decimalSeparator)
         {
             int a, c;
             BodyState role = BodyState.BeforeBody;
             a = 0;
-            c = (dic_min >= 0 ? dic_min : value.Length - 1);
-            while (ivkZ < 0 && a <= c)
+            c = (end >= 0 ? end : value.Length - 1);
+            while (start < 0 && a <= c)
             {
-                if (VisitPage(counter2, value[a], ref role))
+                if (VisitPage(decimalSeparator, value[a], ref role))
                 {
-                    ivkZ = a;
+                    start = a;
                 }
                 else
                 {
@@ -432,36 +431,36 @@ namespace CoilSelectorAssembly.Consumers
                 }
             }
 
-            if (ivkZ < 0)
+            if (start < 0)
             {
-                ivkZ = (0);
+                start = (0);
             }
 
             // Scanning resumes in Integer state, so a sign after the first character is accepted
             // only directly after an 'E' or 'e'.
             role = BodyState.Integer;
-            a = ivkZ;
+            a = start;
             c = value.Length - 1;
 
-            while (dic_min < 0 && a < c)
+            while (end < 0 && a < c)
             {
-                if(!VisitPage(counter2, value[a + 1], ref role))
+                if(!VisitPage(decimalSeparator, value[a + 1], ref role))
                 {
-                    dic_min = a;
+                    end = a;
                 }
                 else
                 {
                     a++;
                 }
             }
-            if (dic_min < 0)
+            if (end < 0)
             {
-                dic_min = c;
+                end = c;
             }
 
-            string stats = value.Substring(ivkZ, ((dic_min - ivkZ) + 1)).Replace(counter2, '.');
+            string run = value.Substring(start, ((end - start) + 1)).Replace(decimalSeparator, '.');
 
-            if(stats.Equals(PC_AppGlobalConfig.emptyString))
+            if(run.Equals(PC_AppGlobalConfig.emptyString))
             {
                 return 0;
             }
@@ -469,7 +468,7 @@ namespace CoilSelectorAssembly.Consumers
             {
                 m_InfoRepository = System.Globalization.CultureInfo.CreateSpecificCulture(PC_AppGlobalConfig.invariantCultureString);
             }
-            return(double.Parse(stats,
+            return(double.Parse(run,
                 NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent,
                 m_InfoRepository));
         }
@@ -481,8 +480,8 @@ namespace CoilSelectorAssembly.Consumers
 
         public static double CallPage (string v, int b_low = -1, int template_Position = -1)
         {
-            // Uses the current culture's decimal separator in the scan. After the scan, parsing
-            // uses the invariant culture.
+            // Uses the current culture's decimal separator in the scan; the run is parsed with
+            // that separator read as '.', in the invariant culture.
             return(InitPage(v, b_low, template_Position, AssetDatabase()[0]));
         }
 
