@@ -28,7 +28,7 @@ namespace CoilSelectorAssembly.Mocks
         private IProductItem[] interceptorValue;
         private ModelPricePair[] m_SchemaValue;
         private string _AlgoValue;
-        private static int _SystemValue;
+        private static int _TempFileCounter;
         private int _CollectionValue;
         private bool _DicValue;
         private string _ContextValue;
@@ -211,7 +211,7 @@ namespace CoilSelectorAssembly.Mocks
         {
             // The counter is masked to 0 to 15, so only sixteen temporary file names rotate; a
             // seventeenth concurrent use would reuse a name.
-            int state = System.Threading.Interlocked.Increment(ref _SystemValue) & 15;
+            int state = System.Threading.Interlocked.Increment(ref _TempFileCounter) & 15;
             return (Path.GetFullPath(def) + ImporterMessageConfig.InvokeGlobal(38650) + state + ImporterMessageConfig.InvokeGlobal(38692));
         }
 
