@@ -285,14 +285,14 @@ namespace CoilSelectorAssembly.Mocks
 			return valid;
 		}
 
-		public bool RemoveTest(CompareOp asset, VI result, double serv, out string item2)
+		public bool RemoveTest(CompareOp op, VI otherId, double offset, out string message)
 		{
-			RulesTaskMock other = Owner[result];
+			RulesTaskMock other = Owner[otherId];
 			if (other == null)
 			{
-                throw new Exception(String.Format(ImporterMessageConfig.InvokeGlobal(37208), ValueId.GetDescription(result).Trim()));
+                throw new Exception(String.Format(ImporterMessageConfig.InvokeGlobal(37208), ValueId.GetDescription(otherId).Trim()));
 			}
-			return RegisterTest(asset, other, serv, out item2);
+			return RegisterTest(op, other, offset, out message);
 		}
 
 		/// <summary>
@@ -300,54 +300,54 @@ namespace CoilSelectorAssembly.Mocks
 		/// rewritten from the other side with the operator mirrored and the offset negated, so the
 		/// message text always shows a non-negative offset. Example: A &lt; B - 2 becomes B &gt; A + 2.
 		/// </summary>
-		public bool RegisterTest(CompareOp task, RulesTaskMock other, double util, out string res2)
+		public bool RegisterTest(CompareOp op, RulesTaskMock other, double offset, out string message)
 		{
-			res2 = "";
+			message = "";
 			string format;
 			bool valid;
-			switch (task)
+			switch (op)
 			{
                 case CompareOp.Lt:
-					if (util >= 0)
+					if (offset >= 0)
 					{
                         format = ImporterMessageConfig.InvokeGlobal(37250);
 					}
 					else
 					{
-						valid = other.RegisterTest(CompareOp.Gt, this, -util, out res2);
+						valid = other.RegisterTest(CompareOp.Gt, this, -offset, out message);
 						return valid;
 					}
 					break;
                 case CompareOp.Le:
-					if (util >= 0)
+					if (offset >= 0)
 					{
                         format = ImporterMessageConfig.InvokeGlobal(37314);
 					}
 					else
 					{
-						valid = other.RegisterTest(CompareOp.Ge, this, -util, out res2);
+						valid = other.RegisterTest(CompareOp.Ge, this, -offset, out message);
 						return valid;
 					}
 					break;
                 case CompareOp.Gt:
-					if (util >= 0)
+					if (offset >= 0)
 					{
                         format = ImporterMessageConfig.InvokeGlobal(37398);
 					}
 					else
 					{
-						valid = other.RegisterTest(CompareOp.Lt, this, -util, out res2);
+						valid = other.RegisterTest(CompareOp.Lt, this, -offset, out message);
 						return valid;
 					}
 					break;
                 case CompareOp.Ge:
-					if (util >= 0)
+					if (offset >= 0)
 					{
                         format = ImporterMessageConfig.InvokeGlobal(37474);
 					}
 					else
 					{
-						valid = other.RegisterTest(CompareOp.Le, this, -util, out res2);
+						valid = other.RegisterTest(CompareOp.Le, this, -offset, out message);
 						return valid;
 					}
 					break;
@@ -356,10 +356,10 @@ namespace CoilSelectorAssembly.Mocks
 			}
 			// Only reached with a non-negative offset; the recursion ends after one flip, because the
 			// negated offset is then positive.
-			valid = ChangeTest(FillTest()) || ChangeTest(other.FillTest()) || EventTestStatus.ConnectInfo(FillTest(), other.FillTest() + util, task, 0);
+			valid = ChangeTest(FillTest()) || ChangeTest(other.FillTest()) || EventTestStatus.ConnectInfo(FillTest(), other.FillTest() + offset, op, 0);
 			if (!valid)
 			{
-                res2 = String.Format(format, Name.Trim(), StrLib.LowerCaseNonAcronyms(other.Name.Trim()), FormatForMessage(util, RoundMethod.AwayFromZero));
+                message = String.Format(format, Name.Trim(), StrLib.LowerCaseNonAcronyms(other.Name.Trim()), FormatForMessage(offset, RoundMethod.AwayFromZero));
 			}
 			return valid;
 		}
