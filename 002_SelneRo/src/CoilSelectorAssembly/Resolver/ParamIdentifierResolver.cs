@@ -120,25 +120,25 @@ namespace CoilSelectorAssembly.Resolver
         /*
          * split Repository
          */
-        private static byte[] CalculateRepository(byte[] ident, byte[] caller, byte[] role)
+        private static byte[] CalculateRepository(byte[] cipherText, byte[] key, byte[] iv)
         {
-            RijndaelManaged rm = ExcludeRepository(caller, role);
+            RijndaelManaged rm = ExcludeRepository(key, iv);
 
-            ICryptoTransform ict = rm.CreateDecryptor(caller, role);
+            ICryptoTransform ict = rm.CreateDecryptor(key, iv);
 
-            MemoryStream ms = new MemoryStream(ident);
+            MemoryStream ms = new MemoryStream(cipherText);
             CryptoStream cs = new CryptoStream(ms, ict, CryptoStreamMode.Read);
 
-            byte[] value = new byte[ident.Length];
+            byte[] plain = new byte[cipherText.Length];
             // Reads repeat until the whole cipher text is in, and the block count of the padded input
             // decides how many bytes come back.
             int total = 0;
             int read;
-            while (total < ident.Length && (read = cs.Read(value, total, ident.Length - total)) > 0)
+            while (total < cipherText.Length && (read = cs.Read(plain, total, cipherText.Length - total)) > 0)
             {
                 total += read;
             }
-            return value;
+            return plain;
         }
 
         /*
