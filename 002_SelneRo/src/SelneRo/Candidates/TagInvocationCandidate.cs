@@ -150,15 +150,15 @@ namespace SelneRo.Candidates {
 		/// <summary>
 		/// Инициализация при создании из строки
 		/// </summary>
-		/// <param name="ident">Имя таблицы</param>
-		/// <param name="result">Текст таблицы</param>
-		/// <param name="res">Свойства таблицы</param>
-		/// <param name="value2">Имена входов</param>
-		private void QueryIssuer (string ident, string result, string res, string[] value2) {
+		/// <param name="name">Имя таблицы</param>
+		/// <param name="tableText">Текст таблицы</param>
+		/// <param name="properties">Свойства таблицы</param>
+		/// <param name="inputNames">Имена входов</param>
+		private void QueryIssuer (string name, string tableText, string properties, string[] inputNames) {
 			// The properties text is loaded as its own string table so each column type can be
 			// looked up by name.
-			tokenException = new TagInvocationCandidate(string.Format(ImporterMessageConfig.InvokeGlobal(112406), ident), res, typeof(string), typeof(string), new string[] { ImporterMessageConfig.InvokeGlobal(112430) });
-			PrepareIssuer(ident, result, typeof(string), typeof(string), value2);
+			tokenException = new TagInvocationCandidate(string.Format(ImporterMessageConfig.InvokeGlobal(112406), name), properties, typeof(string), typeof(string), new string[] { ImporterMessageConfig.InvokeGlobal(112430) });
+			PrepareIssuer(name, tableText, typeof(string), typeof(string), inputNames);
 		}
 
 		/// <summary>
