@@ -48,9 +48,9 @@ namespace SelneRo.Shared
         /// Scans the requested identifiers in order; an Override entry sets the out flag, and any
         /// other entry that does not match clears it.
         /// </summary>
-        private static bool ExcludeInterpreter(VI[] SpecifiedVis, List<VI> createTempNodeSpecification, out bool a)
+        private static bool ExcludeInterpreter(VI[] SpecifiedVis, List<VI> createTempNodeSpecification, out bool afterOverride)
         {
-            a = false;
+            afterOverride = false;
             if (SpecifiedVis != null)
             {
                 for (int buildQueryParams = 0; buildQueryParams < SpecifiedVis.Length; buildQueryParams++)
@@ -58,13 +58,13 @@ namespace SelneRo.Shared
                     // So the flag reports whether the match found was directly preceded by one or
                     // more Override entries.
                     if (SpecifiedVis[buildQueryParams] == VI.Override)
-                        a = true;
+                        afterOverride = true;
                     else
                     {
                         // Returns at the first requested identifier that the header text maps to.
                         if (createTempNodeSpecification.Contains(SpecifiedVis[buildQueryParams]))
                             return true;
-                        a = false;
+                        afterOverride = false;
                     }
                 }
             }
@@ -101,10 +101,10 @@ namespace SelneRo.Shared
             }
             else
             {
-                bool i;
-                if (ExcludeInterpreter(specifiedVis, a, out i))
+                bool afterOverride;
+                if (ExcludeInterpreter(specifiedVis, a, out afterOverride))
                 {
-                    if (i)
+                    if (afterOverride)
                     {
                         // An override match needs exactly two identifiers, stored swapped: the
                         // second as the compared value, the first as the one that is written.
