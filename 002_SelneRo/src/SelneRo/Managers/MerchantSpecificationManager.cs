@@ -223,13 +223,13 @@ namespace SelneRo.Managers
 		/// <summary>
 		/// Save the given control to a file.
 		/// </summary>
-		/// <param name="value">The name of the file.</param>
-		/// <param name="ord">The control to be saved.</param>
-		public void ComputeAdvisor(string value, Observer ord)
+		/// <param name="fileName">The name of the file.</param>
+		/// <param name="item">The control to be saved.</param>
+		public void ComputeAdvisor(string fileName, Observer item)
 		{
 			// An empty name means nothing is saved and no error is raised.
-			if (value == "") return;
-			string extension = Path.GetExtension(value);
+			if (fileName == "") return;
+			string extension = Path.GetExtension(fileName);
 			if (extension == "") extension = ".";
 			// Files whose extension already carries the marker right after the dot are not saved
 			// again, so a marked copy is never marked twice.
@@ -237,28 +237,28 @@ namespace SelneRo.Managers
 
 			// The marker goes right after the dot, e.g. ".xml" becomes "." + marker + "xml".
 			extension = extension.Insert(1, ImporterMessageConfig.InvokeGlobal(128456));
-			VisitAdvisor(Path.ChangeExtension(value, extension), ord, null);
+			VisitAdvisor(Path.ChangeExtension(fileName, extension), item, null);
 		}
 
 		/// <summary>
 		/// Saves the specific item to a file.
 		/// </summary>
-		/// <param name="task">The full path and name of the file.</param>
-		/// <param name="reg">The item to be saved.</param>
-		/// <param name="dir">Optional encoding, UTF-8 without BOM by default.</param>
-		public void VisitAdvisor(string task, Observer reg, Encoding dir = null)
+		/// <param name="fileName">The full path and name of the file.</param>
+		/// <param name="item">The item to be saved.</param>
+		/// <param name="encoding">Optional encoding, UTF-8 without BOM by default.</param>
+		public void VisitAdvisor(string fileName, Observer item, Encoding encoding = null)
 		{
 			//-- Create template folder if it does not exist.
-			var templateFolder = Path.GetDirectoryName(task);
+			var templateFolder = Path.GetDirectoryName(fileName);
 			if (!string.IsNullOrEmpty(templateFolder) && !Directory.Exists(templateFolder))
 			{
 				Directory.CreateDirectory(templateFolder);
 			}
 			// FileMode.Create truncates an existing file, so a save replaces earlier content.
-			var fs = new FileStream(task, FileMode.Create);
+			var fs = new FileStream(fileName, FileMode.Create);
 			try
 			{
-				InitAdvisor(fs, reg, dir);
+				InitAdvisor(fs, item, encoding);
 			}
 			finally
 			{
