@@ -485,13 +485,13 @@ namespace CoilSelectorAssembly.Consumers
 			return options;
 		}
 
-		public List<CreatorMapping> StopAttr(int meansetup, int counteroffset, bool isc)
+		public List<CreatorMapping> StopAttr(int tubesInFace, int passes, bool isc)
 		{
-			InstantiateWrapper()[VI.SubcoolerTubesInFace].AsInt = meansetup;
-			InstantiateWrapper()[VI.SubcoolerNumberOfPasses].AsInt = counteroffset;
+			InstantiateWrapper()[VI.SubcoolerTubesInFace].AsInt = tubesInFace;
+			InstantiateWrapper()[VI.SubcoolerNumberOfPasses].AsInt = passes;
 			var options = new List<CreatorMapping>();
 			int numrows = InstantiateWrapper()[VI.Rows].AsInt;
-			int rawFinheight = ReflectMapping(InstantiateWrapper()[VI.CoilType].AsId, InstantiateWrapper()[VI.FinHeight].AsDouble);
+			int tubesHigh = ReflectMapping(InstantiateWrapper()[VI.CoilType].AsId, InstantiateWrapper()[VI.FinHeight].AsDouble);
 			int rawSpeed = CalculateMapping();
 			int numpasstobuild = rawSpeed * 2;
 
@@ -502,14 +502,14 @@ namespace CoilSelectorAssembly.Consumers
 			{
 				for (int numchanInFile = 1; numchanInFile <= numpasstobuild; numchanInFile++)
 				{
-					ReflectFilter(InstantiateWrapper(), numrows, meansetup, true);
-					int passes = InstantiateWrapper()[VI.SubcoolerCircuits].AsInt;
+					ReflectFilter(InstantiateWrapper(), numrows, tubesInFace, true);
+					int circuits = InstantiateWrapper()[VI.SubcoolerCircuits].AsInt;
 					ListenerTaskMock optimizeMock;
 					bool oppositeEnd = InstantiateWrapper()[VI.Connections].AsId == VI.OppositeEnd;
 					// The filter is given circuits times the pass count, with each channel count
 					// up to twice the speed.
-					if (ValidateFilter(InstantiateWrapper()[VI.Application].AsId, rawFinheight, numrows, InstantiateWrapper()[VI.SubcoolerCircuits].AsInt * counteroffset, numchanInFile, numChanges, ListMapping(), oppositeEnd, out optimizeMock))
-						options.Add(new CreatorMapping(meansetup, counteroffset, passes, numChanges, numchanInFile));
+					if (ValidateFilter(InstantiateWrapper()[VI.Application].AsId, tubesHigh, numrows, InstantiateWrapper()[VI.SubcoolerCircuits].AsInt * passes, numchanInFile, numChanges, ListMapping(), oppositeEnd, out optimizeMock))
+						options.Add(new CreatorMapping(tubesInFace, passes, circuits, numChanges, numchanInFile));
 				}
 			}
 
@@ -521,9 +521,9 @@ namespace CoilSelectorAssembly.Consumers
 			var options = new List<CreatorMapping>();
 			for (int i = 0; i < ident.Count; i++)
 			{
-				int meansetup = ident[i].m_GlobalMapping;
-				int counteroffset = ident[i]._SerializerMapping;
-				var subConfigs = StopAttr(meansetup, counteroffset, createattr);
+				int tubesInFace = ident[i].m_GlobalMapping;
+				int passes = ident[i]._SerializerMapping;
+				var subConfigs = StopAttr(tubesInFace, passes, createattr);
 				for (int j = 0; j < subConfigs.Count; j++)
 				{
 					options.Add(subConfigs[j]);
@@ -542,10 +542,10 @@ namespace CoilSelectorAssembly.Consumers
 			else
 			{
 				int rawrows = InstantiateWrapper()[VI.Rows].AsInt;
-				int rawFinheight = ReflectMapping(InstantiateWrapper()[VI.CoilType].AsId, InstantiateWrapper()[VI.FinHeight].AsDouble);
-				ReflectFilter(InstantiateWrapper(), rawrows, rawFinheight, true);
+				int tubesHigh = ReflectMapping(InstantiateWrapper()[VI.CoilType].AsId, InstantiateWrapper()[VI.FinHeight].AsDouble);
+				ReflectFilter(InstantiateWrapper(), rawrows, tubesHigh, true);
 				idents = new List<CreatorMapping>();
-				idents.Add(new CreatorMapping(rawFinheight, InstantiateWrapper()[VI.SubcoolerNumberOfPassesOut].AsInt, InstantiateWrapper()[VI.SubcoolerCircuits].AsInt));
+				idents.Add(new CreatorMapping(tubesHigh, InstantiateWrapper()[VI.SubcoolerNumberOfPassesOut].AsInt, InstantiateWrapper()[VI.SubcoolerCircuits].AsInt));
 			}
 			// iscfg is passed inverted, so a false iscfg limits results to zero changes.
 			return RateAttr(idents, !iscfg);
