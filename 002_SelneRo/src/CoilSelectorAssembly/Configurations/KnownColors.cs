@@ -1,6 +1,6 @@
 namespace CoilSelectorAssembly.Configurations
 {
-	// Coil styles and table markers. The first two values are the plain coil styles (InterpreterIssuerConsumer.8.cs: debug file, dropped tubes).
+	// Coil styles and table markers. The first two values are the plain coil styles (InterpreterIssuerConsumer.FluidFlowSearch.cs: debug file, dropped tubes).
 	public enum KnownColors
 	{
 		CoilsAndCoolingPower,
