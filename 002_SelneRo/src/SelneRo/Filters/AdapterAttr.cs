@@ -740,8 +740,8 @@ namespace SelneRo.Filters
 		public override void LoadDefaultInputs()
 		{
 			base.LoadDefaultInputs();
-			EnforceAllChoiceRules();
 			PublishSpecification();
+			EnforceAllChoiceRules();
 		}
 
 		public void PublishSpecification()
