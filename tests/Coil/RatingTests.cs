@@ -1,4 +1,6 @@
 using System;
+using SelneRo.Filters;
+using SelneRo.Identifiers;
 using SelneRo.Select.CoilSelectorAssembly;
 using SelneRo.Select.ProductItems;
 using SelneRo.Select.Values;
@@ -141,6 +143,17 @@ namespace Tests.Coil
 			FactoryMappingSerializer e = Assert.Throws<FactoryMappingSerializer>(() => item.Rate());
 			Assert.StartsWith("FinLength is below the minimum", e.Message);
 			Assert.False(item.GetValues()[VI.RatingSuccess].AsBool);
+		}
+
+		[Fact]
+		public void CellCheckReadsTheFlagOfItsOwnTable()
+		{
+			// The piping volume table that the operating weight reads: one table, enabled.
+			WrapperValueFilter table = (WrapperValueFilter)Activator.CreateInstance(typeof(WrapperValueFilter).Assembly.GetType("CoilSelectorAssembly.Resolver.ProccesorIdentifierResolver"));
+			table.ConcatWatcher(0, true);
+			table[0, 2, 3] = new PrototypeID(5);
+			Assert.True(table.DestroyWatcher(1, 2, 3));
+			Assert.False(table.DestroyWatcher(1, 2, 4));
 		}
 	}
 }

@@ -752,14 +752,14 @@ namespace SelneRo
                 if (m_Watcher[v_High] is PrototypeID[,])
                 {
 
-                    // Per-column flag first: the cell is only examined when its column is enabled
+                    // Per-table flag first: the cell is only examined when its table is enabled
                     // through ConcatWatcher. The result is true only when the cell is not the
                     // shared _Test value and its SelectPage is false.
-                    fsb2 = DestroyWatcher(remove_RESAt);
+                    fsb2 = DestroyWatcher(v_High);
                     if (fsb2 == true)
                     {
                         var pid = m_Watcher[v_High];
-                        fsb2 = NewWatcher(pid[counter_Z, remove_RESAt] != _Test);
+                        fsb2 = NewWatcher(this[v_High, counter_Z + 1, remove_RESAt + 1] != _Test);
                         if (fsb2 == true)
                         {
                             fsb2 = !pid[counter_Z, remove_RESAt].SelectPage();
